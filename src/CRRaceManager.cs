@@ -3,15 +3,6 @@ using System.Collections.Generic;
 using VALDENOR.Car;
 using VALDENOR.Car.Protocol;
 
-public enum RaceLimit
-{
-	RL_None,
-	RL_LV,
-	RL_Oil,
-	RL_Tier,
-	RL_Car
-}
-
 public class CRRaceManager : MonoBehaviour
 {
 	public static uint currTier; // current tier  before fight.

@@ -1,15 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum CRSceneType
-{
-	CST_Null,
-	CST_Park,
-	CST_Garage,
-	CST_Race,
-	CST_Guide
-}
-
 public class CRSceneManager : MonoBehaviour
 {
 
