@@ -188,3 +188,18 @@ public delegate void Callback();
 public delegate void Callback<T>(T arg1);
 public delegate void Callback<T,U>(T arg1, U arg2);
 public delegate void Callback<T,U,V>(T arg1, U arg2, V arg3);
+public enum QTEDirection
+{
+	left = 1,
+	right = 2,
+}
+//vip表的效果行id
+public enum VIP_EFFECT_TYPE
+{
+	VIP_EFFECT_TYPE_QUICK_START = 3,
+	VIP_EFFECT_MAXQUICK = 3,
+}
+public static class GroupId
+{
+	public const int UI_CARMAIL = 3;
+}

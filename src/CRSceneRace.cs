@@ -482,7 +482,7 @@ public class CRSceneRace : CRSceneBase
         CRConfigManager.AICarInfo ai = CRConfigManager.cfg_ai[aiID];
         Debuger.Log("aiID=" + aiID);
         data.carID = (uint)ai.carID;
-        data.carColor = (uint)ai.carColor;
+        data.carColor = ai.carColor;
         data.carPaint = (uint)ai.carDecoration;
         data.acceleratePoint = ai.accelerate;
         data.topSpeedPoint = ai.speed;

@@ -15,6 +15,10 @@ public class Texture_Head : UITexture {
 		}
 	}
 	public float index = 40;
+	public static class typeIndex
+	{
+		public const float rankIndex = 40;
+	}
 	IEnumerator downloadico(string url){
 		var www = new WWW(url);
 		yield return www;

@@ -25,7 +25,7 @@ public class ToolTip_reward : MonoBehaviour
 				// reads table 102. Any other raceType leaves rewardLPs null and adds nothing.
 				int rewardType = 7;
 				
-				if(raceType==(int)CRConfigManager.FightType.FIGHT_LADDER)
+				if(raceType==(int)UI_RewardList.RaceType.LadderRace)
 				{
 					
 					if(CRConfigManager.mLadderRace.ContainsKey(index))
@@ -34,7 +34,7 @@ public class ToolTip_reward : MonoBehaviour
 						rewardLPs=CRConfigManager.mLadderRace[index].LPs;
 					}
 					
-				}else if(raceType==(int)CRConfigManager.FightType.FIGHT_TIER)
+				}else if(raceType==(int)UI_RewardList.RaceType.TierRace)
 				{
 					if(CRConfigManager.mTierRace.ContainsKey(index))
 					{

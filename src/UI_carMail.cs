@@ -381,7 +381,7 @@ public class UI_carMail : CRBaseUI {
 		BetterList<Transform> allChilds = mPanel.GetChildList();
 		for(int i = 0;i < allChilds.size;i++)
 		{
-			mPanel.RemoveChild(i);
+			mPanel.RemoveChild(allChilds[i]);
 		}
 		foreach(Transform t in allChilds)
 		{

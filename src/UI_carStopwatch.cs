@@ -167,7 +167,7 @@ public class UI_carStopwatch : CRBaseUI
             var tmpdial = CRConfigManager.cfg_Dials[(uint)nowWatch];
 
             // Money type 1 is priced in silver; any other value is priced in gold.
-            if ((uint)tmpdial.mType == 1)
+            if ((uint)(int)tmpdial.mType == 1)
             {
                 icoGold.enabled = false;
                 labGold.enabled = false;

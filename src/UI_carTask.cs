@@ -96,7 +96,7 @@ public class UI_carTask : CRBaseUI
         // order in the dictionary. All other tasks follow in dictionary order.
         foreach (uint tID in CRTaskManager.allTask.Keys) //此循环只在判断类型
         {
-            if ((uint)CRConfigManager.cfg_allTask[tID].taskType == 1)
+            if ((uint)(int)CRConfigManager.cfg_allTask[tID].taskType == 1)
             {
                 ShowTasks.Insert(0, tID);       //将任务ID插入到任务列表里
             }
@@ -205,7 +205,7 @@ public class UI_carTask : CRBaseUI
             else
             {
                 allBase[i].icoStage.gameObject.SetActive(false); //任务未完成时，隐藏已完成任务标记
-                if((uint)CRConfigManager.cfg_allTask[iID].taskEventtpye==1)    //如果任务事件类型为1，那么有按钮，否则隐藏按钮
+                if((uint)(int)CRConfigManager.cfg_allTask[iID].taskEventtpye==1)    //如果任务事件类型为1，那么有按钮，否则隐藏按钮
                 {
                     allBase[i].btnStage.gameObject.SetActive(true);
                     allBase[i].icoBtn1.gameObject.SetActive(true);

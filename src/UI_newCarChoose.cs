@@ -123,7 +123,7 @@ public class UI_newCarChoose : CRBaseUI {
 			}
 			else{
 				uint nCD = carInfo.carData.Carsdb.RepairCd;
-				uint max = CRConfigManager.cfg_Cars[carInfo.car_id].car_repair;
+				uint max = (uint)(int)CRConfigManager.cfg_Cars[carInfo.car_id].car_repair;
 				tstate.color = Color.green;
 				tstate.text = nCD + "/"+ max;
 			}

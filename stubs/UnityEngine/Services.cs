@@ -82,8 +82,14 @@ namespace UnityEngine
         WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
     }
 
+    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+
     public static class Application
     {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        internal static LogCallback logCallback;
+        public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
+
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
         public static string dataPath = ".";
@@ -202,19 +208,18 @@ namespace UnityEngine
     {
         /// <summary>Where log lines go; the host points it at standard output.</summary>
         public static Action<string> logSink = s => Console.WriteLine(s);
-        public static event Action<string, string> logMessageReceived;
 
-        static void Write(string kind, object message)
+        static void Write(LogType type, object message)
         {
             string text = "" + message;
-            if (logSink != null) logSink(kind.Length == 0 ? text : kind + ": " + text);
-            if (logMessageReceived != null) logMessageReceived(kind, text);
+            if (logSink != null) logSink(type == LogType.Log ? text : type + ": " + text);
+            if (Application.logCallback != null) Application.logCallback(text, "", type);
         }
 
-        public static void Log(object message) { Write("", message); }
-        public static void LogWarning(object message) { Write("Warning", message); }
-        public static void LogError(object message) { Write("Error", message); }
-        public static void LogException(Exception e) { Write("Exception", e); }
+        public static void Log(object message) { Write(LogType.Log, message); }
+        public static void LogWarning(object message) { Write(LogType.Warning, message); }
+        public static void LogError(object message) { Write(LogType.Error, message); }
+        public static void LogException(Exception e) { Write(LogType.Exception, e); }
     }
 
     public static class Random

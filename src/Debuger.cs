@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Debuger
+{
+	public static bool EnableLog = false;
+
+	public static void Log(object message)
+	{
+		if (EnableLog) {
+			Debug.Log(message);
+		}
+	}
+
+	public static void LogWarning(object message)
+	{
+		if (EnableLog) {
+			Debug.LogWarning(message);
+		}
+	}
+
+	public static void LogError(object message)
+	{
+		if (EnableLog) {
+			Debug.LogError(message);
+		}
+	}
+}

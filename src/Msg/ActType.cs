@@ -1,0 +1,7 @@
+namespace Msg
+{
+  public enum ActType
+  {
+    am_login = 1,
+  }
+}

@@ -1,0 +1,15 @@
+namespace TableConfigSorter
+{
+}
+
+namespace NetworkLib
+{
+}
+
+namespace Net
+{
+}
+
+namespace VALDENOR.Car.Protocol
+{
+}
