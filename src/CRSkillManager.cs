@@ -33,6 +33,7 @@ public class CRSkillManager : MonoBehaviour
 
 	private void Start()
 	{
+		NetworkMgr.instance.AddDelegatePacketProc( PacketProc );
 	}
 	
 	private void OnDestroy()

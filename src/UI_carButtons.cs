@@ -154,7 +154,7 @@ public class UI_carButtons : CRBaseUI
         }
         if (name == "btnAchive")
         {
-            CRUIManager.instance.Show2DUI("UI_carAchive");
+            CRUIManager.instance.Show2DUI("UI_carAchieve");
         }
     }
     #endregion

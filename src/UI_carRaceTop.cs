@@ -247,7 +247,8 @@ public class UI_carRaceTop : CRBaseUI
     public void StopCDCount()
     {
         ClearCD();
-        StopCoroutine("SetCD");
+        if (CRSceneRace.instance && CRSceneRace.instance.uiControl)
+            CRSceneRace.instance.uiControl.StopCoroutine("SetCD");
     }
 
 
