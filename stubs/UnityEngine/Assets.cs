@@ -83,6 +83,7 @@ namespace UnityEngine
         public Vector2 mainTextureScale = Vector2.one;
         public int renderQueue;
 
+        internal Material() { }
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
         public Material(Material source) { shader = source.shader; props = new Dictionary<string, object>(source.props); name = source.name; }
 
@@ -209,7 +210,18 @@ namespace UnityEngine
 
         internal AssetBundle(string name, byte[] data) { this.name = name; this.data = data; }
 
-        public Object mainAsset { get { return Resources.Placeholder(name, typeof(GameObject)); } }
+        /// <summary>The blank bundle file may name its main asset's type (for example "Cubemap"); a GameObject otherwise.</summary>
+        public Object mainAsset { get { return Resources.Placeholder(name, MainType); } }
+
+        Type MainType
+        {
+            get
+            {
+                string kind = data == null || data.Length == 0 || data.Length > 64 ? "" : Encoding.ASCII.GetString(data).Trim();
+                Type t = kind.Length == 0 ? null : typeof(Object).Assembly.GetType("UnityEngine." + kind);
+                return t != null && typeof(Object).IsAssignableFrom(t) ? t : typeof(GameObject);
+            }
+        }
 
         public Object Load(string assetName) { return Resources.Placeholder(assetName, typeof(GameObject)); }
         public Object Load(string assetName, Type type) { return Resources.Placeholder(assetName, type); }
@@ -262,7 +274,10 @@ namespace UnityEngine
         {
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
-                string path = Uri.UnescapeDataString(url.Substring("file://".Length));
+                string path = url.Substring("file://".Length);
+                int query = path.IndexOf('?');
+                if (query >= 0) path = path.Substring(0, query);
+                path = Uri.UnescapeDataString(path);
                 if (path.StartsWith("/") && path.Length > 2 && path[2] == ':') path = path.Substring(1);
                 return Task.Run(() => File.ReadAllBytes(path));
             }

@@ -37,6 +37,15 @@ namespace UnityEngine
             public float repeat;
         }
 
+        /// <summary>A blank object standing in for scene content (the host's scene table): missing children and components are made on demand.</summary>
+        public static GameObject CreateBlank(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.activeSelfFlag = false;
+            go.placeholder = true;
+            return go;
+        }
+
         internal static void AddRoot(GameObject go) { if (!go.isAsset && !roots.Contains(go)) roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
         internal static List<GameObject> Roots() { return roots.ToList(); }

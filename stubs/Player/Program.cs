@@ -1,0 +1,242 @@
+// Stand-in for the host program: settings, the first scene, the frame loop, the device commands and the screen.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public class Settings
+    {
+        public string Resources;
+        public string Data = Path.Combine(Path.GetTempPath(), "car-player-data");
+        public RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+        public bool Debug = true;
+        public bool Guide = true;
+        public bool AnySDK;
+        public bool QQSDK;
+        public string GateIP = "127.0.0.1";
+        public int GatePort = 9100;
+        public string ResUrl;
+        public string Scene = Scenes.First;
+        public string Input = "-";
+        public float UntilSeconds = 20f;
+
+        public static string RepoRoot()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln"))) dir = Path.GetDirectoryName(dir);
+            return dir ?? Directory.GetCurrentDirectory();
+        }
+
+        public static Settings Parse(string[] args)
+        {
+            string root = RepoRoot();
+            Settings s = new Settings();
+            s.Resources = Path.Combine(root, "src", "Resources");
+            s.ResUrl = "file://" + Path.Combine(root, "stubs", "GameServer", "cdn") + "/";
+            for (int i = 0; i < args.Length; i++)
+            {
+                string v = i + 1 < args.Length ? args[i + 1] : "";
+                switch (args[i])
+                {
+                    case "--resources": s.Resources = v; i++; break;
+                    case "--data": s.Data = v; i++; break;
+                    case "--platform": s.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), v); i++; break;
+                    case "--debug": s.Debug = bool.Parse(v); i++; break;
+                    case "--guide": s.Guide = bool.Parse(v); i++; break;
+                    case "--anysdk": s.AnySDK = bool.Parse(v); i++; break;
+                    case "--qqsdk": s.QQSDK = bool.Parse(v); i++; break;
+                    case "--gate-ip": s.GateIP = v; i++; break;
+                    case "--gate-port": s.GatePort = int.Parse(v); i++; break;
+                    case "--res-url": s.ResUrl = v; i++; break;
+                    case "--scene": s.Scene = v; i++; break;
+                    case "--input": s.Input = v; i++; break;
+                    case "--until-seconds": s.UntilSeconds = float.Parse(v, CultureInfo.InvariantCulture); i++; break;
+                    default: throw new ArgumentException("unknown option " + args[i]);
+                }
+            }
+            return s;
+        }
+    }
+
+    public class Host
+    {
+        readonly Settings settings;
+        readonly TextWriter output;
+
+        public Host(Settings settings, TextWriter output)
+        {
+            this.settings = settings;
+            this.output = output;
+        }
+
+        /// <summary>Points the engine at the settings and loads the start scene.</summary>
+        public void Start()
+        {
+            Engine.Reset();
+            UnityEngine.Debug.logSink = line => { lock (output) output.WriteLine(line); };
+            Application.persistentDataPath = settings.Data;
+            Application.platform = settings.Platform;
+            Resources.root = settings.Resources;
+            Directory.CreateDirectory(settings.Data);
+            CheckVersion.SERVER_RES_URL = settings.ResUrl;
+            Scenes.Use(settings);
+            Application.LoadLevel(settings.Scene);
+            Frame();
+        }
+
+        public void Frame()
+        {
+            Engine.Frame();
+            Thread.Sleep(1);
+        }
+
+        public void Frames(float seconds)
+        {
+            int n = Math.Max(1, (int)Math.Ceiling(seconds / Engine.step));
+            for (int i = 0; i < n && !Engine.quitRequested; i++) Frame();
+        }
+
+        static GameObject Root(string name)
+        {
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+                if (go.transform.parent == null && go.name == name) return go;
+            return null;
+        }
+
+        /// <summary>A path under 2DUI (or from a scene root when it starts with '/').</summary>
+        public static GameObject Find(string path)
+        {
+            if (path.StartsWith("/"))
+            {
+                string[] parts = path.Substring(1).Split(new[] { '/' }, 2);
+                GameObject root = Root(parts[0]);
+                if (root == null || parts.Length == 1) return root;
+                Transform t = root.transform.Find(parts[1]);
+                return t == null ? null : t.gameObject;
+            }
+            GameObject ui = Root("2DUI");
+            if (ui == null) return null;
+            Transform found = ui.transform.Find(path);
+            return found == null ? null : found.gameObject;
+        }
+
+        /// <summary>Runs one device command; false when the session should end.</summary>
+        public bool Run(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return true;
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string cmd = parts[0];
+            string rest = parts.Length > 1 ? parts[1].Trim() : "";
+            output.WriteLine("> " + line);
+            switch (cmd)
+            {
+                case "click":
+                {
+                    string[] a = rest.Split(' ');
+                    GameObject go = Find(a[0]);
+                    if (go == null) output.WriteLine("no object " + a[0]);
+                    else UICamera.Click(go, a.Length > 1 ? a[1] : "OnButtonClick");
+                    Frame();
+                    break;
+                }
+                case "press":
+                {
+                    string[] a = rest.Split(' ');
+                    GameObject go = Find(a[0]);
+                    if (go == null) output.WriteLine("no object " + a[0]);
+                    else UICamera.Press(go, a.Length > 1 && a[1] == "down");
+                    Frame();
+                    break;
+                }
+                case "type":
+                {
+                    string[] a = rest.Split(new[] { ' ' }, 2);
+                    GameObject go = Find(a[0]);
+                    UIInput input = go == null ? null : go.GetComponent<UIInput>();
+                    if (input == null) output.WriteLine("no input " + a[0]);
+                    else input.value = a.Length > 1 ? a[1] : "";
+                    Frame();
+                    break;
+                }
+                case "key":
+                {
+                    KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), rest);
+                    UnityEngine.Input.PressKey(key);
+                    Frame();
+                    UnityEngine.Input.ReleaseKey(key);
+                    Frame();
+                    break;
+                }
+                case "wait":
+                    Frames(float.Parse(rest, CultureInfo.InvariantCulture));
+                    break;
+                case "until":
+                {
+                    Stopwatch clock = Stopwatch.StartNew();
+                    GameObject go = null;
+                    while (clock.Elapsed.TotalSeconds < settings.UntilSeconds && !Engine.quitRequested)
+                    {
+                        go = Find(rest);
+                        if (go != null && go.activeInHierarchy) break;
+                        Frame();
+                    }
+                    output.WriteLine(go != null && go.activeInHierarchy ? "until " + rest + ": shown" : "until " + rest + ": not shown after " + settings.UntilSeconds + " s");
+                    break;
+                }
+                case "show":
+                    Show(output);
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    output.WriteLine("unknown command " + cmd);
+                    break;
+            }
+            return !Engine.quitRequested;
+        }
+
+        /// <summary>The screen: every active object under 2DUI with what it shows, indented by depth.</summary>
+        public static void Show(TextWriter w)
+        {
+            GameObject ui = Root("2DUI");
+            if (ui != null) Show(w, ui.transform, 0);
+        }
+
+        static void Show(TextWriter w, Transform t, int depth)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            StringBuilder sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
+            foreach (MonoBehaviour mb in t.GetComponents<MonoBehaviour>())
+            {
+                if (mb is UILabel && ((UILabel)mb).text.Length > 0) sb.Append(" label=\"").Append(((UILabel)mb).text.Replace("\n", "\\n")).Append('"');
+                else if (mb is UISprite && ((UISprite)mb).spriteName.Length > 0) sb.Append(" sprite=").Append(((UISprite)mb).spriteName);
+                else if (mb is UIInput) sb.Append(" input=\"").Append(((UIInput)mb).value).Append('"');
+                else if (mb is UIToggle) sb.Append(" toggle=").Append(((UIToggle)mb).value ? "on" : "off");
+                else if (mb is UIProgressBar) sb.Append(" slider=").Append(((UIProgressBar)mb).value.ToString("0.##", CultureInfo.InvariantCulture));
+            }
+            w.WriteLine(sb.ToString());
+            foreach (Transform c in t) Show(w, c, depth + 1);
+        }
+
+        public static int Main(string[] args)
+        {
+            Settings settings = Settings.Parse(args);
+            Host host = new Host(settings, Console.Out);
+            host.Start();
+            TextReader input = settings.Input == "-" ? Console.In : new StreamReader(settings.Input);
+            string line;
+            while ((line = input.ReadLine()) != null)
+                if (!host.Run(line)) break;
+            Console.WriteLine("bye");
+            Environment.Exit(0);
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,97 @@
+// Stand-in for the scenes, which are engine assets: per scene, the blank objects (name, tag, script) that the code finds in it.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Scenes
+    {
+        public const string First = "GameStart";
+        static Settings settings;
+
+        public static void Use(Settings s)
+        {
+            settings = s;
+            Engine.SceneLoader = Load;
+        }
+
+        /// <summary>A blank scene object: inactive until its inspector values are set, then woken.</summary>
+        static GameObject Make(string name, Transform parent, string tag, params Type[] scripts)
+        {
+            GameObject go = Engine.CreateBlank(name);
+            if (tag != null) go.tag = tag;
+            if (parent != null) { go.transform.SetParent(parent, false); go.layer = parent.gameObject.layer; go.SetActive(true); }
+            foreach (Type t in scripts) go.AddComponent(t);
+            return go;
+        }
+
+        static void Wake(params GameObject[] objects)
+        {
+            foreach (GameObject go in objects) go.SetActive(true);
+        }
+
+        public static void Load(string scene)
+        {
+            switch (scene)
+            {
+                case First: LoadFirst(); break;
+                case "Garage": LoadGarage(); break;
+                case "Park": LoadGarage(); Wake(Make("Park", null, null)); break;
+                case "SceneDefault": break;
+                default:
+                    Type test = Engine.FindScriptType(scene);
+                    if (test != null) { Wake(Make(scene, null, null, test)); break; }
+                    LoadTrack(scene);
+                    break;
+            }
+        }
+
+        static void LoadFirst()
+        {
+            GameObject ui = Make("2DUI", null, "UIRoot", typeof(UIRoot), typeof(DontDestroy));
+            ui.layer = LayerMask.NameToLayer("2DUI");
+            GameObject cam = Make("2D_UICamera", ui.transform, null, typeof(Camera), typeof(UICamera));
+            cam.GetComponent<Camera>().orthographic = true;
+            GameObject login = Make("UI_carLogin", ui.transform, null, typeof(UI_carLogin));
+            GameObject connect = Make("UI_Connect", ui.transform, null, typeof(UI_Connect));
+            GameObject update = Make("UI_Update", ui.transform, null, typeof(UI_Update));
+            GameObject loading = Make("UI_carLoading", ui.transform, null, typeof(UI_carLoading));
+
+            GameObject net = Make("NetworkMgr", null, null, typeof(NetworkMgr), typeof(DontDestroy));
+            NetworkMgr mgr = net.GetComponent<NetworkMgr>();
+            mgr.GateIP = settings.GateIP;
+            mgr.GatePort = settings.GatePort;
+
+            GameObject start = Make("GameStart", null, null, typeof(CRGameStart), typeof(DontDestroy));
+            CRGameStart gs = start.GetComponent<CRGameStart>();
+            gs.isDebug = settings.Debug;
+            gs.isGuide = settings.Guide;
+            gs.useAnySDK = settings.AnySDK;
+            gs.useQQSDK = settings.QQSDK;
+            gs.isOutLine = false;
+
+            Wake(ui, net, start);
+        }
+
+        static void LoadGarage()
+        {
+            GameObject cam = Make("Main Camera", null, "MainCamera", typeof(Camera), typeof(AudioListener));
+            GameObject sun = Make("Directional light", null, null, typeof(Light));
+            sun.GetComponent<Light>().type = LightType.Directional;
+            GameObject garageLight = Make("GarageLight", null, null);
+            Make("Point light", garageLight.transform, null, typeof(Light));
+            GameObject hall = Make("HallLight", null, null, typeof(Light));
+            GameObject carBase = Make("CarBase", null, "CarBase", typeof(MeshRenderer));
+            Wake(cam, sun, garageLight, hall, carBase);
+        }
+
+        static void LoadTrack(string scene)
+        {
+            GameObject cam = Make("Main Camera", null, "MainCamera", typeof(Camera), typeof(AudioListener));
+            GameObject asset = Make("CRSceneAsset", null, null, typeof(CRSceneAsset));
+            GameObject finish = Make("race_finish_line", null, null);
+            Wake(cam, asset, finish);
+        }
+    }
+}
