@@ -19,6 +19,12 @@ namespace UnityEngine
         static string pendingLevel;
         static readonly List<AsyncOperation> pendingLevelOps = new List<AsyncOperation>();
 
+        /// <summary>As in the Unity player, an exception that escapes a script's own thread is logged, not fatal.</summary>
+        static Engine()
+        {
+            System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; });
+        }
+
         public static int frameCount;
         public static float step = 1f / 30f;
 

@@ -70,7 +70,7 @@ class Sockbuff
 			
 			for(int i=0;i<len;i++)
 			{
-				o_buf[i] = m_buf[m_pbegin];
+				o_buf[i] = m_buf[onlypeek ? pos(m_pbegin+i) : m_pbegin];
 				if(!onlypeek)
 				  m_pbegin = pos(m_pbegin+1);
 			}

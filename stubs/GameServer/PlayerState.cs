@@ -1,0 +1,72 @@
+// Stand-in for the game server's store: the one player, read from a small data file and kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using Msg;
+
+namespace GameServer
+{
+    public class PlayerState
+    {
+        public PlayerData Data = new PlayerData();
+        public Extern Extern = new Extern();
+        public Activity Activity = new Activity();
+        public Dictionary<uint, MsgItem> Items = new Dictionary<uint, MsgItem>();
+        public Dictionary<uint, MsgCar> Cars = new Dictionary<uint, MsgCar>();
+
+        /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color" and "item=id,number".</summary>
+        public static PlayerState Load(string path)
+        {
+            PlayerState s = new PlayerState();
+            foreach (string raw in File.ReadAllLines(path))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                int eq = line.IndexOf('=');
+                string key = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+                if (key == "car")
+                {
+                    string[] v = value.Split(',');
+                    s.AddCar(uint.Parse(v[0]), v.Length > 1 ? v[1] : "FFFFFF");
+                }
+                else if (key == "item")
+                {
+                    string[] v = value.Split(',');
+                    s.Items[uint.Parse(v[0])] = new MsgItem { Itemid = uint.Parse(v[0]), Cid = s.Data.Cid, Number = uint.Parse(v[1]) };
+                }
+                else
+                {
+                    string[] k = key.Split('.');
+                    object target = k[0] == "PlayerData" ? s.Data : k[0] == "Extern" ? (object)s.Extern : s.Activity;
+                    Set(target, k[1], value);
+                }
+            }
+            return s;
+        }
+
+        static void Set(object target, string name, string value)
+        {
+            PropertyInfo p = target.GetType().GetProperty(name);
+            if (p == null) throw new ArgumentException("no field " + target.GetType().Name + "." + name);
+            object v = p.PropertyType == typeof(string) ? value : Convert.ChangeType(value, p.PropertyType, CultureInfo.InvariantCulture);
+            p.SetValue(target, v);
+            FieldInfo has = target.GetType().GetField("has" + name);
+            if (has != null) has.SetValue(target, true);
+        }
+
+        /// <summary>A new car: every part at level 1, no tuning.</summary>
+        public MsgCar AddCar(uint modelId, string color)
+        {
+            MsgCar car = new MsgCar();
+            car.Carsdb = new CarsDB { Cid = Data.Cid, Modelid = modelId, IsNew = true, PlayerList = "" };
+            car.Equipt = new MsgEquipt { Cid = Data.Cid, Modelid = modelId, Engine = 1, N2o = 1, GearboxManual = 1, Wheel = 1, Spoiler = 1, Color = color, WheelType = 1, DialType = 1, Licenseplate = "" };
+            car.ExtendSave = new ExtendVal { Cid = Data.Cid, Modelid = modelId };
+            car.ExtendNew = new ExtendVal { Cid = Data.Cid, Modelid = modelId };
+            car.Park = new MsgPark { Name = "", Img = "" };
+            Cars[modelId] = car;
+            return car;
+        }
+    }
+}
