@@ -109,21 +109,23 @@ namespace Player
             return null;
         }
 
-        /// <summary>A path under 2DUI (or from a scene root when it starts with '/').</summary>
-        public static GameObject Find(string path)
+        /// <summary>
+        /// A path under 2DUI (or from a scene root when it starts with '/'). Only with make set does a
+        /// missing child of a blank object below the screen's root stand for prefab content and get made.
+        /// </summary>
+        public static GameObject Find(string path, bool make)
         {
-            if (path.StartsWith("/"))
+            string[] parts = path.TrimStart('/').Split('/');
+            GameObject root = Root(path.StartsWith("/") ? parts[0] : "2DUI");
+            if (root == null) return null;
+            Transform t = root.transform;
+            for (int i = path.StartsWith("/") ? 1 : 0; i < parts.Length && t != null; i++)
             {
-                string[] parts = path.Substring(1).Split(new[] { '/' }, 2);
-                GameObject root = Root(parts[0]);
-                if (root == null || parts.Length == 1) return root;
-                Transform t = root.transform.Find(parts[1]);
-                return t == null ? null : t.gameObject;
+                Transform next = t.FindExisting(parts[i]);
+                if (next == null && make && t != root.transform && t.IsPlaceholder) next = t.Find(parts[i]);
+                t = next;
             }
-            GameObject ui = Root("2DUI");
-            if (ui == null) return null;
-            Transform found = ui.transform.Find(path);
-            return found == null ? null : found.gameObject;
+            return t == null ? null : t.gameObject;
         }
 
         /// <summary>Runs one device command; false when the session should end.</summary>
@@ -140,7 +142,7 @@ namespace Player
                 case "click":
                 {
                     string[] a = rest.Split(' ');
-                    GameObject go = Find(a[0]);
+                    GameObject go = Find(a[0], true);
                     if (go == null) output.WriteLine("no object " + a[0]);
                     else UICamera.Click(go, a.Length > 1 ? a[1] : "OnButtonClick");
                     Frame();
@@ -149,7 +151,7 @@ namespace Player
                 case "press":
                 {
                     string[] a = rest.Split(' ');
-                    GameObject go = Find(a[0]);
+                    GameObject go = Find(a[0], true);
                     if (go == null) output.WriteLine("no object " + a[0]);
                     else UICamera.Press(go, a.Length > 1 && a[1] == "down");
                     Frame();
@@ -158,7 +160,7 @@ namespace Player
                 case "type":
                 {
                     string[] a = rest.Split(new[] { ' ' }, 2);
-                    GameObject go = Find(a[0]);
+                    GameObject go = Find(a[0], true);
                     UIInput input = go == null ? null : go.GetComponent<UIInput>();
                     if (input == null) output.WriteLine("no input " + a[0]);
                     else input.value = a.Length > 1 ? a[1] : "";
@@ -183,7 +185,7 @@ namespace Player
                     GameObject go = null;
                     while (clock.Elapsed.TotalSeconds < settings.UntilSeconds && !Engine.quitRequested)
                     {
-                        go = Find(rest);
+                        go = Find(rest, false);
                         if (go != null && go.activeInHierarchy) break;
                         Frame();
                     }

@@ -81,13 +81,13 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material sharedMaterial;
+        public Material sharedMaterial = new Material(Shader.Find("Diffuse"));
         public Material[] sharedMaterials = new Material[0];
         public bool castShadows, receiveShadows;
 
         public Material material
         {
-            get { if (sharedMaterial == null) sharedMaterial = new Material(Shader.Find("Diffuse")); return sharedMaterial; }
+            get { return sharedMaterial; }
             set { sharedMaterial = value; }
         }
 

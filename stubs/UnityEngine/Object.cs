@@ -443,6 +443,17 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
+        /// <summary>For the host: a child by name, never made on demand.</summary>
+        public Transform FindExisting(string name)
+        {
+            foreach (Transform c in children)
+                if (!c.destroyed && c.name == name) return c;
+            return null;
+        }
+
+        /// <summary>For the host: whether a missing child would be made on demand (a placeholder's content).</summary>
+        public bool IsPlaceholder { get { return gameObjectRef.placeholder; } }
+
         public Vector3 lossyScale
         {
             get
