@@ -1,0 +1,69 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the game as its README starts it: the server stand-in on free loopback ports and the Player
+/// in its own process (the game keeps static state), fed device commands; returns what it printed.
+/// </summary>
+public static class Session
+{
+    public static string Root
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.sln"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+
+    public static GameServer.PlayerState Player(params string[] changes)
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllLines(file, File.ReadAllLines(Path.Combine(Root, "stubs", "GameServer", "player.txt")).Concat(changes));
+        return GameServer.PlayerState.Load(file);
+    }
+
+    public static string Run(string commands, GameServer.PlayerState player = null, params string[] options)
+    {
+        GameServer.Server server = new GameServer.Server("127.0.0.1", 0, 0, player ?? Player());
+        string data = Path.Combine(Path.GetTempPath(), "car-test-" + Guid.NewGuid().ToString("N"));
+        string input = Path.GetTempFileName();
+        File.WriteAllText(input, commands + "\nquit\n");
+        try
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("dotnet");
+            psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+            foreach (string o in new[] { "--data", data, "--gate-port", server.GatePort.ToString(), "--input", input }.Concat(options))
+                psi.ArgumentList.Add(o);
+            psi.RedirectStandardOutput = true;
+            psi.RedirectStandardError = true;
+            using (Process p = Process.Start(psi))
+            {
+                System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
+                System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+                if (!p.WaitForExit(300000)) p.Kill(true);
+                return output.Result + err.Result;
+            }
+        }
+        finally
+        {
+            server.Stop();
+            if (Directory.Exists(data)) Directory.Delete(data, true);
+        }
+    }
+
+    public const string LogIn =
+        "until UI_carLogin/objLogin\n" +
+        "type UI_carLogin/objLogin/objUname/Input tester\n" +
+        "type UI_carLogin/objLogin/objPass/Input secret\n" +
+        "click UI_carLogin/objLogin/btnLogin\n" +
+        "until UI_carLogin/objServer\n" +
+        "click UI_carLogin/objServer/objBase/btnGame\n" +
+        "until UI_carMain/objTop\n";
+}
