@@ -32,6 +32,22 @@ public static class Session
     public static string Run(string commands, GameServer.PlayerState player = null, params string[] options)
     {
         GameServer.Server server = new GameServer.Server("127.0.0.1", 0, 0, player ?? Player());
+        try { return Play(commands, server.GatePort, options); }
+        finally { server.Stop(); }
+    }
+
+    /// <summary>With no server: the gate port is a free one that nothing listens on.</summary>
+    public static string RunAlone(string commands)
+    {
+        System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return Play(commands, port, "--until-seconds", "30");
+    }
+
+    static string Play(string commands, int gatePort, params string[] options)
+    {
         string data = Path.Combine(Path.GetTempPath(), "car-test-" + Guid.NewGuid().ToString("N"));
         string input = Path.GetTempFileName();
         File.WriteAllText(input, commands + "\nquit\n");
@@ -39,7 +55,7 @@ public static class Session
         {
             ProcessStartInfo psi = new ProcessStartInfo("dotnet");
             psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
-            foreach (string o in new[] { "--data", data, "--gate-port", server.GatePort.ToString(), "--input", input }.Concat(options))
+            foreach (string o in new[] { "--data", data, "--gate-port", gatePort.ToString(), "--input", input }.Concat(options))
                 psi.ArgumentList.Add(o);
             psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;
@@ -53,7 +69,6 @@ public static class Session
         }
         finally
         {
-            server.Stop();
             if (Directory.Exists(data)) Directory.Delete(data, true);
         }
     }

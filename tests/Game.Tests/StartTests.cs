@@ -19,4 +19,31 @@ public class StartTests
         Assert.Contains("labGold label=\"500\"", output);
         Assert.Contains("playerName label=\"Tester\"", output);
     }
+
+    [Fact]
+    public void LogInWithNoServerListeningEndsOnTheConnectFailurePanel()
+    {
+        string output = Session.RunAlone(
+            "until UI_carLogin/objLogin\n" +
+            "type UI_carLogin/objLogin/objUname/Input tester\n" +
+            "click UI_carLogin/objLogin/btnLogin\n" +
+            "until UI_Connect/Panel02");
+        Assert.Contains("until UI_Connect/Panel02: shown", output);
+    }
+
+    [Fact]
+    public void EnteringWithAServerIdTheListLacksStaysOnTheLoginScreen()
+    {
+        string output = Session.Run(
+            "until UI_carLogin/objLogin\n" +
+            "click UI_carLogin/objLogin/btnLogin\n" +
+            "until UI_carLogin/objServer\n" +
+            "click UI_carLogin/objServer/objBase/btnChange\n" +
+            "click UI_carLogin/objServer/objServerList/objList/UIScrollView/UIGrid/server2\n" +
+            "click UI_carLogin/objServer/objBase/btnGame\n" +
+            "wait 2\n" +
+            "until UI_carMain");
+        Assert.Contains("can not find serverID=2", output);
+        Assert.Contains("until UI_carMain: not shown", output);
+    }
 }
