@@ -49,6 +49,20 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_ItemsData, new ItemsData { Items = new List<MsgItem>(state.Items.Values) }));
                     r.Add(new Reply(MsgId.ID_CarsData, new CarsData { Car = new List<MsgCar>(state.Cars.Values) }));
                     break;
+                case MsgId.ID_UpdatePlayerInfo:
+                {
+                    UpdatePlayerInfo info = Server.Parse<UpdatePlayerInfo>(body);
+                    state.Data.Nickname = info.Nickname;
+                    state.Data.Gender = info.Gender;
+                    r.Add(new Reply(MsgId.ID_UpdatePlayerInfo, new UpdatePlayerInfo { Nickname = info.Nickname, Gender = info.Gender }));
+                    break;
+                }
+                case MsgId.ID_GuideState:
+                    state.Data.GuideState = Server.Parse<GuideState>(body).Value;
+                    break;
+                case MsgId.ID_GuideRecord:
+                case MsgId.ID_GuideOver:
+                    break;
                 case MsgId.ID_HeartBeat:
                     break;
                 default:
