@@ -22,6 +22,8 @@ namespace GameServer
 
         static uint Now() { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 
+        MsgMoneyChange Money() { return new MsgMoneyChange { Gold = state.Data.Gold, Silver = state.Data.Silver }; }
+
         public List<Reply> Handle(MsgId id, byte[] body)
         {
             List<Reply> r = new List<Reply>();
@@ -42,13 +44,90 @@ namespace GameServer
                     break;
                 }
                 case MsgId.ID_EnterGame:
+                    // The cars and items come first: the client changes scene once PlayerData and Extern are in.
                     r.Add(new Reply(MsgId.ID_MsgServerTime, new MsgServerTime { Servertime = Now() }));
+                    r.Add(new Reply(MsgId.ID_CarsData, new CarsData { Car = new List<MsgCar>(state.Cars.Values) }));
+                    r.Add(new Reply(MsgId.ID_ItemsData, new ItemsData { Items = new List<MsgItem>(state.Items.Values) }));
+                    r.Add(new Reply(MsgId.ID_Activity, state.Activity));
                     r.Add(new Reply(MsgId.ID_PlayerData, state.Data));
                     r.Add(new Reply(MsgId.ID_Extern, state.Extern));
-                    r.Add(new Reply(MsgId.ID_Activity, state.Activity));
-                    r.Add(new Reply(MsgId.ID_ItemsData, new ItemsData { Items = new List<MsgItem>(state.Items.Values) }));
-                    r.Add(new Reply(MsgId.ID_CarsData, new CarsData { Car = new List<MsgCar>(state.Cars.Values) }));
+                    r.Add(new Reply(MsgId.ID_BroadCast, new BroadCast { Priority = 1, Msg = "Welcome, " + state.Data.Nickname }));
                     break;
+                case MsgId.ID_ModifyOil:
+                {
+                    // Fuel comes back one unit every 1800 s since OilCd, up to the tank.
+                    uint now = Now();
+                    uint gained = (now - state.Data.OilCd) / 1800;
+                    if (state.Data.Oil + gained >= state.MaxOil) { state.Data.Oil = Math.Max(state.Data.Oil, state.MaxOil); state.Data.OilCd = now; }
+                    else { state.Data.Oil += gained; state.Data.OilCd += gained * 1800; }
+                    r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                    break;
+                }
+                case MsgId.ID_BuyOil:
+                {
+                    // The n-th purchase of the day costs n * 20 gold and fills the tank.
+                    uint cost = (state.MaxBuyOil - state.Extern.BuyOil + 1) * 20;
+                    if (state.Extern.BuyOil == 0 || state.Data.Gold < cost) break;
+                    state.Data.Gold -= cost;
+                    state.Extern.BuyOil--;
+                    state.Data.Oil = Math.Max(state.Data.Oil, state.MaxOil);
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                    r.Add(new Reply(MsgId.ID_Extern, state.Extern));
+                    break;
+                }
+                case MsgId.ID_MsgBuyCar:
+                {
+                    // Cars table: 8 money, 11 colour, 13 sell type (1 silver, 2 gold, 3 unlocked by the map reached).
+                    uint car = Server.Parse<MsgBuyCar>(body).Carid;
+                    string[] row;
+                    if (state.Cars.ContainsKey(car) || !state.CarTable.TryGetValue(car, out row)) break;
+                    uint price = uint.Parse(row[8]), sell = uint.Parse(row[13]);
+                    if (sell == 1 && state.Data.Silver < price || sell == 2 && state.Data.Gold < price) break;
+                    if (sell == 1) state.Data.Silver -= price;
+                    if (sell == 2) state.Data.Gold -= price;
+                    r.Add(new Reply(MsgId.ID_MsgAddCar, new MsgAddCar { Car = state.AddCar(car, row[11]) }));
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    break;
+                }
+                case MsgId.ID_MsgCurrentCar:
+                {
+                    uint car = Server.Parse<MsgCurrentCar>(body).Carid;
+                    if (!state.Cars.ContainsKey(car)) break;
+                    state.Data.Curcar = car;
+                    r.Add(new Reply(MsgId.ID_MsgCurrentCar, new MsgCurrentCar { Carid = car }));
+                    break;
+                }
+                case MsgId.ID_MsgModifyCarRepair:
+                {
+                    // Finishing a repair now costs 10 gold per started 5 minutes left, plus 10.
+                    uint car = Server.Parse<MsgModifyCarRepair>(body).Carid;
+                    MsgCar owned;
+                    if (!state.Cars.TryGetValue(car, out owned)) break;
+                    uint left = owned.Carsdb.RepairCd > Now() ? owned.Carsdb.RepairCd - Now() : 0;
+                    uint cost = (uint)(Math.Round(left / 300.0) + 1) * 10;
+                    if (state.Data.Gold < cost) break;
+                    state.Data.Gold -= cost;
+                    owned.Carsdb.RepairCd = 0;
+                    owned.Carsdb.RepairState = 0;
+                    r.Add(new Reply(MsgId.ID_MsgCarRepair, new MsgCarRepair { Carid = car, RepairCd = 0, RepairState = 0 }));
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    break;
+                }
+                case MsgId.ID_ReqSign:
+                {
+                    // Tip 10: signed in today; tip 11: already signed in today.
+                    bool today = state.Activity.LastSign / 86400 == Now() / 86400;
+                    if (!today)
+                    {
+                        state.Activity.Dailysign++;
+                        state.Activity.LastSign = Now();
+                        state.Activity.Loginreward = true;
+                    }
+                    r.Add(new Reply(MsgId.ID_Activity, state.Activity));
+                    r.Add(new Reply(MsgId.ID_Tip, new Tip { Id = today ? 11u : 10u }));
+                    break;
+                }
                 case MsgId.ID_UpdatePlayerInfo:
                 {
                     UpdatePlayerInfo info = Server.Parse<UpdatePlayerInfo>(body);

@@ -15,11 +15,24 @@ namespace GameServer
         public Activity Activity = new Activity();
         public Dictionary<uint, MsgItem> Items = new Dictionary<uint, MsgItem>();
         public Dictionary<uint, MsgCar> Cars = new Dictionary<uint, MsgCar>();
+        /// <summary>The game's Cars table (src/Resources/Config/Cars.txt), for prices: id → columns.</summary>
+        public Dictionary<uint, string[]> CarTable = new Dictionary<uint, string[]>();
+        public uint MaxOil = 30;
+        public uint MaxBuyOil = 1;
 
         /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color" and "item=id,number".</summary>
         public static PlayerState Load(string path)
         {
             PlayerState s = new PlayerState();
+            string dir = AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln"))) dir = Path.GetDirectoryName(dir);
+            string cars = Path.Combine(dir ?? ".", "src", "Resources", "Config", "Cars.txt");
+            string[] rows = File.ReadAllLines(cars);
+            for (int i = 1; i < rows.Length; i++)
+            {
+                string[] c = rows[i].Split(',');
+                if (c.Length > 14) s.CarTable[uint.Parse(c[1])] = c;
+            }
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.Trim();
@@ -36,6 +49,8 @@ namespace GameServer
                     string[] v = value.Split(',');
                     s.Items[uint.Parse(v[0])] = new MsgItem { Itemid = uint.Parse(v[0]), Cid = s.Data.Cid, Number = uint.Parse(v[1]) };
                 }
+                else if (key == "MaxOil" || key == "MaxBuyOil")
+                    Set(s, key, value);
                 else
                 {
                     string[] k = key.Split('.');
@@ -48,6 +63,8 @@ namespace GameServer
 
         static void Set(object target, string name, string value)
         {
+            FieldInfo f = target.GetType().GetField(name);
+            if (f != null) { f.SetValue(target, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture)); return; }
             PropertyInfo p = target.GetType().GetProperty(name);
             if (p == null) throw new ArgumentException("no field " + target.GetType().Name + "." + name);
             object v = p.PropertyType == typeof(string) ? value : Convert.ChangeType(value, p.PropertyType, CultureInfo.InvariantCulture);

@@ -157,6 +157,18 @@ namespace Player
                     Frame();
                     break;
                 }
+                case "drag":
+                {
+                    // A swipe that ends with PATH centred in the list above it.
+                    GameObject go = Find(rest, true);
+                    UICenterOnChild center = null;
+                    for (Transform t = go == null ? null : go.transform.parent; t != null && center == null; t = t.parent)
+                        center = t.GetComponents<UICenterOnChild>().Length > 0 ? t.GetComponent<UICenterOnChild>() : null;
+                    if (center == null) output.WriteLine("no list to drag " + rest);
+                    else center.CenterOn(go.transform);
+                    Frame();
+                    break;
+                }
                 case "type":
                 {
                     string[] a = rest.Split(new[] { ' ' }, 2);

@@ -63,8 +63,9 @@ public static class Session
             {
                 System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
                 System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
-                if (!p.WaitForExit(300000)) p.Kill(true);
-                return output.Result + err.Result;
+                bool exited = p.WaitForExit(120000);
+                if (!exited) p.Kill(true);
+                return output.Result + err.Result + (exited ? "" : "\n(killed: still running)");
             }
         }
         finally

@@ -167,7 +167,9 @@ namespace VALDENOR.Car
 				_GateSocket = s;
 			else
 				_socket = s;
-			s.BeginConnect(ip,port,connected,s);
+			// Started from a worker thread: on .NET a connect that finishes at once runs its callback on
+			// the calling thread, and the callbacks then block in BeginRecv.
+			System.Threading.ThreadPool.QueueUserWorkItem(delegate { s.BeginConnect(ip,port,connected,s); });
 			Debuger.Log("create socket ok: "+s.ToString());
 			return true;
 			}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using Xunit;
+
+public class GarageTests
+{
+    const string Garage = Session.LogIn + "wait 1\n";
+
+    [Fact]
+    public void EscapeWithNothingOpenAsksToQuitAndYesQuits()
+    {
+        string output = Session.Run(Garage + "key Escape\nwait 1\nshow\nclick UI_Notice/Panel02/btnYES2\nwait 1\nshow");
+        Assert.Contains("noticeInfo label=\"Text 228\"", output);
+        Assert.Contains("Application.Quit", output);
+        Assert.DoesNotContain("> show\n> ", output.Substring(output.IndexOf("btnYES2")));
+    }
+
+    [Fact]
+    public void SoundAndQualitySettingsAreReadBackAtTheNextStart()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "car-test-settings-" + Guid.NewGuid().ToString("N"));
+        const string open = "click UI_carMain/objRight/ScrollView/objMove/btnEvent9\nuntil UI_carSetting/btnSound\nwait 1\n";
+        try
+        {
+            Session.Run(Garage + open + "click UI_carSetting/btnSound\nclick UI_carSetting/PicsQuality/ToggleLOW\nwait 1", null, "--data", data);
+            string output = Session.Run(Garage + open + "show", null, "--data", data);
+            Assert.Contains("btnSound sprite=sy_kaiguanguan", output);
+            Assert.Contains("btnMusic sprite=sy_kaiguankai", output);
+            Assert.Contains("ToggleLOW toggle=on", output);
+        }
+        finally { Directory.Delete(data, true); }
+    }
+
+    [Fact]
+    public void BuyingFuelFillsTheTankForGoldAndTooLittleGoldIsRefused()
+    {
+        string now = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+        const string buy = "click UI_carMain/objTop/objOil/btnAddOil\nuntil UI_carOil/MoneyJinbi\nwait 1\nclick UI_carOil/btnBuy\nwait 1\nshow";
+        string output = Session.Run(Garage + buy, Session.Player("PlayerData.OilCd=" + now));
+        Assert.Contains("CiShu label=\"0\"", output);
+        Assert.Contains("labGold label=\"480\"", output);
+        Assert.Contains("labOil label=\"30/30\"", output);
+
+        string poor = Session.Run(Garage + buy, Session.Player("PlayerData.OilCd=" + now, "PlayerData.Gold=10"));
+        Assert.Contains("Label label=\"Text 41\"", poor);
+        Assert.Contains("labOil label=\"20/30\"", poor);
+    }
+
+    [Fact]
+    public void TheServersBroadcastShowsAndTheDailySignInIsSent()
+    {
+        string output = Session.Run(Garage + "until UI_newCarSign/bjobj\nwait 1\nclick UI_newCarSign/UIPanel/day1\nwait 1\nshow",
+            Session.Player("Activity.Loginreward=false"));
+        Assert.Contains("labMsg label=\"[ffffff]Welcome, Tester[-]\"", output);
+        Assert.Contains("Text 238", output);
+    }
+}
