@@ -88,6 +88,9 @@ namespace GameServer
                     if (sell == 2) state.Data.Gold -= price;
                     r.Add(new Reply(MsgId.ID_MsgAddCar, new MsgAddCar { Car = state.AddCar(car, row[11]) }));
                     r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    // The bought car becomes the current one.
+                    state.Data.Curcar = car;
+                    r.Add(new Reply(MsgId.ID_MsgCurrentCar, new MsgCurrentCar { Carid = car }));
                     break;
                 }
                 case MsgId.ID_MsgCurrentCar:

@@ -193,15 +193,19 @@ namespace Player
                     break;
                 case "until":
                 {
+                    // until PATH [TEXT]: until the object is shown (and shows TEXT), at most UntilSeconds of real time.
+                    string[] a = rest.Split(new[] { ' ' }, 2);
+                    string text = a.Length > 1 ? a[1] : null;
                     Stopwatch clock = Stopwatch.StartNew();
-                    GameObject go = null;
+                    bool shown = false;
                     while (clock.Elapsed.TotalSeconds < settings.UntilSeconds && !Engine.quitRequested)
                     {
-                        go = Find(rest, false);
-                        if (go != null && go.activeInHierarchy) break;
+                        GameObject go = Find(a[0], false);
+                        shown = go != null && go.activeInHierarchy && (text == null || Shows(go, text));
+                        if (shown) break;
                         Frame();
                     }
-                    output.WriteLine(go != null && go.activeInHierarchy ? "until " + rest + ": shown" : "until " + rest + ": not shown after " + settings.UntilSeconds + " s");
+                    output.WriteLine(shown ? "until " + rest + ": shown" : "until " + rest + ": not shown after " + settings.UntilSeconds + " s");
                     break;
                 }
                 case "show":
@@ -214,6 +218,14 @@ namespace Player
                     break;
             }
             return !Engine.quitRequested;
+        }
+
+        static bool Shows(GameObject go, string text)
+        {
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+                if (mb is UILabel && ((UILabel)mb).text == text || mb is UISprite && ((UISprite)mb).spriteName == text || mb is UIInput && ((UIInput)mb).value == text)
+                    return true;
+            return false;
         }
 
         /// <summary>The screen: every active object under 2DUI with what it shows, indented by depth.</summary>

@@ -35,13 +35,14 @@ public class GarageTests
     public void BuyingFuelFillsTheTankForGoldAndTooLittleGoldIsRefused()
     {
         string now = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
-        const string buy = "click UI_carMain/objTop/objOil/btnAddOil\nuntil UI_carOil/MoneyJinbi\nwait 1\nclick UI_carOil/btnBuy\nwait 1\nshow";
-        string output = Session.Run(Garage + buy, Session.Player("PlayerData.OilCd=" + now));
+        const string buy = "click UI_carMain/objTop/objOil/btnAddOil\nuntil UI_carOil/MoneyJinbi\nwait 1\nclick UI_carOil/btnBuy\nwait 1\n";
+        string output = Session.Run(Garage + buy + "until UI_carMain/objTop/objGold/labGold 480\nuntil UI_carOil/CiShu 0\nshow", Session.Player("PlayerData.OilCd=" + now));
+        Assert.Contains("until UI_carOil/CiShu 0: shown", output);
         Assert.Contains("CiShu label=\"0\"", output);
         Assert.Contains("labGold label=\"480\"", output);
         Assert.Contains("labOil label=\"30/30\"", output);
 
-        string poor = Session.Run(Garage + buy, Session.Player("PlayerData.OilCd=" + now, "PlayerData.Gold=10"));
+        string poor = Session.Run(Garage + buy + "show", Session.Player("PlayerData.OilCd=" + now, "PlayerData.Gold=10"));
         Assert.Contains("Label label=\"Text 41\"", poor);
         Assert.Contains("labOil label=\"20/30\"", poor);
     }
@@ -49,9 +50,9 @@ public class GarageTests
     [Fact]
     public void TheServersBroadcastShowsAndTheDailySignInIsSent()
     {
-        string output = Session.Run(Garage + "until UI_newCarSign/bjobj\nwait 1\nclick UI_newCarSign/UIPanel/day1\nwait 1\nshow",
+        string output = Session.Run(Garage + "until UI_newCarSign/bjobj\nwait 1\nclick UI_newCarSign/UIPanel/day1\nuntil UI_FinishMsg/objMove/labMsg Text 238\nshow",
             Session.Player("Activity.Loginreward=false"));
         Assert.Contains("labMsg label=\"[ffffff]Welcome, Tester[-]\"", output);
-        Assert.Contains("Text 238", output);
+        Assert.Contains("until UI_FinishMsg/objMove/labMsg Text 238: shown", output);
     }
 }

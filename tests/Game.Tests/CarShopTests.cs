@@ -1,0 +1,35 @@
+using Xunit;
+
+public class CarShopTests
+{
+    const string OpenShopOnSecondCar = Session.LogIn + "wait 1\n" +
+        "click UI_carMain/objBottom/btnChoose\n" +
+        "until UI_carShop/carChoose\n" +
+        "wait 1\n" +
+        "drag UI_carShop/carChoose/nameShow/moveObj/name2\n" +
+        "wait 1\n";
+
+    [Fact]
+    public void BuyingACarMakesItCurrentForItsPriceAndSwitchingBackShowsTheFirst()
+    {
+        string output = Session.Run(OpenShopOnSecondCar +
+            "click UI_carShop/panelLeft/BuyOrChange/btn_buy\n" +
+            "until UI_carMain/objBottom/objInfo/labCarName Comet RS\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 5,000\n" +
+            "click UI_carMain/objBottom/btnChoose\nwait 1\n" +
+            "click UI_carShop/panelLeft/BuyOrChange/btn_change\n" +
+            "until UI_carMain/objBottom/objInfo/labCarName Falcon GT");
+        Assert.Contains("until UI_carMain/objBottom/objInfo/labCarName Comet RS: shown", output);
+        Assert.Contains("until UI_carMain/objTop/objSilver/labSilver 5,000: shown", output);
+        Assert.Contains("until UI_carMain/objBottom/objInfo/labCarName Falcon GT: shown", output);
+    }
+
+    [Fact]
+    public void ACarThePlayerCannotAffordIsRefused()
+    {
+        string output = Session.Run(OpenShopOnSecondCar + "click UI_carShop/panelLeft/BuyOrChange/btn_buy\nwait 1\nshow",
+            Session.Player("PlayerData.Silver=100"));
+        Assert.Contains("Label label=\"Text 40\"", output);
+        Assert.DoesNotContain("labCarName label=\"Comet RS\"", output);
+    }
+}
