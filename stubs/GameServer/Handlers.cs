@@ -22,6 +22,32 @@ namespace GameServer
 
         static uint Now() { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 
+        /// <summary>A finished map race: a win pays the race's silver and experience (Map columns 8, 9) and opens the next race.</summary>
+        List<Reply> Finish(RaceMapResult sent, bool quick)
+        {
+            List<Reply> r = new List<Reply>();
+            RaceMapStart race = state.Race;
+            string[] row = state.MapTable[race.Id];
+            bool win = sent.Result == 1;
+            uint silver = win ? uint.Parse(row[8]) : 0, exp = win ? uint.Parse(row[9]) : 0;
+            state.Data.Silver += silver;
+            state.Data.Exp += exp;
+            if (win && race.Id >= state.Data.RaceMap)
+            {
+                uint next = 0;
+                foreach (uint id in state.MapTable.Keys) if (id > race.Id && (next == 0 || id < next)) next = id;
+                state.Data.RaceMap = next != 0 ? next : race.Id + 1;
+            }
+            state.Race = null;
+            r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+            r.Add(new Reply(MsgId.ID_RaceMapResult, new RaceMapResult
+            {
+                Type = race.Type, Raceid = race.Id, Result = sent.Result, Time = sent.Time, Time2 = sent.Time, Best = sent.Time, Allbest = sent.Time,
+                Turn = sent.Turn, Money = silver, Exp = exp, Baseaward = silver, Operate = "", Useno2 = sent.Useno2, Start = sent.Start, Shift = sent.Shift, QuickStart = quick,
+            }));
+            return r;
+        }
+
         MsgMoneyChange Money() { return new MsgMoneyChange { Gold = state.Data.Gold, Silver = state.Data.Silver }; }
 
         public List<Reply> Handle(MsgId id, byte[] body)
@@ -115,6 +141,50 @@ namespace GameServer
                     owned.Carsdb.RepairState = 0;
                     r.Add(new Reply(MsgId.ID_MsgCarRepair, new MsgCarRepair { Carid = car, RepairCd = 0, RepairState = 0 }));
                     r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    break;
+                }
+                case MsgId.ID_MapRaces:
+                {
+                    // Every map race below RaceMap is cleared.
+                    MapRaces races = new MapRaces { Raceids = new List<uint>(), RandomNum = 0 };
+                    foreach (uint race in state.MapTable.Keys)
+                        if (race < state.Data.RaceMap) races.Raceids.Add(race);
+                    r.Add(new Reply(MsgId.ID_MapRaces, races));
+                    break;
+                }
+                case MsgId.ID_MsgRaceBest:
+                {
+                    MsgRaceBest ask = Server.Parse<MsgRaceBest>(body);
+                    r.Add(new Reply(MsgId.ID_MsgRaceBest, new MsgRaceBest { Tier = ask.Tier, Level = ask.Level, Racebest = new List<RaceBest>() }));
+                    break;
+                }
+                case MsgId.ID_RaceMapStart:
+                {
+                    // A race costs the car's fuel (Cars table column 4).
+                    RaceMapStart start = Server.Parse<RaceMapStart>(body);
+                    uint car = start.Carid != 0 ? start.Carid : state.Data.Curcar;
+                    string[] row;
+                    uint fuel = state.CarTable.TryGetValue(car, out row) ? uint.Parse(row[4]) : 0;
+                    if (!state.MapTable.ContainsKey(start.Id) || state.Data.Oil < fuel) break;
+                    state.Data.Oil -= fuel;
+                    state.Race = start;
+                    r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                    if (start.Quickgame)
+                    {
+                        r.AddRange(Finish(new RaceMapResult { Result = 1, Time = (uint)(float.Parse(state.MapTable[start.Id][10], System.Globalization.CultureInfo.InvariantCulture) * 1000), Operate = "" }, true));
+                        break;
+                    }
+                    r.Add(new Reply(MsgId.ID_RaceMapStart, new RaceMapStart { Type = start.Type, Id = start.Id, Value = "", Carid = start.Carid, Playername = "", Figureurl = "" }));
+                    break;
+                }
+                case MsgId.ID_RaceResEncode:
+                {
+                    // The result comes in the client's packet cipher; the game's own routine decodes it.
+                    byte[] coded = Server.Parse<RaceResEncode>(body).Value;
+                    System.Reflection.MethodInfo crypt = typeof(CyleTra.MCSendHandler).GetMethod("crypt", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                    byte[] plain = (byte[])crypt.Invoke(new CyleTra.MCSendHandler(), new object[] { coded });
+                    if (state.Race == null) break;
+                    r.AddRange(Finish(Server.Parse<RaceMapResult>(plain), false));
                     break;
                 }
                 case MsgId.ID_ReqSign:

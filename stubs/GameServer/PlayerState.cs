@@ -17,6 +17,9 @@ namespace GameServer
         public Dictionary<uint, MsgCar> Cars = new Dictionary<uint, MsgCar>();
         /// <summary>The game's Cars table (src/Resources/Config/Cars.txt), for prices: id → columns.</summary>
         public Dictionary<uint, string[]> CarTable = new Dictionary<uint, string[]>();
+        /// <summary>The game's Map table (races), for rewards: id → columns.</summary>
+        public Dictionary<uint, string[]> MapTable = new Dictionary<uint, string[]>();
+        public RaceMapStart Race;
         public uint MaxOil = 30;
         public uint MaxBuyOil = 1;
 
@@ -26,13 +29,9 @@ namespace GameServer
             PlayerState s = new PlayerState();
             string dir = AppContext.BaseDirectory;
             while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln"))) dir = Path.GetDirectoryName(dir);
-            string cars = Path.Combine(dir ?? ".", "src", "Resources", "Config", "Cars.txt");
-            string[] rows = File.ReadAllLines(cars);
-            for (int i = 1; i < rows.Length; i++)
-            {
-                string[] c = rows[i].Split(',');
-                if (c.Length > 14) s.CarTable[uint.Parse(c[1])] = c;
-            }
+            string config = Path.Combine(dir ?? ".", "src", "Resources", "Config");
+            s.CarTable = Table(Path.Combine(config, "Cars.txt"), 1);
+            s.MapTable = Table(Path.Combine(config, "Map.txt"), 0);
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.Trim();
@@ -59,6 +58,18 @@ namespace GameServer
                 }
             }
             return s;
+        }
+
+        static Dictionary<uint, string[]> Table(string path, int key)
+        {
+            Dictionary<uint, string[]> t = new Dictionary<uint, string[]>();
+            string[] rows = File.ReadAllLines(path);
+            for (int i = 1; i < rows.Length; i++)
+            {
+                string[] c = rows[i].Split(',');
+                if (c.Length > key + 1) t[uint.Parse(c[key])] = c;
+            }
+            return t;
         }
 
         static void Set(object target, string name, string value)
