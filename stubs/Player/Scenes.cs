@@ -89,7 +89,14 @@ namespace Player
         static void LoadTrack(string scene)
         {
             GameObject cam = Make("Main Camera", null, "MainCamera", typeof(Camera), typeof(AudioListener));
+            // The track: two start points and the two path clips the cars run along (blank clips of a set length).
             GameObject asset = Make("CRSceneAsset", null, null, typeof(CRSceneAsset));
+            CRSceneAsset track = asset.GetComponent<CRSceneAsset>();
+            track.PlayerStartPoint = Make("PlayerStartPoint", asset.transform, null).transform;
+            track.AIStartPoint = Make("AIStartPoint", asset.transform, null).transform;
+            track.AIStartPoint.localPosition = new Vector3(3f, 0f, 0f);
+            track.playerAniClip = new AnimationClip { name = scene + "_player", length = 300f, wrapMode = WrapMode.ClampForever };
+            track.aiAniClip = new AnimationClip { name = scene + "_ai", length = 300f, wrapMode = WrapMode.ClampForever };
             GameObject finish = Make("race_finish_line", null, null);
             Wake(cam, asset, finish);
         }

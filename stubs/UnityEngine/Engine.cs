@@ -225,17 +225,18 @@ namespace UnityEngine
             return op;
         }
 
-        static List<MonoBehaviour> LiveBehaviours()
+        /// <summary>The scripts, and the built-in Animation, whose clips advance each frame.</summary>
+        static List<Behaviour> LiveBehaviours()
         {
-            List<MonoBehaviour> list = new List<MonoBehaviour>();
+            List<Behaviour> list = new List<Behaviour>();
             foreach (GameObject go in AllSceneObjects())
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (c is MonoBehaviour && c.awoken && ((MonoBehaviour)c).enabledFlag) list.Add((MonoBehaviour)c);
+                        if ((c is MonoBehaviour || c is Animation) && c.awoken && ((Behaviour)c).enabledFlag) list.Add((Behaviour)c);
             return list;
         }
 
-        static bool Live(MonoBehaviour b) { return !b.destroyed && b.enabledFlag && b.gameObjectRef.activeInHierarchy; }
+        static bool Live(Behaviour b) { return !b.destroyed && b.enabledFlag && b.gameObjectRef.activeInHierarchy; }
 
         /// <summary>Runs one frame: Starts, Update, Invokes, coroutines, LateUpdate, OnGUI, then destroys and level loads.</summary>
         public static void Frame()
@@ -245,9 +246,9 @@ namespace UnityEngine
             Input.BeginFrame();
             if (BeforeFrame != null) BeforeFrame();
 
-            foreach (MonoBehaviour b in LiveBehaviours())
+            foreach (Behaviour b in LiveBehaviours())
                 if (Live(b) && started.Add(b)) CallMessage(b, "Start", null);
-            foreach (MonoBehaviour b in LiveBehaviours())
+            foreach (Behaviour b in LiveBehaviours())
                 if (started.Contains(b) && Live(b)) CallMessage(b, "Update", null);
 
             foreach (InvokeEntry inv in invokes.ToArray())
@@ -266,9 +267,9 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(co => co.done);
 
-            foreach (MonoBehaviour b in LiveBehaviours())
+            foreach (Behaviour b in LiveBehaviours())
                 if (started.Contains(b) && Live(b)) CallMessage(b, "LateUpdate", null);
-            foreach (MonoBehaviour b in LiveBehaviours())
+            foreach (Behaviour b in LiveBehaviours())
                 if (Live(b)) CallMessage(b, "OnGUI", null);
 
             EndOfFrame();
