@@ -40,6 +40,7 @@ namespace GameServer
             }
             state.Race = null;
             r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+            r.Add(new Reply(MsgId.ID_MsgModifyExp, new MsgModifyExp { Lv = state.Data.Lv, Exp = state.Data.Exp }));
             r.Add(new Reply(MsgId.ID_RaceMapResult, new RaceMapResult
             {
                 Type = race.Type, Raceid = race.Id, Result = sent.Result, Time = sent.Time, Time2 = sent.Time, Best = sent.Time, Allbest = sent.Time,
