@@ -54,6 +54,27 @@ public class CampaignRaceTests
     }
 
     [Fact]
+    public void QuittingARaceFromThePauseNoticeGoesBackWithoutAReward()
+    {
+        string now = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+        string output = Session.Run(ToFight +
+            "click UI_carFight/btnStartFight\n" +
+            "until UI_carDial1/Speed\n" +
+            "wait 2\n" +
+            "key Escape\n" +
+            "until UI_Notice/Panel02/noticeInfo Text 265\n" +
+            "click UI_Notice/Panel02/btnYES2\n" +
+            "until UI_carMain/objTop/objOil/labOil 15/30\n" +
+            "wait 1\n" +
+            "show",
+            Session.Player("PlayerData.OilCd=" + now));
+        Assert.Contains("until UI_Notice/Panel02/noticeInfo Text 265: shown", output);
+        Assert.Contains("until UI_carMain/objTop/objOil/labOil 15/30: shown", output);
+        Assert.Contains("labSilver label=\"20,000\"", output);
+        Assert.DoesNotContain("UI_carResult", output);
+    }
+
+    [Fact]
     public void ARaceWithTooLittleFuelIsRefused()
     {
         string now = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
