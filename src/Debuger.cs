@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Debuger
 {
-	public static bool EnableLog = false;
+	public static bool EnableLog = true;
 
 	public static void Log(object message)
 	{

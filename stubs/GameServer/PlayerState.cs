@@ -23,7 +23,7 @@ namespace GameServer
         public uint MaxOil = 30;
         public uint MaxBuyOil = 1;
 
-        /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color" and "item=id,number".</summary>
+        /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color[,repair end time]" and "item=id,number".</summary>
         public static PlayerState Load(string path)
         {
             PlayerState s = new PlayerState();
@@ -41,7 +41,8 @@ namespace GameServer
                 if (key == "car")
                 {
                     string[] v = value.Split(',');
-                    s.AddCar(uint.Parse(v[0]), v.Length > 1 ? v[1] : "FFFFFF");
+                    MsgCar car = s.AddCar(uint.Parse(v[0]), v.Length > 1 ? v[1] : "FFFFFF");
+                    if (v.Length > 2) { car.Carsdb.RepairState = 1; car.Carsdb.RepairCd = uint.Parse(v[2]); }
                 }
                 else if (key == "item")
                 {

@@ -32,4 +32,22 @@ public class CarShopTests
         Assert.Contains("Label label=\"Text 40\"", output);
         Assert.DoesNotContain("labCarName label=\"Comet RS\"", output);
     }
+
+    [Fact]
+    public void RepairingTheCarNowCostsGoldAndEndsTheRepair()
+    {
+        string end = (System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 600).ToString();
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnChoose\n" +
+            "until UI_carShop/carWeiHu/btnWeiHu\n" +
+            "wait 1\n" +
+            "click UI_carShop/carWeiHu/btnWeiHu\n" +
+            "until UI_Notice/Panel02/noticeInfo\n" +
+            "click UI_Notice/Panel02/btnYES2\n" +
+            "until UI_carMain/objTop/objGold/labGold 470\n" +
+            "until UI_carShop/carWeiHu/Num 0/100",
+            Session.Player("car=1000001,DC143C," + end));
+        Assert.Contains("until UI_carMain/objTop/objGold/labGold 470: shown", output);
+        Assert.Contains("until UI_carShop/carWeiHu/Num 0/100: shown", output);
+    }
 }

@@ -37,13 +37,13 @@ public static class Session
     }
 
     /// <summary>With no server: the gate port is a free one that nothing listens on.</summary>
-    public static string RunAlone(string commands)
+    public static string RunAlone(string commands, params string[] options)
     {
         System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         l.Start();
         int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
         l.Stop();
-        return Play(commands, port, "--until-seconds", "30");
+        return Play(commands, port, new[] { "--until-seconds", "30" }.Concat(options).ToArray());
     }
 
     static string Play(string commands, int gatePort, params string[] options)
