@@ -188,6 +188,45 @@ namespace GameServer
                     r.AddRange(Finish(Server.Parse<RaceMapResult>(plain), false));
                     break;
                 }
+                case MsgId.ID_MsgCarRemake:
+                {
+                    // Parts 1-5 (spoiler, n2o, wheel, engine, gearbox) go to the level sent, at the price of that
+                    // level's module (CarTransform, Modules: money, 1 silver / 2 gold); the looks (6-11) are set as sent.
+                    MsgCarRemake remake = Server.Parse<MsgCarRemake>(body);
+                    MsgCar car;
+                    if (!state.Cars.TryGetValue(remake.Carid, out car)) break;
+                    if (remake.Part >= 1 && remake.Part <= 5)
+                    {
+                        string[] level;
+                        if (!state.TransformTable.TryGetValue(remake.Carid + "/" + remake.Value, out level)) break;
+                        int column = new[] { 0, 7, 4, 6, 3, 5 }[remake.Part];
+                        string[] module = state.ModuleTable[uint.Parse(level[column])];
+                        uint price = uint.Parse(module[3]);
+                        bool gold = module[4] == "2";
+                        if ((gold ? state.Data.Gold : state.Data.Silver) < price) break;
+                        if (gold) state.Data.Gold -= price; else state.Data.Silver -= price;
+                        r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    }
+                    uint v;
+                    uint.TryParse(remake.Value, out v);
+                    MsgEquipt e = car.Equipt;
+                    switch (remake.Part)
+                    {
+                        case 1: e.Spoiler = v; break;
+                        case 2: e.N2o = v; break;
+                        case 3: e.Wheel = v; break;
+                        case 4: e.Engine = v; break;
+                        case 5: e.GearboxManual = v; break;
+                        case 6: e.Color = remake.Value; break;
+                        case 7: e.Paster = v; break;
+                        case 8: e.WheelType = v; break;
+                        case 9: e.SpoilerType = v; break;
+                        case 10: e.Licenseplate = remake.Value; break;
+                        case 11: e.DialType = v; break;
+                    }
+                    r.Add(new Reply(MsgId.ID_MsgCarChange, new MsgCarChange { Carid = remake.Carid, Equipt = remake.Part, Value = remake.Value, UpgradeCd = 0, OperateType = remake.Cmd }));
+                    break;
+                }
                 case MsgId.ID_ReqSign:
                 {
                     // Tip 10: signed in today; tip 11: already signed in today.

@@ -19,6 +19,9 @@ namespace GameServer
         public Dictionary<uint, string[]> CarTable = new Dictionary<uint, string[]>();
         /// <summary>The game's Map table (races), for rewards: id → columns.</summary>
         public Dictionary<uint, string[]> MapTable = new Dictionary<uint, string[]>();
+        /// <summary>CarTransform (car → level → part modules) and Modules (module → price), for part upgrades.</summary>
+        public Dictionary<string, string[]> TransformTable = new Dictionary<string, string[]>();
+        public Dictionary<uint, string[]> ModuleTable = new Dictionary<uint, string[]>();
         public RaceMapStart Race;
         public uint MaxOil = 30;
         public uint MaxBuyOil = 1;
@@ -32,6 +35,13 @@ namespace GameServer
             string config = Path.Combine(dir ?? ".", "src", "Resources", "Config");
             s.CarTable = Table(Path.Combine(config, "Cars.txt"), 1);
             s.MapTable = Table(Path.Combine(config, "Map.txt"), 0);
+            s.ModuleTable = Table(Path.Combine(config, "Modules.txt"), 0);
+            string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
+            for (int i = 1; i < rows.Length; i++)
+            {
+                string[] c = rows[i].Split(',');
+                if (c.Length > 7) s.TransformTable[c[1] + "/" + c[2]] = c;
+            }
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.Trim();

@@ -252,13 +252,15 @@ public class UICenterOnChild : MonoBehaviour
 {
     public SpringPanel.OnFinished onFinished;
     GameObject mCenteredObject;
+    bool mMoving;
 
     public GameObject centeredObject { get { return mCenteredObject; } }
 
+    /// <summary>Centres on the target; as the spring that moves the list, onFinished comes on the next frame.</summary>
     public void CenterOn(Transform target)
     {
         mCenteredObject = target != null ? target.gameObject : null;
-        if (onFinished != null) onFinished();
+        mMoving = true;
     }
 
     public void Recenter()
@@ -268,6 +270,13 @@ public class UICenterOnChild : MonoBehaviour
     }
 
     void OnEnable() { if (mCenteredObject == null) Recenter(); }
+
+    void Update()
+    {
+        if (!mMoving) return;
+        mMoving = false;
+        if (onFinished != null) onFinished();
+    }
 }
 
 public class UIGrid : MonoBehaviour

@@ -55,7 +55,7 @@ public static class Session
         {
             ProcessStartInfo psi = new ProcessStartInfo("dotnet");
             psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
-            foreach (string o in new[] { "--data", data, "--gate-port", gatePort.ToString(), "--input", input }.Concat(options))
+            foreach (string o in new[] { "--data", data, "--gate-port", gatePort.ToString(), "--input", input, "--until-seconds", "60" }.Concat(options))
                 psi.ArgumentList.Add(o);
             psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;

@@ -1,0 +1,24 @@
+using Xunit;
+
+public class ModifyCarTests
+{
+    const string Make = Session.LogIn + "wait 1\n" +
+        "click UI_carMain/objBottom/btnRefit\n" +
+        "until UI_carMake/mainBottom\n" +
+        "wait 1\n";
+
+    [Fact]
+    public void UpgradingAPartCostsItsModulesPriceAndRaisesTheStats()
+    {
+        string output = Session.Run(Make +
+            "click UI_carMake/mainBottom/btnupgrade\n" +
+            "until UI_carMake/UI_carGrade/upgrade/stageObj/Label Text 248:1/5\n" +
+            "wait 1\n" +
+            "click UI_carMake/UI_carGrade/upgrade/priceobj/btnUpdate\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 19,000\n" +
+            "until UI_carMake/UI_carGrade/upgrade/stageObj/Label Text 248:2/5\n" +
+            "show");
+        Assert.Contains("Label Text 248:2/5: shown", output);
+        Assert.Contains("NumBase label=\"620\"", output);
+    }
+}
