@@ -42,8 +42,9 @@ public class StartTests
             "click UI_carLogin/objServer/objServerList/objList/UIScrollView/UIGrid/server2\n" +
             "click UI_carLogin/objServer/objBase/btnGame\n" +
             "wait 2\n" +
-            "until UI_carMain");
+            "show");
         Assert.Contains("can not find serverID=2", output);
-        Assert.Contains("until UI_carMain: not shown", output);
+        Assert.Contains("  UI_carLogin\n    objServer", output);
+        Assert.DoesNotContain("UI_carMain", output);
     }
 }
