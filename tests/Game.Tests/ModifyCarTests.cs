@@ -21,4 +21,21 @@ public class ModifyCarTests
         Assert.Contains("Label Text 248:2/5: shown", output);
         Assert.Contains("NumBase label=\"620\"", output);
     }
+
+    [Fact]
+    public void BuyingAPaintSendsTheColourAndTheCarThenWearsIt()
+    {
+        string output = Session.Run(Make +
+            "click UI_carMake/mainBottom/btnDress\n" +
+            "until UI_carMake/UI_carDress/Scroll_Bottom/moveObj/UIGrid/tem2\n" +
+            "wait 1\n" +
+            "drag UI_carMake/UI_carDress/Scroll_Bottom/moveObj/UIGrid/tem2\n" +
+            "wait 1\n" +
+            "show\n" +
+            "click UI_carMake/UI_carDress/panelRight/btnDress\n" +
+            "until UI_carMake/UI_carDress/panelRight/btnDress/Usingobj");
+        Assert.Contains("MoneyYinbi label=\"500\"", output);
+        Assert.Contains("sendMsgType=3,nowDressType=1,send_Value=b20404", output);
+        Assert.Contains("btnDress/Usingobj: shown", output);
+    }
 }
