@@ -138,7 +138,7 @@ public class CRCarManager : MonoBehaviour {
 					{
 						CarInfo info = ownCars[msg.Carid];
 						info.carData.ExtendSave = msg.Value;
-						info.carData.ExtendNew = null;
+						info.carData.ExtendNew = new Msg.ExtendVal();
 						info.attribute = CalcAttribute(info.car_id, info.carData.Equipt, info.carData.ExtendSave);
 					}
 					if (_CarAdjustHandler != null)

@@ -227,6 +227,42 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_MsgCarChange, new MsgCarChange { Carid = remake.Carid, Equipt = remake.Part, Value = remake.Value, UpgradeCd = 0, OperateType = remake.Cmd }));
                     break;
                 }
+                case MsgId.ID_CarExtendChange:
+                {
+                    // Tuning (Adjust: 2-5 maxima, 6 silver, 7 gold): normal raises each stat a quarter of its
+                    // maximum, senior half, both capped; the result waits in ExtendNew until saved.
+                    CarExtendChange ask = Server.Parse<CarExtendChange>(body);
+                    MsgCar car;
+                    string[] adjust;
+                    if (!state.Cars.TryGetValue(ask.Carid, out car) || !state.AdjustTable.TryGetValue(ask.Carid, out adjust)) break;
+                    bool senior = ask.Moneytype == 2;
+                    uint price = uint.Parse(adjust[senior ? 7 : 6]);
+                    if (senior && state.Extern.AdvancedTiming > 0) { state.Extern.AdvancedTiming--; price = 0; }
+                    if ((senior ? state.Data.Gold : state.Data.Silver) < price) break;
+                    if (senior) state.Data.Gold -= price; else state.Data.Silver -= price;
+                    ExtendVal saved = car.ExtendSave;
+                    Func<int, int, int> raise = (now, max) => Math.Min(max, now + max / (senior ? 2 : 4));
+                    car.ExtendNew = new ExtendVal
+                    {
+                        Cid = saved.Cid, Modelid = saved.Modelid,
+                        Jisu = raise(saved.Jisu, int.Parse(adjust[2])), Jiasu = raise(saved.Jiasu, int.Parse(adjust[3])),
+                        Zhuadili = raise(saved.Zhuadili, int.Parse(adjust[4])), Kongzhi = raise(saved.Kongzhi, int.Parse(adjust[5])),
+                    };
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_Extern, state.Extern));
+                    r.Add(new Reply(MsgId.ID_CarExtendChange, new CarExtendChange { Carid = ask.Carid, Value = car.ExtendNew, Moneytype = ask.Moneytype }));
+                    break;
+                }
+                case MsgId.ID_SaveExtendChange:
+                {
+                    SaveExtendChange ask = Server.Parse<SaveExtendChange>(body);
+                    MsgCar car;
+                    if (!state.Cars.TryGetValue(ask.Carid, out car)) break;
+                    car.ExtendSave = car.ExtendNew;
+                    car.ExtendNew = new ExtendVal { Cid = car.ExtendSave.Cid, Modelid = car.ExtendSave.Modelid };
+                    r.Add(new Reply(MsgId.ID_SaveExtendChange, new SaveExtendChange { Carid = ask.Carid, Value = car.ExtendSave, Moneytype = 0 }));
+                    break;
+                }
                 case MsgId.ID_ReqSign:
                 {
                     // Tip 10: signed in today; tip 11: already signed in today.

@@ -22,6 +22,8 @@ namespace GameServer
         /// <summary>CarTransform (car → level → part modules) and Modules (module → price), for part upgrades.</summary>
         public Dictionary<string, string[]> TransformTable = new Dictionary<string, string[]>();
         public Dictionary<uint, string[]> ModuleTable = new Dictionary<uint, string[]>();
+        /// <summary>Adjust (car → tuning maxima and prices), for tuning.</summary>
+        public Dictionary<uint, string[]> AdjustTable = new Dictionary<uint, string[]>();
         public RaceMapStart Race;
         public uint MaxOil = 30;
         public uint MaxBuyOil = 1;
@@ -36,6 +38,7 @@ namespace GameServer
             s.CarTable = Table(Path.Combine(config, "Cars.txt"), 1);
             s.MapTable = Table(Path.Combine(config, "Map.txt"), 0);
             s.ModuleTable = Table(Path.Combine(config, "Modules.txt"), 0);
+            s.AdjustTable = Table(Path.Combine(config, "Adjust.txt"), 0);
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
             {

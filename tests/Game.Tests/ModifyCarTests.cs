@@ -38,4 +38,23 @@ public class ModifyCarTests
         Assert.Contains("sendMsgType=3,nowDressType=1,send_Value=b20404", output);
         Assert.Contains("btnDress/Usingobj: shown", output);
     }
+
+    [Fact]
+    public void TuningAndSavingAddsToTheBaseStatsForItsPrice()
+    {
+        string output = Session.Run(Make +
+            "click UI_carMake/mainBottom/btnTiming\n" +
+            "until UI_carMake/UI_carTiming/objBefore/Label102 0\n" +
+            "wait 1\n" +
+            "click UI_carMake/UI_carTiming/btnNormal\n" +
+            "until UI_carMake/UI_carTiming/btnSave\n" +
+            "wait 1\n" +
+            "click UI_carMake/UI_carTiming/btnSave\n" +
+            "until UI_carMake/UI_carTiming/objBefore/Label102 50\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 18,000\n" +
+            "show");
+        Assert.Contains("Label102 50: shown", output);
+        Assert.Contains("labSilver 18,000: shown", output);
+        Assert.Contains("NumPlus label=\"+50\"", output);
+    }
 }
