@@ -263,6 +263,36 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_SaveExtendChange, new SaveExtendChange { Carid = ask.Carid, Value = car.ExtendSave, Moneytype = 0 }));
                     break;
                 }
+                case MsgId.ID_ReqNumList:
+                {
+                    // Six plates to choose from; a normal list costs 2000 silver while the last one's hour has
+                    // not passed, a special one 5 gold. A plate's viewkey is its text.
+                    uint type = Server.Parse<ReqNumList>(body).Type;
+                    bool cooling = state.Data.CarnumRefreshTime > Now();
+                    uint price = type == 1 ? 5u : cooling ? 2000u : 0u;
+                    if ((type == 1 ? state.Data.Gold : state.Data.Silver) < price) break;
+                    if (type == 1) state.Data.Gold -= price; else state.Data.Silver -= price;
+                    if (type == 0) state.Data.CarnumRefreshTime = Now() + 3600;
+                    AnsNumList list = new AnsNumList { Type = type, Nums = new List<CarNumber>() };
+                    for (int i = 1; i <= 6; i++)
+                    {
+                        string plate = (type == 1 ? "VIP" : "R") + (state.Data.Cid % 1000).ToString("D3") + (++state.PlatesMade).ToString("D2");
+                        list.Nums.Add(new CarNumber { Number = plate, Viewkey = Encoding.UTF8.GetBytes(plate) });
+                    }
+                    if (price > 0) r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_AnsNumCD, new AnsNumCD { CdTime = state.Data.CarnumRefreshTime }));
+                    r.Add(new Reply(MsgId.ID_AnsNumList, list));
+                    break;
+                }
+                case MsgId.ID_BuyNumber:
+                {
+                    BuyNumber buy = Server.Parse<BuyNumber>(body);
+                    MsgCar car;
+                    if (!state.Cars.TryGetValue(buy.Carid, out car) || buy.Viewkey == null) break;
+                    car.Equipt.Licenseplate = Encoding.UTF8.GetString(buy.Viewkey);
+                    r.Add(new Reply(MsgId.ID_SetNumber, new SetNumber { Carid = buy.Carid, Number = car.Equipt.Licenseplate }));
+                    break;
+                }
                 case MsgId.ID_ReqSign:
                 {
                     // Tip 10: signed in today; tip 11: already signed in today.

@@ -26,6 +26,7 @@ namespace GameServer
         public Dictionary<uint, string[]> AdjustTable = new Dictionary<uint, string[]>();
         public RaceMapStart Race;
         public uint MaxOil = 30;
+        public int PlatesMade;
         public uint MaxBuyOil = 1;
 
         /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color[,repair end time]" and "item=id,number".</summary>

@@ -57,4 +57,24 @@ public class ModifyCarTests
         Assert.Contains("labSilver 18,000: shown", output);
         Assert.Contains("NumPlus label=\"+50\"", output);
     }
+
+    [Fact]
+    public void APlateIsPickedFromTheServersListAndBought()
+    {
+        string output = Session.Run(Make +
+            "click UI_carMake/mainBottom/btnNum\n" +
+            "until UI_carMake/UI_carNum\n" +
+            "wait 1\n" +
+            "click UI_carMake/UI_carNum/btnNormal\n" +
+            "until UI_carMake/UI_carNum/objNums/objNum1/labNum R00101\n" +
+            "click UI_carMake/UI_carNum/objNums/objNum1\n" +
+            "until UI_Notice/Panel02/noticeInfo Text 229\n" +
+            "click UI_Notice/Panel02/btnYES2\n" +
+            "until UI_carMake/UI_carNum/objStart\n" +
+            "wait 1\n" +
+            "show");
+        Assert.Contains("labNum R00101: shown", output);
+        Assert.Contains("UI_carNum/objStart: shown", output);
+        Assert.DoesNotContain("objNum1", output.Substring(output.LastIndexOf("> show")));
+    }
 }
