@@ -224,6 +224,16 @@ namespace GameServer
                         case 10: e.Licenseplate = remake.Value; break;
                         case 11: e.DialType = v; break;
                     }
+                    // A bought look (cmd 3) joins the car's owned list, sent with the whole car before the change.
+                    if (remake.Cmd == 3 && v > 0 && v <= 32)
+                    {
+                        uint bit = 1u << (int)(v - 1);
+                        if (remake.Part == 7) car.Carsdb.PasterList |= bit;
+                        if (remake.Part == 8) car.Carsdb.WheelTypeList |= bit;
+                        if (remake.Part == 9) car.Carsdb.SpoilerList |= bit;
+                        if (remake.Part == 11) car.Carsdb.DialList |= bit;
+                        r.Add(new Reply(MsgId.ID_MsgCar, car));
+                    }
                     r.Add(new Reply(MsgId.ID_MsgCarChange, new MsgCarChange { Carid = remake.Carid, Equipt = remake.Part, Value = remake.Value, UpgradeCd = 0, OperateType = remake.Cmd }));
                     break;
                 }
@@ -291,6 +301,18 @@ namespace GameServer
                     if (!state.Cars.TryGetValue(buy.Carid, out car) || buy.Viewkey == null) break;
                     car.Equipt.Licenseplate = Encoding.UTF8.GetString(buy.Viewkey);
                     r.Add(new Reply(MsgId.ID_SetNumber, new SetNumber { Carid = buy.Carid, Number = car.Equipt.Licenseplate }));
+                    break;
+                }
+                case MsgId.ID_ClearUpCD:
+                {
+                    // Ending the upgrade cool-down now: 10 gold per started 5 minutes left, plus 10.
+                    uint left = state.Data.UpgradeCd > Now() ? state.Data.UpgradeCd - Now() : 0;
+                    uint cost = (uint)(Math.Round(left / 300.0) + 1) * 10;
+                    if (state.Data.Gold < cost) break;
+                    state.Data.Gold -= cost;
+                    state.Data.UpgradeCd = 0;
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_CarUpCD, new CarUpCD { IsUp = state.Data.IsUp, Cd = 0 }));
                     break;
                 }
                 case MsgId.ID_ReqSign:

@@ -77,4 +77,20 @@ public class ModifyCarTests
         Assert.Contains("UI_carNum/objStart: shown", output);
         Assert.DoesNotContain("objNum1", output.Substring(output.LastIndexOf("> show")));
     }
+
+    [Fact]
+    public void BuyingADialMakesItTheOneInUse()
+    {
+        string output = Session.Run(Make +
+            "click UI_carMake/mainBottom/btnYibiao\n" +
+            "until UI_carMake/UI_carStopwatch/Scroll_Bottom\n" +
+            "wait 1\n" +
+            "drag UI_carMake/UI_carStopwatch/Scroll_Bottom/moveObj/UIGrid/watch2\n" +
+            "until UI_carMake/UI_carStopwatch/panelRight/btnDo/priceobj/MoneyYinbi 2000\n" +
+            "click UI_carMake/UI_carStopwatch/panelRight/btnDo\n" +
+            "until UI_carMake/UI_carStopwatch/panelRight/btnDo/Usingobj");
+        Assert.Contains("MoneyYinbi 2000: shown", output);
+        Assert.Contains("sendMsgType=3,send_Value=2", output);
+        Assert.Contains("btnDo/Usingobj: shown", output);
+    }
 }
