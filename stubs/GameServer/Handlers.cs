@@ -315,6 +315,17 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_CarUpCD, new CarUpCD { IsUp = state.Data.IsUp, Cd = 0 }));
                     break;
                 }
+                case MsgId.ID_Say:
+                {
+                    // The one player's own message comes back as everyone would see it.
+                    Say say = Server.Parse<Say>(body);
+                    r.Add(new Reply(MsgId.ID_Say, new Say
+                    {
+                        Id = ++state.MessagesSent, Type = say.Type, Sid = state.Data.Cid, Sname = state.Data.Nickname, S = say.S,
+                        Tid = say.Tid, Timestamp = Now(), Gender = state.Data.Gender,
+                    }));
+                    break;
+                }
                 case MsgId.ID_ReqSign:
                 {
                     // Tip 10: signed in today; tip 11: already signed in today.

@@ -27,6 +27,7 @@ namespace GameServer
         public RaceMapStart Race;
         public uint MaxOil = 30;
         public int PlatesMade;
+        public uint MessagesSent;
         public uint MaxBuyOil = 1;
 
         /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color[,repair end time]" and "item=id,number".</summary>
