@@ -326,6 +326,37 @@ namespace GameServer
                     }));
                     break;
                 }
+                case MsgId.ID_MsgFriendList:
+                    r.Add(new Reply(MsgId.ID_MsgFriendList, new MsgFriendList { FriendList = new List<MsgFriend>(state.Friends.Values) }));
+                    break;
+                case MsgId.ID_RecomFrd:
+                {
+                    RecomFrd recom = new RecomFrd { Friend = new List<MsgFriend>() };
+                    foreach (MsgFriend f in state.Others.Values) if (!state.Friends.ContainsKey(f.Fid)) recom.Friend.Add(f);
+                    r.Add(new Reply(MsgId.ID_RecomFrd, recom));
+                    break;
+                }
+                case MsgId.ID_AddFrd:
+                case MsgId.ID_AddAllFrd:
+                {
+                    List<uint> ids = id == MsgId.ID_AddFrd ? new List<uint> { Server.Parse<AddFrd>(body).Fid } : Server.Parse<AddAllFrd>(body).Friendid;
+                    ModifyFriends added = new ModifyFriends { Friend = new List<MsgFriend>() };
+                    foreach (uint fid in ids)
+                    {
+                        MsgFriend f;
+                        if (!state.Others.TryGetValue(fid, out f) || state.Friends.ContainsKey(fid)) continue;
+                        state.Friends[fid] = f;
+                        added.Friend.Add(f);
+                    }
+                    r.Add(new Reply(MsgId.ID_ModifyFriends, added));
+                    break;
+                }
+                case MsgId.ID_DelFrd:
+                {
+                    uint fid = Server.Parse<DelFrd>(body).Fid;
+                    if (state.Friends.Remove(fid)) r.Add(new Reply(MsgId.ID_DelFrd, new DelFrd { Fid = fid }));
+                    break;
+                }
                 case MsgId.ID_ReqSign:
                 {
                     // Tip 10: signed in today; tip 11: already signed in today.

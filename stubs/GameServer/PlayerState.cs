@@ -26,11 +26,13 @@ namespace GameServer
         public Dictionary<uint, string[]> AdjustTable = new Dictionary<uint, string[]>();
         public RaceMapStart Race;
         public uint MaxOil = 30;
+        public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
+        public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
         public int PlatesMade;
         public uint MessagesSent;
         public uint MaxBuyOil = 1;
 
-        /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color[,repair end time]" and "item=id,number".</summary>
+        /// <summary>Lines "PlayerData.Field=value", "Extern.Field=value", "Activity.Field=value", "car=modelId,color[,repair end time]", "item=id,number" and "friend"/"other=id,name,level".</summary>
         public static PlayerState Load(string path)
         {
             PlayerState s = new PlayerState();
@@ -63,6 +65,13 @@ namespace GameServer
                 {
                     string[] v = value.Split(',');
                     s.Items[uint.Parse(v[0])] = new MsgItem { Itemid = uint.Parse(v[0]), Cid = s.Data.Cid, Number = uint.Parse(v[1]) };
+                }
+                else if (key == "friend" || key == "other")
+                {
+                    // friend|other=id,name,level: a friend, or another player the server can recommend.
+                    string[] v = value.Split(',');
+                    MsgFriend f = new MsgFriend { Cid = s.Data.Cid, Fid = uint.Parse(v[0]), Name = v[1], Lv = uint.Parse(v[2]), Img = "", Tier = 1, Carid = 1000001, OnlineState = true };
+                    (key == "friend" ? s.Friends : s.Others)[f.Fid] = f;
                 }
                 else if (key == "MaxOil" || key == "MaxBuyOil")
                     Set(s, key, value);
