@@ -49,6 +49,13 @@ namespace GameServer
             return r;
         }
 
+        MailUnread Unread()
+        {
+            uint n = 0;
+            foreach (Mail m in state.Mails.Values) if (m.State == 0) n++;
+            return new MailUnread { Num = n };
+        }
+
         MsgMoneyChange Money() { return new MsgMoneyChange { Gold = state.Data.Gold, Silver = state.Data.Silver }; }
 
         public List<Reply> Handle(MsgId id, byte[] body)
@@ -78,6 +85,7 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_Activity, state.Activity));
                     r.Add(new Reply(MsgId.ID_PlayerData, state.Data));
                     r.Add(new Reply(MsgId.ID_Extern, state.Extern));
+                    r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
                     r.Add(new Reply(MsgId.ID_BroadCast, new BroadCast { Priority = 1, Msg = "Welcome, " + state.Data.Nickname }));
                     break;
                 case MsgId.ID_ModifyOil:
@@ -355,6 +363,35 @@ namespace GameServer
                 {
                     uint fid = Server.Parse<DelFrd>(body).Fid;
                     if (state.Friends.Remove(fid)) r.Add(new Reply(MsgId.ID_DelFrd, new DelFrd { Fid = fid }));
+                    break;
+                }
+                case MsgId.ID_Mails:
+                    r.Add(new Reply(MsgId.ID_Mails, new Mails { Maillist = new List<Mail>(state.Mails.Values) }));
+                    break;
+                case MsgId.ID_ReadMail:
+                case MsgId.ID_GetMailGoods:
+                {
+                    // Reading marks the mail read; taking its goods (silver, item 1001) pays them once.
+                    uint mailId = id == MsgId.ID_ReadMail ? Server.Parse<ReadMail>(body).Mailid : Server.Parse<GetMailGoods>(body).Mailid;
+                    Mail mail;
+                    if (!state.Mails.TryGetValue(mailId, out mail)) break;
+                    mail.State = 1;
+                    if (id == MsgId.ID_GetMailGoods && mail.IsGoodsExist)
+                    {
+                        state.Data.Silver += mail.Goods1Num;
+                        mail.IsGoodsExist = false;
+                        r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    }
+                    r.Add(new Reply(MsgId.ID_Mail, mail));
+                    r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
+                    break;
+                }
+                case MsgId.ID_DelMails:
+                {
+                    DelMails del = Server.Parse<DelMails>(body);
+                    foreach (uint mailId in del.Mailids) state.Mails.Remove(mailId);
+                    r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
+                    r.Add(new Reply(MsgId.ID_DelMails, new DelMails { Mailids = del.Mailids }));
                     break;
                 }
                 case MsgId.ID_ReqSign:

@@ -28,6 +28,7 @@ namespace GameServer
         public uint MaxOil = 30;
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
+        public Dictionary<uint, Mail> Mails = new Dictionary<uint, Mail>();
         public int PlatesMade;
         public uint MessagesSent;
         public uint MaxBuyOil = 1;
@@ -72,6 +73,17 @@ namespace GameServer
                     string[] v = value.Split(',');
                     MsgFriend f = new MsgFriend { Cid = s.Data.Cid, Fid = uint.Parse(v[0]), Name = v[1], Lv = uint.Parse(v[2]), Img = "", Tier = 1, Carid = 1000001, OnlineState = true };
                     (key == "friend" ? s.Friends : s.Others)[f.Fid] = f;
+                }
+                else if (key == "mail")
+                {
+                    // mail=id,sender,title,content[,silver]: an unread mail, with silver attached when given.
+                    string[] v = value.Split(',');
+                    uint silver = v.Length > 4 ? uint.Parse(v[4]) : 0;
+                    s.Mails[uint.Parse(v[0])] = new Mail
+                    {
+                        Id = uint.Parse(v[0]), Type = 1, State = 0, Timestamp = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), Sname = v[1], Title = v[2], Theme = v[2], Content = v[3], Rcid = s.Data.Cid,
+                        Goods1Id = silver > 0 ? 1001u : 0u, Goods1Num = silver, IsGoodsExist = silver > 0,
+                    };
                 }
                 else if (key == "MaxOil" || key == "MaxBuyOil")
                     Set(s, key, value);
