@@ -49,6 +49,15 @@ namespace GameServer
             return r;
         }
 
+        MsgItem Give(uint item, uint add, uint take = 0)
+        {
+            MsgItem held;
+            if (!state.Items.TryGetValue(item, out held)) state.Items[item] = held = new MsgItem { Itemid = item, Cid = state.Data.Cid };
+            held.Number = held.Number + add - take;
+            if (held.Number == 0) state.Items.Remove(item);
+            return new MsgItem { Itemid = item, Cid = held.Cid, Number = held.Number };
+        }
+
         MailUnread Unread()
         {
             uint n = 0;
@@ -392,6 +401,36 @@ namespace GameServer
                     foreach (uint mailId in del.Mailids) state.Mails.Remove(mailId);
                     r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
                     r.Add(new Reply(MsgId.ID_DelMails, new DelMails { Mailids = del.Mailids }));
+                    break;
+                }
+                case MsgId.ID_BuyItem:
+                {
+                    // Shop row: 1 item, 2 sell type (1 silver), 4 price, 5 items per purchase.
+                    BuyItem buy = Server.Parse<BuyItem>(body);
+                    string[] row;
+                    if (!state.ShopTable.TryGetValue(buy.Itemid, out row) || buy.Itemnum == 0) break;
+                    uint item = uint.Parse(row[1]), cost = uint.Parse(row[4]) * buy.Itemnum;
+                    bool silver = row[2] == "1";
+                    if ((silver ? state.Data.Silver : state.Data.Gold) < cost) break;
+                    if (silver) state.Data.Silver -= cost; else state.Data.Gold -= cost;
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_ModifyItem, new ModifyItem { Items = new List<MsgItem> { Give(item, uint.Parse(row[5]) * buy.Itemnum) } }));
+                    break;
+                }
+                case MsgId.ID_MsgUseItem:
+                {
+                    // Using an item spends it; a fuel can (type 2) adds its value to the tank.
+                    MsgUseItem use = Server.Parse<MsgUseItem>(body);
+                    MsgItem held;
+                    uint n = Math.Max(1u, use.Num);
+                    if (!state.Items.TryGetValue(use.Itemid, out held) || held.Number < n) break;
+                    string[] row;
+                    if (state.ItemTable.TryGetValue(use.Itemid, out row) && row[5] == "2")
+                    {
+                        state.Data.Oil += uint.Parse(row[6]) * n;
+                        r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                    }
+                    r.Add(new Reply(MsgId.ID_ModifyItem, new ModifyItem { Items = new List<MsgItem> { Give(use.Itemid, 0, n) } }));
                     break;
                 }
                 case MsgId.ID_ReqSign:

@@ -24,6 +24,9 @@ namespace GameServer
         public Dictionary<uint, string[]> ModuleTable = new Dictionary<uint, string[]>();
         /// <summary>Adjust (car → tuning maxima and prices), for tuning.</summary>
         public Dictionary<uint, string[]> AdjustTable = new Dictionary<uint, string[]>();
+        /// <summary>Shop (row → item, sell type, price, number) and Item (item → type, value), for the item shop and the bag.</summary>
+        public Dictionary<uint, string[]> ShopTable = new Dictionary<uint, string[]>();
+        public Dictionary<uint, string[]> ItemTable = new Dictionary<uint, string[]>();
         public RaceMapStart Race;
         public uint MaxOil = 30;
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
@@ -44,6 +47,8 @@ namespace GameServer
             s.MapTable = Table(Path.Combine(config, "Map.txt"), 0);
             s.ModuleTable = Table(Path.Combine(config, "Modules.txt"), 0);
             s.AdjustTable = Table(Path.Combine(config, "Adjust.txt"), 0);
+            s.ShopTable = Table(Path.Combine(config, "Shop.txt"), 0);
+            s.ItemTable = Table(Path.Combine(config, "Item.txt"), 0);
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
             {
