@@ -184,11 +184,15 @@ namespace GameServer
                     string[] row;
                     uint fuel = state.CarTable.TryGetValue(car, out row) ? uint.Parse(row[4]) : 0;
                     if (!state.MapTable.ContainsKey(start.Id) || state.Data.Oil < fuel) break;
+                    // A quick (sweep) fight uses one of the day's quick starts.
+                    if (start.Quickgame && state.Extern.MaxQuickStart == 0) break;
                     state.Data.Oil -= fuel;
                     state.Race = start;
                     r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
                     if (start.Quickgame)
                     {
+                        state.Extern.MaxQuickStart--;
+                        r.Add(new Reply(MsgId.ID_Extern, state.Extern));
                         r.AddRange(Finish(new RaceMapResult { Result = 1, Time = (uint)(float.Parse(state.MapTable[start.Id][10], System.Globalization.CultureInfo.InvariantCulture) * 1000), Operate = "" }, true));
                         break;
                     }
