@@ -186,6 +186,9 @@ namespace GameServer
                     if (!state.MapTable.ContainsKey(start.Id) || state.Data.Oil < fuel) break;
                     // A quick (sweep) fight uses one of the day's quick starts.
                     if (start.Quickgame && state.Extern.MaxQuickStart == 0) break;
+                    // A random race uses one of the day's tries.
+                    if (start.Type == (uint)6 && state.Data.DailyTime == 0) break;
+                    if (start.Type == (uint)6) state.Data.DailyTime--;
                     state.Data.Oil -= fuel;
                     state.Race = start;
                     r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
@@ -435,6 +438,15 @@ namespace GameServer
                         r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
                     }
                     r.Add(new Reply(MsgId.ID_ModifyItem, new ModifyItem { Items = new List<MsgItem> { Give(use.Itemid, 0, n) } }));
+                    break;
+                }
+                case MsgId.ID_MsgDailyRandom:
+                {
+                    // Today's random race: the first map race, driven in the Cars table's last car at its best.
+                    uint race = uint.MaxValue, car = 0;
+                    foreach (uint r0 in state.MapTable.Keys) race = Math.Min(race, r0);
+                    foreach (uint c in state.CarTable.Keys) car = Math.Max(car, c);
+                    r.Add(new Reply(MsgId.ID_MsgDailyRandom, new MsgDailyRandom { Raceid = race, Carid = car }));
                     break;
                 }
                 case MsgId.ID_ReqSign:

@@ -27,4 +27,33 @@ public class QuickFightTests
         Assert.Contains("lblTimesLeft01 1/3: shown", output);
         Assert.Contains("labSilver 20,400: shown", output);
     }
+
+    [Fact]
+    public void TheRandomDailyRaceIsDrivenInTheServersCarAndPays()
+    {
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnGame\n" +
+            "until UI_newCarMap/UIPanel\n" +
+            "wait 1\n" +
+            "click UI_newCarMap/UIPanel/btnRandom\n" +
+            "until UI_carRandomGame\n" +
+            "wait 1\n" +
+            "click UI_carRandomGame/btnStart\n" +
+            "until UI_carDial1/Speed\n" +
+            "wait 12\n" +
+            "click UI_carDial1/Speed/btnShiftUp\n" +
+            "wait 3\n" +
+            "click UI_carDial1/Speed/btnShiftUp\n" +
+            "wait 3\n" +
+            "click UI_carDial1/Speed/btnShiftUp\n" +
+            "wait 4\n" +
+            "click UI_carDial1/Speed/btnShiftUp\n" +
+            "wait 5\n" +
+            "until UI_carResult/panelResult\n" +
+            "wait 2\n" +
+            "show");
+        Assert.Contains("raceType=CRT_Random", output);
+        Assert.Contains("myCarIco sprite=1000028", output);
+        Assert.Contains("resultIco sprite=win", output);
+    }
 }
