@@ -449,6 +449,18 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_MsgDailyRandom, new MsgDailyRandom { Raceid = race, Carid = car }));
                     break;
                 }
+                case MsgId.ID_LvRank:
+                {
+                    // The player, its friends and the other players, ranked by level.
+                    List<LvRankMsg> all = new List<LvRankMsg> { new LvRankMsg { Cid = state.Data.Cid, Img = "", Vip = state.Data.Vip, Name = state.Data.Nickname, Lv = state.Data.Lv, Racemap = state.Data.RaceMap, Curcar = state.Data.Curcar } };
+                    foreach (MsgFriend f in state.Friends.Values) all.Add(new LvRankMsg { Cid = f.Fid, Img = "", Name = f.Name, Lv = f.Lv, Racemap = 101011, Curcar = f.Carid });
+                    foreach (MsgFriend f in state.Others.Values) if (!state.Friends.ContainsKey(f.Fid)) all.Add(new LvRankMsg { Cid = f.Fid, Img = "", Name = f.Name, Lv = f.Lv, Racemap = 101011, Curcar = f.Carid });
+                    all.Sort((a, b) => b.Lv.CompareTo(a.Lv));
+                    uint mine = 0;
+                    for (int i = 0; i < all.Count; i++) { all[i].Number = (uint)i + 1; if (all[i].Cid == state.Data.Cid) mine = (uint)i + 1; }
+                    r.Add(new Reply(MsgId.ID_LvRank, new LvRank { Myrank = mine, Rankmsg = all }));
+                    break;
+                }
                 case MsgId.ID_ReqSign:
                 {
                     // Tip 10: signed in today; tip 11: already signed in today.
