@@ -95,6 +95,7 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_PlayerData, state.Data));
                     r.Add(new Reply(MsgId.ID_Extern, state.Extern));
                     r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
+                    r.Add(new Reply(MsgId.ID_AnsTaskData, new AnsTaskData { Tasks = new List<Task>(state.Tasks.Values) }));
                     r.Add(new Reply(MsgId.ID_BroadCast, new BroadCast { Priority = 1, Msg = "Welcome, " + state.Data.Nickname }));
                     break;
                 case MsgId.ID_ModifyOil:
@@ -459,6 +460,31 @@ namespace GameServer
                     uint mine = 0;
                     for (int i = 0; i < all.Count; i++) { all[i].Number = (uint)i + 1; if (all[i].Cid == state.Data.Cid) mine = (uint)i + 1; }
                     r.Add(new Reply(MsgId.ID_LvRank, new LvRank { Myrank = mine, Rankmsg = all }));
+                    break;
+                }
+                case MsgId.ID_SubmitTask:
+                {
+                    // A done task (state 2) is handed in for the task table's gold, silver and experience
+                    // (columns 10-12), and its next task (column 3) starts.
+                    Task task;
+                    string[] row;
+                    uint taskId = Server.Parse<SubmitTask>(body).Id;
+                    if (!state.Tasks.TryGetValue(taskId, out task) || task.State != 2 || !state.TaskTable.TryGetValue(taskId, out row)) break;
+                    task.State = 3;
+                    state.Tasks.Remove(taskId);
+                    state.Data.Gold += uint.Parse(row[10]);
+                    state.Data.Silver += uint.Parse(row[11]);
+                    state.Data.Exp += uint.Parse(row[12]);
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_MsgModifyExp, new MsgModifyExp { Lv = state.Data.Lv, Exp = state.Data.Exp }));
+                    r.Add(new Reply(MsgId.ID_Task, task));
+                    uint next;
+                    if (uint.TryParse(row[3], out next) && state.TaskTable.ContainsKey(next))
+                    {
+                        Task started = new Task { Cid = state.Data.Cid, Id = next, Type = 1, State = 1 };
+                        state.Tasks[next] = started;
+                        r.Add(new Reply(MsgId.ID_AnsTaskData, new AnsTaskData { Tasks = new List<Task> { started } }));
+                    }
                     break;
                 }
                 case MsgId.ID_ReqSign:

@@ -32,6 +32,9 @@ namespace GameServer
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, Mail> Mails = new Dictionary<uint, Mail>();
+        /// <summary>Tasks (1 under way, 2 done, 3 handed in) and the task table (rewards, next task).</summary>
+        public Dictionary<uint, Task> Tasks = new Dictionary<uint, Task>();
+        public Dictionary<uint, string[]> TaskTable = new Dictionary<uint, string[]>();
         public int PlatesMade;
         public uint MessagesSent;
         public uint MaxBuyOil = 1;
@@ -48,6 +51,7 @@ namespace GameServer
             s.ModuleTable = Table(Path.Combine(config, "Modules.txt"), 0);
             s.AdjustTable = Table(Path.Combine(config, "Adjust.txt"), 0);
             s.ShopTable = Table(Path.Combine(config, "Shop.txt"), 0);
+            s.TaskTable = Table(Path.Combine(config, "task.txt"), 0);
             s.ItemTable = Table(Path.Combine(config, "Item.txt"), 0);
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
@@ -89,6 +93,12 @@ namespace GameServer
                         Id = uint.Parse(v[0]), Type = 1, State = 0, Timestamp = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), Sname = v[1], Title = v[2], Theme = v[2], Content = v[3], Rcid = s.Data.Cid,
                         Goods1Id = silver > 0 ? 1001u : 0u, Goods1Num = silver, IsGoodsExist = silver > 0,
                     };
+                }
+                else if (key == "task")
+                {
+                    // task=id,state
+                    string[] v = value.Split(',');
+                    s.Tasks[uint.Parse(v[0])] = new Task { Cid = s.Data.Cid, Id = uint.Parse(v[0]), Type = 1, State = uint.Parse(v[1]) };
                 }
                 else if (key == "MaxOil" || key == "MaxBuyOil")
                     Set(s, key, value);
