@@ -26,7 +26,8 @@ public static class Session
     {
         string file = Path.GetTempFileName();
         File.WriteAllLines(file, File.ReadAllLines(Path.Combine(Root, "stubs", "GameServer", "player.txt")).Concat(changes));
-        return GameServer.PlayerState.Load(file);
+        try { return GameServer.PlayerState.Load(file); }
+        finally { File.Delete(file); }
     }
 
     public static string Run(string commands, GameServer.PlayerState player = null, params string[] options)
@@ -71,6 +72,7 @@ public static class Session
         finally
         {
             if (Directory.Exists(data)) Directory.Delete(data, true);
+            File.Delete(input);
         }
     }
 
