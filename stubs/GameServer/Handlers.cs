@@ -487,6 +487,16 @@ namespace GameServer
                     }
                     break;
                 }
+                case MsgId.ID_MsgAddItem:
+                {
+                    // The VIP gift, while Extern.IsGet says it can be taken (1); taking it clears that.
+                    uint item = Server.Parse<MsgAddItem>(body).Itemid;
+                    if (state.Data.Vip == 0 || state.Extern.IsGet != 1 || !state.ItemTable.ContainsKey(item)) break;
+                    state.Extern.IsGet = 0;
+                    r.Add(new Reply(MsgId.ID_ModifyItem, new ModifyItem { Items = new List<MsgItem> { Give(item, 1) } }));
+                    r.Add(new Reply(MsgId.ID_Extern, state.Extern));
+                    break;
+                }
                 case MsgId.ID_ReqSign:
                 {
                     // Tip 10: signed in today; tip 11: already signed in today.
