@@ -30,19 +30,7 @@ public class CampaignRaceTests
             "wait 10\n" +
             "click UI_carDial1/Speed/btnStart OnPress\n" +
             "wait 2\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 3\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 3\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 4\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 5\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 5\n" +
-            "until UI_carResult/panelResult\n" +
-            "wait 2\n" +
-            "show\n" +
+            Session.ShiftToTheResult +
             "click UI_carResult/panelResult/btnBack\n" +
             "until UI_carMain/objTop/objSilver/labSilver 20,200\n" +
             "until UI_carMain/objTop/objOil/labOil 15/30",

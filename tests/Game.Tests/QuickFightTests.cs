@@ -41,17 +41,7 @@ public class QuickFightTests
             "click UI_carRandomGame/btnStart\n" +
             "until UI_carDial1/Speed\n" +
             "wait 12\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 3\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 3\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 4\n" +
-            "click UI_carDial1/Speed/btnShiftUp\n" +
-            "wait 5\n" +
-            "until UI_carResult/panelResult\n" +
-            "wait 2\n" +
-            "show");
+            Session.ShiftToTheResult);
         Assert.Contains("raceType=CRT_Random", output);
         Assert.Contains("myCarIco sprite=1000028", output);
         Assert.Contains("resultIco sprite=win", output);

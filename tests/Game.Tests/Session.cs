@@ -76,6 +76,14 @@ public static class Session
         }
     }
 
+    /// <summary>Once the race is under way: up through the gears until the result screen.</summary>
+    public const string ShiftToTheResult =
+        "click UI_carDial1/Speed/btnShiftUp\nwait 3\n" +
+        "click UI_carDial1/Speed/btnShiftUp\nwait 3\n" +
+        "click UI_carDial1/Speed/btnShiftUp\nwait 4\n" +
+        "click UI_carDial1/Speed/btnShiftUp\nwait 5\n" +
+        "until UI_carResult/panelResult\nwait 2\nshow\n";
+
     public const string LogIn =
         "until UI_carLogin/objLogin\n" +
         "type UI_carLogin/objLogin/objUname/Input tester\n" +
