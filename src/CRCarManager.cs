@@ -77,25 +77,22 @@ public class CRCarManager : MonoBehaviour {
 					ownCars.Clear();
 					foreach (MsgCar car in msg.Car)
 					{
-						ownCars[car.Carsdb.Modelid] = CreateCarInfo(car);
+						AddCar(car);
 					}
-					SetCurrCar();
 				}
 				break;
 			case Msg.MsgId.ID_MsgCar:
 				{
 					MsgCar msg = new MsgCar();
 					MsgCar.Deserialize(body, msg);
-					ownCars[msg.Carsdb.Modelid] = CreateCarInfo(msg);
-					SetCurrCar();
+					AddCar(msg);
 				}
 				break;
 			case Msg.MsgId.ID_MsgAddCar:
 				{
 					MsgAddCar msg = new MsgAddCar();
 					MsgAddCar.Deserialize(body, msg);
-					ownCars[msg.Car.Carsdb.Modelid] = CreateCarInfo(msg.Car);
-					SetCurrCar();
+					AddCar(msg.Car);
 				}
 				break;
 			case Msg.MsgId.ID_MsgCarChange:
@@ -136,16 +133,24 @@ public class CRCarManager : MonoBehaviour {
 					SaveExtendChange.Deserialize(body, msg);
 					if (ownCars.ContainsKey(msg.Carid))
 					{
-						CarInfo info = ownCars[msg.Carid];
-						info.carData.ExtendSave = msg.Value;
-						info.carData.ExtendNew = new Msg.ExtendVal();
-						info.attribute = CalcAttribute(info.car_id, info.carData.Equipt, info.carData.ExtendSave);
+						ownCars[msg.Carid].carData.ExtendSave = msg.Value;
+						ownCars[msg.Carid].carData.ExtendNew = new Msg.ExtendVal();
+						CarAdjust(msg.Carid);
 					}
 					if (_CarAdjustHandler != null)
 						_CarAdjustHandler();
 				}
 				break;
 		}
+	}
+
+	/// <summary>
+	/// An owned car from the server, kept by model id; the player's current car follows it.
+	/// </summary>
+	private void AddCar(MsgCar car)
+	{
+		ownCars[car.Carsdb.Modelid] = CreateCarInfo(car);
+		SetCurrCar();
 	}
 
 	private void SetCurrCar()
@@ -183,7 +188,7 @@ public class CRCarManager : MonoBehaviour {
 			case CarModuleIndex.CMI_Watch: equipt.DialType = uint.Parse(msg.Value); break;
 		}
 		info.carData.Carsdb.UpgradeCd = msg.UpgradeCd;
-		info.attribute = CalcAttribute(info.car_id, equipt, info.carData.ExtendSave);
+		CarAdjust(msg.Carid);
 		if (showCar && showCar.carID == msg.Carid)
 		{
 			showCar.setCarConfig(info);

@@ -65,6 +65,23 @@ namespace GameServer
             return new MailUnread { Num = n };
         }
 
+        /// <summary>Takes the price in gold or silver; false, and nothing taken, when there is too little.</summary>
+        bool Pay(uint price, bool gold)
+        {
+            if ((gold ? state.Data.Gold : state.Data.Silver) < price) return false;
+            if (gold) state.Data.Gold -= price; else state.Data.Silver -= price;
+            return true;
+        }
+
+        /// <summary>Ending a wait now: 10 gold per started 5 minutes left until endTime, plus 10.</summary>
+        static uint RushCost(uint endTime)
+        {
+            uint left = endTime > Now() ? endTime - Now() : 0;
+            return (uint)(Math.Round(left / 300.0) + 1) * 10;
+        }
+
+        Reply Oil() { return new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }); }
+
         MsgMoneyChange Money() { return new MsgMoneyChange { Gold = state.Data.Gold, Silver = state.Data.Silver }; }
 
         public List<Reply> Handle(MsgId id, byte[] body)
@@ -105,19 +122,18 @@ namespace GameServer
                     uint gained = (now - state.Data.OilCd) / 1800;
                     if (state.Data.Oil + gained >= state.MaxOil) { state.Data.Oil = Math.Max(state.Data.Oil, state.MaxOil); state.Data.OilCd = now; }
                     else { state.Data.Oil += gained; state.Data.OilCd += gained * 1800; }
-                    r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                    r.Add(Oil());
                     break;
                 }
                 case MsgId.ID_BuyOil:
                 {
                     // The n-th purchase of the day costs n * 20 gold and fills the tank.
                     uint cost = (state.MaxBuyOil - state.Extern.BuyOil + 1) * 20;
-                    if (state.Extern.BuyOil == 0 || state.Data.Gold < cost) break;
-                    state.Data.Gold -= cost;
+                    if (state.Extern.BuyOil == 0 || !Pay(cost, true)) break;
                     state.Extern.BuyOil--;
                     state.Data.Oil = Math.Max(state.Data.Oil, state.MaxOil);
                     r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
-                    r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                    r.Add(Oil());
                     r.Add(new Reply(MsgId.ID_Extern, state.Extern));
                     break;
                 }
@@ -128,9 +144,7 @@ namespace GameServer
                     string[] row;
                     if (state.Cars.ContainsKey(car) || !state.CarTable.TryGetValue(car, out row)) break;
                     uint price = uint.Parse(row[8]), sell = uint.Parse(row[13]);
-                    if (sell == 1 && state.Data.Silver < price || sell == 2 && state.Data.Gold < price) break;
-                    if (sell == 1) state.Data.Silver -= price;
-                    if (sell == 2) state.Data.Gold -= price;
+                    if ((sell == 1 || sell == 2) && !Pay(price, sell == 2)) break;
                     r.Add(new Reply(MsgId.ID_MsgAddCar, new MsgAddCar { Car = state.AddCar(car, row[11]) }));
                     r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
                     // The bought car becomes the current one.
@@ -148,14 +162,11 @@ namespace GameServer
                 }
                 case MsgId.ID_MsgModifyCarRepair:
                 {
-                    // Finishing a repair now costs 10 gold per started 5 minutes left, plus 10.
+                    // Finishing a repair now: see RushCost.
                     uint car = Server.Parse<MsgModifyCarRepair>(body).Carid;
                     MsgCar owned;
                     if (!state.Cars.TryGetValue(car, out owned)) break;
-                    uint left = owned.Carsdb.RepairCd > Now() ? owned.Carsdb.RepairCd - Now() : 0;
-                    uint cost = (uint)(Math.Round(left / 300.0) + 1) * 10;
-                    if (state.Data.Gold < cost) break;
-                    state.Data.Gold -= cost;
+                    if (!Pay(RushCost(owned.Carsdb.RepairCd), true)) break;
                     owned.Carsdb.RepairCd = 0;
                     owned.Carsdb.RepairState = 0;
                     r.Add(new Reply(MsgId.ID_MsgCarRepair, new MsgCarRepair { Carid = car, RepairCd = 0, RepairState = 0 }));
@@ -192,7 +203,7 @@ namespace GameServer
                     if (start.Type == (uint)6) state.Data.DailyTime--;
                     state.Data.Oil -= fuel;
                     state.Race = start;
-                    r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                    r.Add(Oil());
                     if (start.Quickgame)
                     {
                         state.Extern.MaxQuickStart--;
@@ -228,8 +239,7 @@ namespace GameServer
                         string[] module = state.ModuleTable[uint.Parse(level[column])];
                         uint price = uint.Parse(module[3]);
                         bool gold = module[4] == "2";
-                        if ((gold ? state.Data.Gold : state.Data.Silver) < price) break;
-                        if (gold) state.Data.Gold -= price; else state.Data.Silver -= price;
+                        if (!Pay(price, gold)) break;
                         r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
                     }
                     uint v;
@@ -273,8 +283,7 @@ namespace GameServer
                     bool senior = ask.Moneytype == 2;
                     uint price = uint.Parse(adjust[senior ? 7 : 6]);
                     if (senior && state.Extern.AdvancedTiming > 0) { state.Extern.AdvancedTiming--; price = 0; }
-                    if ((senior ? state.Data.Gold : state.Data.Silver) < price) break;
-                    if (senior) state.Data.Gold -= price; else state.Data.Silver -= price;
+                    if (!Pay(price, senior)) break;
                     ExtendVal saved = car.ExtendSave;
                     Func<int, int, int> raise = (now, max) => Math.Min(max, now + max / (senior ? 2 : 4));
                     car.ExtendNew = new ExtendVal
@@ -305,8 +314,7 @@ namespace GameServer
                     uint type = Server.Parse<ReqNumList>(body).Type;
                     bool cooling = state.Data.CarnumRefreshTime > Now();
                     uint price = type == 1 ? 5u : cooling ? 2000u : 0u;
-                    if ((type == 1 ? state.Data.Gold : state.Data.Silver) < price) break;
-                    if (type == 1) state.Data.Gold -= price; else state.Data.Silver -= price;
+                    if (!Pay(price, type == 1)) break;
                     if (type == 0) state.Data.CarnumRefreshTime = Now() + 3600;
                     AnsNumList list = new AnsNumList { Type = type, Nums = new List<CarNumber>() };
                     for (int i = 1; i <= 6; i++)
@@ -330,11 +338,8 @@ namespace GameServer
                 }
                 case MsgId.ID_ClearUpCD:
                 {
-                    // Ending the upgrade cool-down now: 10 gold per started 5 minutes left, plus 10.
-                    uint left = state.Data.UpgradeCd > Now() ? state.Data.UpgradeCd - Now() : 0;
-                    uint cost = (uint)(Math.Round(left / 300.0) + 1) * 10;
-                    if (state.Data.Gold < cost) break;
-                    state.Data.Gold -= cost;
+                    // Ending the upgrade cool-down now: see RushCost.
+                    if (!Pay(RushCost(state.Data.UpgradeCd), true)) break;
                     state.Data.UpgradeCd = 0;
                     r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
                     r.Add(new Reply(MsgId.ID_CarUpCD, new CarUpCD { IsUp = state.Data.IsUp, Cd = 0 }));
@@ -419,8 +424,7 @@ namespace GameServer
                     if (!state.ShopTable.TryGetValue(buy.Itemid, out row) || buy.Itemnum == 0) break;
                     uint item = uint.Parse(row[1]), cost = uint.Parse(row[4]) * buy.Itemnum;
                     bool silver = row[2] == "1";
-                    if ((silver ? state.Data.Silver : state.Data.Gold) < cost) break;
-                    if (silver) state.Data.Silver -= cost; else state.Data.Gold -= cost;
+                    if (!Pay(cost, !silver)) break;
                     r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
                     r.Add(new Reply(MsgId.ID_ModifyItem, new ModifyItem { Items = new List<MsgItem> { Give(item, uint.Parse(row[5]) * buy.Itemnum) } }));
                     break;
@@ -436,7 +440,7 @@ namespace GameServer
                     if (state.ItemTable.TryGetValue(use.Itemid, out row) && row[5] == "2")
                     {
                         state.Data.Oil += uint.Parse(row[6]) * n;
-                        r.Add(new Reply(MsgId.ID_ModifyOil, new ModifyOil { Cmd = state.Data.OilCd, Value = state.Data.Oil }));
+                        r.Add(Oil());
                     }
                     r.Add(new Reply(MsgId.ID_ModifyItem, new ModifyItem { Items = new List<MsgItem> { Give(use.Itemid, 0, n) } }));
                     break;
