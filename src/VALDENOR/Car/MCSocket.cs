@@ -411,8 +411,10 @@ namespace VALDENOR.Car
 				if(unit_len<2)
 					return;
 
-					_recvBuf.Pop(recvlen,2,true);
-					UInt16 length = BitConverter.ToUInt16(recvlen, 0);
+					// The main thread reads frame heads into its own buffer: recvlen belongs to the
+					// receiving thread, which may be filling it at the same time.
+					_recvBuf.Pop(head,2,true);
+					UInt16 length = BitConverter.ToUInt16(head, 0);
 						
 					// The length counts the 2-byte message id plus the payload, so anything below
 					// 2 is rejected.
@@ -428,7 +430,7 @@ namespace VALDENOR.Car
 					if(unit_len<uBodyLen+2) // 说明消息体还没有接受完成
 						return;
 						
-						_recvBuf.Pop(recvlen,2,false);
+						_recvBuf.Pop(head,2,false);
 						_recvBuf.Pop(m_proxyData,uBodyLen,false);
 	
 						
