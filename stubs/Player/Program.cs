@@ -154,6 +154,9 @@ namespace Player
                     GameObject go = Find(a[0], true);
                     if (go == null) output.WriteLine("no object " + a[0]);
                     else UICamera.Press(go, a.Length > 1 && a[1] == "down");
+                    // The finger stays on the screen while the press is held.
+                    Input.touches.Clear();
+                    if (a.Length > 1 && a[1] == "down") Input.touches.Add(new Touch());
                     Frame();
                     break;
                 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class RoleTests
@@ -21,5 +22,46 @@ public class RoleTests
         Assert.Contains("Label label=\"Text 202\"", output);
         Assert.Contains("playerName label=\"Racer\"", output);
         Assert.Contains("icoHead sprite=woman_tou_", output);
+    }
+}
+
+public class TutorialTests
+{
+    [Fact]
+    public void ANewPlayerDrivesBothGuideRacesThenNamesACharacter()
+    {
+        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=0", "PlayerData.Nickname=");
+        string output = Session.Run(
+            Session.LogIn.Replace("until UI_carMain/objTop\n", "until UI_Guide/labInfo Welcome to the garage\nwait 1\n") +
+            "click UI_GuidecarMain/btnGame\n" +
+            "click UI_Guide/btnNext\nwait 0.5\nclick UI_Guide/btnNext\nwait 0.5\nclick UI_Guide/btnNext\nwait 0.5\n" +
+            "click UI_GuidecarMain/btnGame\n" +
+            "until UI_Guide3/tip/labInfo Hold the pedal to rev the engine\n" +
+            "press UI_carDial6/Speed/btnStart down\n" +
+            "click UI_carDial6/Speed/btnStart OnPress\n" +
+            "until UI_Guide3/tip/labInfo Shift up in the green zone\n" +
+            "click UI_carDial6/Speed/btnShiftUp\nwait 1\n" +
+            "until UI_Guide3/tip/labInfo Shift up in the green zone\n" +
+            "click UI_carDial6/Speed/btnShiftUp\nwait 3\n" +
+            "click UI_carDial6/Speed/btnShiftUp\nwait 3\n" +
+            "click UI_carDial6/Speed/btnShiftUp\n" +
+            "until UI_Guide/labInfo Well driven; one more race\nwait 1\n" +
+            "click UI_Guide/btnNext\nwait 1\n" +
+            "click UI_GuidecarMain/btnGame\n" +
+            "until UI_carDial6/Speed/btnStart\nwait 10\n" +
+            "click UI_carDial6/Speed/btnStart OnPress\nwait 2\n" +
+            Session.ShiftToTheResult.Replace("UI_carDial1", "UI_carDial6").Replace("until UI_carResult/panelResult\nwait 2\nshow\n", "") +
+            "until UI_carDrama/showPic\n" +
+            string.Concat(Enumerable.Repeat("click UI_carDrama/showPic\n", 7)) +
+            "until UI_RoleChoose/obj\n" +
+            "type UI_RoleChoose/obj/Input Rookie\n" +
+            "click UI_RoleChoose/btnStart\n" +
+            "until UI_carMain/objTop\nwait 1\nshow",
+            player);
+        // The first click on Race comes before the guide points at it, and starts nothing.
+        Assert.Equal(2, output.Split("changeto=track01").Length - 1);
+        Assert.Contains("until UI_Guide/labInfo Well driven; one more race: shown", output);
+        Assert.Contains("playerName label=\"Rookie\"", output);
+        Assert.Equal(1u, player.Data.GuideState);
     }
 }

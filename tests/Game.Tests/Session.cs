@@ -64,7 +64,7 @@ public static class Session
             {
                 System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
                 System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
-                bool exited = p.WaitForExit(120000);
+                bool exited = p.WaitForExit(300000);
                 if (!exited) p.Kill(true);
                 return output.Result + err.Result + (exited ? "" : "\n(killed: still running)");
             }
