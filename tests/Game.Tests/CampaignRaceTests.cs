@@ -30,7 +30,9 @@ public class CampaignRaceTests
             "wait 10\n" +
             "click UI_carDial1/Speed/btnStart OnPress\n" +
             "wait 2\n" +
-            Session.ShiftToTheResult +
+            // Nitrous from the meter the perfect shifts filled, between the third and fourth shift.
+            Session.ShiftToTheResult.Replace("wait 4\n", "wait 1\nclick UI_carDial1/Speed/btnN2O startN20\n" +
+                "until UI_carDial1/Speed/N2O/n2o danqiping_d\nclick UI_carDial1/Speed/btnN2O endN20\nwait 3\n") +
             "click UI_carResult/panelResult/btnBack\n" +
             "until UI_carMain/objTop/objSilver/labSilver 20,200\n" +
             "until UI_carMain/objTop/objOil/labOil 15/30",
@@ -39,6 +41,23 @@ public class CampaignRaceTests
         Assert.Contains("labMoney label=\"200\"", output);
         Assert.Contains("until UI_carMain/objTop/objSilver/labSilver 20,200: shown", output);
         Assert.Contains("until UI_carMain/objTop/objOil/labOil 15/30: shown", output);
+        Assert.Contains("n2o danqiping_d: shown", output);
+    }
+
+    [Fact]
+    public void ARaceLostInFirstGearPaysNothing()
+    {
+        string output = Session.Run(ToFight +
+            "click UI_carFight/btnStartFight\n" +
+            "until UI_carDuihua/moveObj\n" +
+            "click UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 10\n" +
+            "click UI_carDial1/Speed/btnStart OnPress\n" +
+            "until UI_carResult/panelResult\nwait 2\nshow\n" +
+            "click UI_carResult/panelResult/btnBack\n" +
+            "until UI_carMain/objTop\nwait 1\nshow");
+        Assert.Contains("resultIco sprite=fail", output);
+        Assert.Contains("labMoney label=\"0\"", output);
+        Assert.Contains("labSilver label=\"20,000\"", output);
     }
 
     [Fact]
