@@ -32,7 +32,13 @@ namespace GameServer
             uint silver = win ? uint.Parse(row[8]) : 0, exp = win ? uint.Parse(row[9]) : 0;
             state.Data.Silver += silver;
             state.Data.Exp += exp;
-            if (win && race.Id >= state.Data.RaceMap)
+            // A tier (daily) race keeps the tier's best time and leaves the map progress alone.
+            if (race.Type == 4)
+            {
+                uint tier = uint.Parse(race.Value), best;
+                if (win && (!state.TierBest.TryGetValue(tier, out best) || sent.Time < best)) state.TierBest[tier] = sent.Time;
+            }
+            else if (win && race.Id >= state.Data.RaceMap)
             {
                 uint next = 0;
                 foreach (uint id in state.MapTable.Keys) if (id > race.Id && (next == 0 || id < next)) next = id;
@@ -192,6 +198,13 @@ namespace GameServer
                 {
                     // A race costs the car's fuel (Cars table column 4).
                     RaceMapStart start = Server.Parse<RaceMapStart>(body);
+                    // A tier (daily) race runs on its tier's track (TierRace column 2) and uses one of the day's tries.
+                    string[] tierRow;
+                    if (start.Type == (uint)4 && state.TierTable.TryGetValue(uint.Parse(start.Value), out tierRow))
+                    {
+                        if (state.Extern.MaxDailyTime == 0) break;
+                        start.Id = uint.Parse(tierRow[2]);
+                    }
                     uint car = start.Carid != 0 ? start.Carid : state.Data.Curcar;
                     string[] row;
                     uint fuel = state.CarTable.TryGetValue(car, out row) ? uint.Parse(row[4]) : 0;
@@ -201,6 +214,7 @@ namespace GameServer
                     // A random race uses one of the day's tries.
                     if (start.Type == (uint)6 && state.Data.DailyTime == 0) break;
                     if (start.Type == (uint)6) state.Data.DailyTime--;
+                    if (start.Type == (uint)4) { state.Extern.MaxDailyTime--; r.Add(new Reply(MsgId.ID_Extern, state.Extern)); }
                     state.Data.Oil -= fuel;
                     state.Race = start;
                     r.Add(Oil());
@@ -212,6 +226,39 @@ namespace GameServer
                         break;
                     }
                     r.Add(new Reply(MsgId.ID_RaceMapStart, new RaceMapStart { Type = start.Type, Id = start.Id, Value = "", Carid = start.Carid, Playername = "", Figureurl = "" }));
+                    break;
+                }
+                case MsgId.ID_TierDataList:
+                {
+                    // The nine tiers, each with the player's place (1 once it has a time there).
+                    TierDataList tiers = new TierDataList { List = new List<TierData>(), Time = (ulong)(86400 - DateTimeOffset.UtcNow.ToUnixTimeSeconds() % 86400) };
+                    for (uint t = 1; t <= 9; t++) tiers.List.Add(new TierData { Tier = t, Slot = state.TierBest.ContainsKey(t) ? 1u : 0u });
+                    r.Add(new Reply(MsgId.ID_TierDataList, tiers));
+                    break;
+                }
+                case MsgId.ID_DailyRankList:
+                {
+                    // One tier's board: the player alone, with its best time, and the tries left today.
+                    uint tier = Server.Parse<DailyRankList>(body).Tier, best;
+                    DailyRankList board = new DailyRankList { Tier = tier, List = new List<DailyRankTen>(), Num = state.Extern.MaxDailyTime, Restaddnum = 10 - state.Extern.MaxAddDaily };
+                    if (state.TierBest.TryGetValue(tier, out best))
+                    {
+                        board.List.Add(new DailyRankTen { Cid = state.Data.Cid, Vip = state.Data.Vip, Name = state.Data.Nickname, Lv = state.Data.Lv, Carid = state.Data.Curcar, Time = best });
+                        board.Myrank = 1;
+                        board.Time = best;
+                    }
+                    r.Add(new Reply(MsgId.ID_DailyRankList, board));
+                    break;
+                }
+                case MsgId.ID_AddDailyNum:
+                {
+                    // One more try today, at 5 gold times the tries already bought, at most 10 a day.
+                    if (state.Extern.MaxAddDaily >= 10 || !Pay((state.Extern.MaxAddDaily + 1) * 5, true)) break;
+                    state.Extern.MaxAddDaily++;
+                    state.Extern.MaxDailyTime++;
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_Extern, state.Extern));
+                    r.Add(new Reply(MsgId.ID_AddDailyNum, new AddDailyNum { Num = state.Extern.MaxDailyTime, Restnum = 10 - state.Extern.MaxAddDaily }));
                     break;
                 }
                 case MsgId.ID_RaceResEncode:

@@ -28,6 +28,9 @@ namespace GameServer
         public Dictionary<uint, string[]> ShopTable = new Dictionary<uint, string[]>();
         public Dictionary<uint, string[]> ItemTable = new Dictionary<uint, string[]>();
         public RaceMapStart Race;
+        /// <summary>TierRace (tier → track), and the player's best time in each tier.</summary>
+        public Dictionary<uint, string[]> TierTable = new Dictionary<uint, string[]>();
+        public Dictionary<uint, uint> TierBest = new Dictionary<uint, uint>();
         public uint MaxOil = 30;
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
@@ -53,6 +56,7 @@ namespace GameServer
             s.ShopTable = Table(Path.Combine(config, "Shop.txt"), 0);
             s.TaskTable = Table(Path.Combine(config, "task.txt"), 0);
             s.ItemTable = Table(Path.Combine(config, "Item.txt"), 0);
+            s.TierTable = Table(Path.Combine(config, "TierRace.txt"), 0);
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
             {

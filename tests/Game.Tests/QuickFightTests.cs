@@ -46,4 +46,46 @@ public class QuickFightTests
         Assert.Contains("myCarIco sprite=1000028", output);
         Assert.Contains("resultIco sprite=win", output);
     }
+
+    [Fact]
+    public void ATierRaceUsesABoughtTryAndKeepsTheBestTime()
+    {
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\n" +
+            "click UI_newCarMap/UIPanel/btnZhenBa\n" +
+            "until UI_carTierGame/SelectObj/ScrollView/UIGrid/Tier1/TIco t1\nwait 1\n" +
+            "click UI_carTierGame/SelectObj/ScrollView/UIGrid/Tier1\n" +
+            "until UI_carTierRank/P_TopRight/ChallengeNum 3\n" +
+            "click UI_carTierRank/btnPlus\nuntil UI_Notice/Panel02/noticeInfo\n" +
+            "click UI_Notice/Panel02/btnYES2\n" +
+            "until UI_carTierRank/P_TopRight/ChallengeNum 4\n" +
+            "click UI_carTierRank/btnFight\n" +
+            "until UI_carDial1/Speed/btnStart\nwait 10\n" +
+            "click UI_carDial1/Speed/btnStart OnPress\nwait 2\n" +
+            Session.ShiftToTheResult +
+            "click UI_carResult/panelResult/btnBack\nuntil UI_carMain/objTop\nwait 1\n" +
+            "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\n" +
+            "click UI_newCarMap/UIPanel/btnZhenBa\nuntil UI_carTierGame/SelectObj/ScrollView/UIGrid/Tier1/RankLable 1\nwait 1\n" +
+            "click UI_carTierGame/SelectObj/ScrollView/UIGrid/Tier1\n" +
+            "until UI_carTierRank/P_TopRight/MyRankNum 1\nwait 1\nshow",
+            Session.Player("PlayerData.RaceMap=101031"));
+        Assert.Contains("resultIco sprite=win", output);
+        string board = output.Substring(output.LastIndexOf("> show"));
+        Assert.Contains("ChallengeNum label=\"3\"", board);
+        Assert.Contains("labGold label=\"495\"", board);
+        Assert.Contains("lblName label=\"Tester\"", board);
+    }
+
+    [Fact]
+    public void TierAndLadderStayShutUntilTheirMapRacesAreWon()
+    {
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\n" +
+            "click UI_newCarMap/UIPanel/btnZhenBa\nuntil UI_Notice/Panel00/Label Text 263\n" +
+            "click UI_Notice/fullBj\nwait 1\n" +
+            "click UI_newCarMap/UIPanel/btnTier\nuntil UI_Notice/Panel00/Label Text 264\nwait 1\nshow");
+        Assert.Contains("Label Text 264: shown", output);
+        Assert.DoesNotContain("UI_carTierGame", output);
+        Assert.DoesNotContain("UI_carLadder", output);
+    }
 }
