@@ -1,6 +1,7 @@
 // Stand-in for the game server's logic: each request a job sends, answered with the messages the client waits for.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Msg;
@@ -32,8 +33,20 @@ namespace GameServer
             uint silver = win ? uint.Parse(row[8]) : 0, exp = win ? uint.Parse(row[9]) : 0;
             state.Data.Silver += silver;
             state.Data.Exp += exp;
+            if (sent.Operate.Length > 0) state.LastRun = sent.Operate;
+            // A ladder race: a win takes the rival's place when it is higher; either way news and a 10-minute cool-down.
+            if (race.Type == 5)
+            {
+                uint rivalId = uint.Parse(race.Value), mine = state.LadderRanks[state.Data.Cid], theirs = state.LadderRanks[rivalId];
+                if (win && theirs < mine) { state.LadderRanks[state.Data.Cid] = theirs; state.LadderRanks[rivalId] = mine; }
+                state.WinStreak = win ? state.WinStreak + 1 : 0;
+                state.LadderCd = Now() + 600;
+                MsgFriend rival = state.Others.ContainsKey(rivalId) ? state.Others[rivalId] : state.Friends[rivalId];
+                state.LadderNews.Add(new LadderLog { Id = (uint)state.LadderNews.Count + 1, Cid = state.Data.Cid, Name = state.Data.Nickname, Tid = rivalId, Tname = rival.Name, Time = Now(),
+                    Result = sent.Result, Slot = state.LadderRanks[state.Data.Cid], Tslot = state.LadderRanks[rivalId] });
+            }
             // A tier (daily) race keeps the tier's best time and leaves the map progress alone.
-            if (race.Type == 4)
+            else if (race.Type == 4)
             {
                 uint tier = uint.Parse(race.Value), best;
                 if (win && (!state.TierBest.TryGetValue(tier, out best) || sent.Time < best)) state.TierBest[tier] = sent.Time;
@@ -53,6 +66,19 @@ namespace GameServer
                 Turn = sent.Turn, Money = silver, Exp = exp, Baseaward = silver, Operate = "", Useno2 = sent.Useno2, Start = sent.Start, Shift = sent.Shift, QuickStart = quick,
             }));
             return r;
+        }
+
+        Reply LadderSelf()
+        {
+            return new Reply(MsgId.ID_LadderMsg, new LadderMsg { Cid = state.Data.Cid, Rank = state.LadderRanks[state.Data.Cid], WinStreak = state.WinStreak, Num = state.Extern.MaxLadderTime, Time = state.LadderCd });
+        }
+
+        /// <summary>A ghost's car as GhostControl reads it: id;colour;plate;wheel type,size;paint;spoiler;gearbox;engine;nitrous;
+        /// four tuning points, with every part at level 1 (CarTransform columns 5, 3, 4).</summary>
+        string GhostCar(uint car)
+        {
+            string[] level = state.TransformTable[car + "/1"];
+            return string.Join(";", car, "FFFFFF", "", "1,15", 0, 1, level[5], level[3], level[4], 0, 0, 0, 0);
         }
 
         MsgItem Give(uint item, uint add, uint take = 0)
@@ -205,6 +231,16 @@ namespace GameServer
                         if (state.Extern.MaxDailyTime == 0) break;
                         start.Id = uint.Parse(tierRow[2]);
                     }
+                    // A ladder race runs on the LadderRace track, against the player whose id was sent, who drives the
+                    // last run recorded (none yet: the client races it as a trial); it needs a try left and no cool-down.
+                    MsgFriend rival = null;
+                    if (start.Type == (uint)5)
+                    {
+                        uint rivalId = uint.Parse(start.Value);
+                        if (!state.Others.TryGetValue(rivalId, out rival) && !state.Friends.TryGetValue(rivalId, out rival)) break;
+                        if (state.Extern.MaxLadderTime == 0 || state.LadderCd > Now()) break;
+                        start.Id = uint.Parse(state.LadderTable.Values.First()[2]);
+                    }
                     uint car = start.Carid != 0 ? start.Carid : state.Data.Curcar;
                     string[] row;
                     uint fuel = state.CarTable.TryGetValue(car, out row) ? uint.Parse(row[4]) : 0;
@@ -215,6 +251,7 @@ namespace GameServer
                     if (start.Type == (uint)6 && state.Data.DailyTime == 0) break;
                     if (start.Type == (uint)6) state.Data.DailyTime--;
                     if (start.Type == (uint)4) { state.Extern.MaxDailyTime--; r.Add(new Reply(MsgId.ID_Extern, state.Extern)); }
+                    if (start.Type == (uint)5) state.Extern.MaxLadderTime--;
                     state.Data.Oil -= fuel;
                     state.Race = start;
                     r.Add(Oil());
@@ -225,7 +262,8 @@ namespace GameServer
                         r.AddRange(Finish(new RaceMapResult { Result = 1, Time = (uint)(float.Parse(state.MapTable[start.Id][10], System.Globalization.CultureInfo.InvariantCulture) * 1000), Operate = "" }, true));
                         break;
                     }
-                    r.Add(new Reply(MsgId.ID_RaceMapStart, new RaceMapStart { Type = start.Type, Id = start.Id, Value = "", Carid = start.Carid, Playername = "", Figureurl = "" }));
+                    string ghost = rival != null && state.LastRun.Length > 0 ? state.LastRun + "|" + GhostCar(rival.Carid) : "";
+                    r.Add(new Reply(MsgId.ID_RaceMapStart, new RaceMapStart { Type = start.Type, Id = start.Id, Value = ghost, Carid = start.Carid, Playername = rival != null ? rival.Name : "", Figureurl = "" }));
                     break;
                 }
                 case MsgId.ID_TierDataList:
@@ -259,6 +297,53 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
                     r.Add(new Reply(MsgId.ID_Extern, state.Extern));
                     r.Add(new Reply(MsgId.ID_AddDailyNum, new AddDailyNum { Num = state.Extern.MaxDailyTime, Restnum = 10 - state.Extern.MaxAddDaily }));
+                    break;
+                }
+                case MsgId.ID_AllLadders:
+                case MsgId.ID_RemLadder:
+                {
+                    // The ladder: every other player with its place, this player's place, tries and cool-down, and the news.
+                    RemLadder ladder = new RemLadder { Ladders = new List<MsgLadder>() };
+                    foreach (MsgFriend f in state.Others.Values.Concat(state.Friends.Values))
+                        ladder.Ladders.Add(new MsgLadder { Cid = f.Fid, Lv = f.Lv, Name = f.Name, Racemap = 101011, Curcar = f.Carid, Time = 0, Rank = state.LadderRanks[f.Fid] });
+                    r.Add(new Reply(MsgId.ID_RemLadder, ladder));
+                    if (id == MsgId.ID_RemLadder) break;
+                    r.Add(LadderSelf());
+                    r.Add(new Reply(MsgId.ID_LadderNews, new LadderNews { New = state.LadderNews }));
+                    break;
+                }
+                case MsgId.ID_LadderCD:
+                {
+                    // Ending the cool-down now, at the rush price.
+                    if (state.LadderCd <= Now() || !Pay(RushCost(state.LadderCd), true)) break;
+                    state.LadderCd = 0;
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(LadderSelf());
+                    break;
+                }
+                case MsgId.ID_AddLadderNum:
+                {
+                    // One more ladder try today, at 5 gold times the tries already bought, at most 10 a day.
+                    if (state.Extern.AddLadderNum >= 10 || !Pay((state.Extern.AddLadderNum + 1) * 5, true)) break;
+                    state.Extern.AddLadderNum++;
+                    state.Extern.MaxLadderTime++;
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_Extern, state.Extern));
+                    r.Add(new Reply(MsgId.ID_AddLadderNum, new AddLadderNum { Num = state.Extern.MaxLadderTime, Restnum = 10 - state.Extern.AddLadderNum }));
+                    break;
+                }
+                case MsgId.ID_LadderRankTen:
+                {
+                    // The top ten places.
+                    LadderRankTen top = new LadderRankTen { List = new List<LadderRankMsg>() };
+                    foreach (KeyValuePair<uint, uint> place in state.LadderRanks.OrderBy(p => p.Value).Take(10))
+                    {
+                        MsgFriend f = place.Key == state.Data.Cid ? null : state.Others.ContainsKey(place.Key) ? state.Others[place.Key] : state.Friends[place.Key];
+                        top.List.Add(f == null
+                            ? new LadderRankMsg { Id = place.Value, Vip = state.Data.Vip, Name = state.Data.Nickname, Lv = state.Data.Lv, Racemap = state.Data.RaceMap, Carid = state.Data.Curcar, Time = 0 }
+                            : new LadderRankMsg { Id = place.Value, Vip = 0, Name = f.Name, Lv = f.Lv, Racemap = 101011, Carid = f.Carid, Time = 0 });
+                    }
+                    r.Add(new Reply(MsgId.ID_LadderRankTen, top));
                     break;
                 }
                 case MsgId.ID_RaceResEncode:

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using Msg;
@@ -31,6 +32,13 @@ namespace GameServer
         /// <summary>TierRace (tier → track), and the player's best time in each tier.</summary>
         public Dictionary<uint, string[]> TierTable = new Dictionary<uint, string[]>();
         public Dictionary<uint, uint> TierBest = new Dictionary<uint, uint>();
+        /// <summary>LadderRace (id → race); each player's place on the ladder (the others first, by id, then this one),
+        /// the ladder's cool-down end, win streak and news; the last run the player drove, which ladder ghosts replay.</summary>
+        public Dictionary<uint, string[]> LadderTable = new Dictionary<uint, string[]>();
+        public Dictionary<uint, uint> LadderRanks = new Dictionary<uint, uint>();
+        public uint LadderCd, WinStreak;
+        public List<LadderLog> LadderNews = new List<LadderLog>();
+        public string LastRun = "";
         public uint MaxOil = 30;
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
@@ -57,6 +65,7 @@ namespace GameServer
             s.TaskTable = Table(Path.Combine(config, "task.txt"), 0);
             s.ItemTable = Table(Path.Combine(config, "Item.txt"), 0);
             s.TierTable = Table(Path.Combine(config, "TierRace.txt"), 0);
+            s.LadderTable = Table(Path.Combine(config, "LadderRace.txt"), 0);
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
             {
@@ -104,7 +113,7 @@ namespace GameServer
                     string[] v = value.Split(',');
                     s.Tasks[uint.Parse(v[0])] = new Task { Cid = s.Data.Cid, Id = uint.Parse(v[0]), Type = 1, State = uint.Parse(v[1]) };
                 }
-                else if (key == "MaxOil" || key == "MaxBuyOil")
+                else if (key == "MaxOil" || key == "MaxBuyOil" || key == "LastRun")
                     Set(s, key, value);
                 else
                 {
@@ -113,6 +122,8 @@ namespace GameServer
                     Set(target, k[1], value);
                 }
             }
+            foreach (uint cid in s.Others.Keys.Concat(s.Friends.Keys).OrderBy(c => c)) s.LadderRanks[cid] = (uint)s.LadderRanks.Count + 1;
+            s.LadderRanks[s.Data.Cid] = (uint)s.LadderRanks.Count + 1;
             return s;
         }
 

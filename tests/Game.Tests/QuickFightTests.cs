@@ -88,4 +88,30 @@ public class QuickFightTests
         Assert.DoesNotContain("UI_carTierGame", output);
         Assert.DoesNotContain("UI_carLadder", output);
     }
+
+    [Fact]
+    public void ALadderWinOverAGhostTakesItsPlaceAndStartsTheCoolDown()
+    {
+        const string ToLadder = "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\nclick UI_newCarMap/UIPanel/btnTier\n";
+        string output = Session.Run(Session.LogIn + "wait 1\n" + ToLadder +
+            "until UI_carLadder/PanelTopL/ScrollView/UIGrid/20002/RankNum 2\nwait 1\n" +
+            "click UI_carLadder/PanelTopL/ScrollView/UIGrid/20002/btnChallenge\n" +
+            "until UI_carDial1/Speed/btnStart\nwait 2\n" +
+            "click UI_carDial1/Speed/btnStart OnPress\nwait 6\n" +
+            Session.ShiftToTheResult +
+            "click UI_carResult/panelResult/btnBack\nuntil UI_newCarMap/UIPanel\nwait 1\n" +
+            "click UI_newCarMap/UIPanel/btnTier\n" +
+            "until UI_carLadder/PanelTopR/lblRank 2\nwait 1\nshow\n" +
+            "click UI_carLadder/PanelTopL/ScrollView/UIGrid/20002/btnChallenge\n" +
+            "until UI_Notice/Panel00/Label Text 200\nclick UI_Notice/fullBj\n" +
+            "click UI_carLadder/PanelTopR/btnRankList\nuntil UI_LadderRank\nwait 1\nshow",
+            Session.Player("PlayerData.RaceMap=101041", "LastRun=0;20-20-1.0,20-40-2.0,20-60-3.0,20-80-4.0,20-90-5.0;;;90.00"));
+        Assert.Contains("raceType=CRT_Ladder", output);
+        Assert.Contains("resultIco sprite=win", output);
+        string ladder = output.Substring(output.IndexOf("lblRank 2: shown"));
+        Assert.Contains("lblWin label=\"1\"", ladder);
+        Assert.Contains("lblTimeLeft label=\"4\"", ladder);
+        Assert.Contains("Label Text 200: shown", ladder);
+        Assert.Contains("UI_LadderRank", ladder);
+    }
 }
