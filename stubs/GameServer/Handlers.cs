@@ -58,6 +58,7 @@ namespace GameServer
                 state.Data.RaceMap = next != 0 ? next : race.Id + 1;
             }
             state.Race = null;
+            Progress(1, win ? 1u : 0u, race.Id, r);
             r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
             r.Add(new Reply(MsgId.ID_MsgModifyExp, new MsgModifyExp { Lv = state.Data.Lv, Exp = state.Data.Exp }));
             r.Add(new Reply(MsgId.ID_RaceMapResult, new RaceMapResult
@@ -66,6 +67,44 @@ namespace GameServer
                 Turn = sent.Turn, Money = silver, Exp = exp, Baseaward = silver, Operate = "", Useno2 = sent.Useno2, Start = sent.Start, Shift = sent.Shift, QuickStart = quick,
             }));
             return r;
+        }
+
+        /// <summary>Something the player did: events of eventType count one more (MsgEvent), and tasks under way of that
+        /// kind (task column 8: 1 a race won, 2 a car bought) and value (column 9) count one more, done (Task state 2)
+        /// at their count (column 7).</summary>
+        void Progress(uint eventType, uint kind, uint value, List<Reply> r)
+        {
+            foreach (KeyValuePair<uint, string[]> e in state.EventTable)
+            {
+                if (eventType == 0 || e.Value[1] != eventType.ToString()) continue;
+                MsgEvent held;
+                if (!state.Events.TryGetValue(e.Key, out held)) state.Events[e.Key] = held = new MsgEvent { Cid = state.Data.Cid, Id = e.Key, Type = eventType };
+                held.Num++;
+                r.Add(new Reply(MsgId.ID_MsgEvent, held));
+            }
+            foreach (Task task in state.Tasks.Values)
+            {
+                string[] row;
+                if (kind == 0 || task.State != 1 || !state.TaskTable.TryGetValue(task.Id, out row) || row[8] != kind.ToString() || row[9] != value.ToString()) continue;
+                task.Evnum++;
+                if (task.Evnum >= uint.Parse(row[7])) task.State = 2;
+                r.Add(new Reply(MsgId.ID_Task, task));
+            }
+        }
+
+        /// <summary>An activityreward row's four items (columns 4-11): silver (1001), gold (1002) or bag items.</summary>
+        void PayReward(string[] row, List<Reply> r)
+        {
+            ModifyItem items = new ModifyItem { Items = new List<MsgItem>() };
+            for (int c = 4; c < 12; c += 2)
+            {
+                uint item = uint.Parse(row[c]), n = uint.Parse(row[c + 1]);
+                if (item == 1001) state.Data.Silver += n;
+                else if (item == 1002) state.Data.Gold += n;
+                else if (item != 0) items.Items.Add(Give(item, n));
+            }
+            r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+            if (items.Items.Count > 0) r.Add(new Reply(MsgId.ID_ModifyItem, items));
         }
 
         Reply LadderSelf()
@@ -145,6 +184,7 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_Extern, state.Extern));
                     r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
                     r.Add(new Reply(MsgId.ID_AnsTaskData, new AnsTaskData { Tasks = new List<Task>(state.Tasks.Values) }));
+                    r.Add(new Reply(MsgId.ID_MsgEvents, new MsgEvents { Events = new List<MsgEvent>(state.Events.Values) }));
                     r.Add(new Reply(MsgId.ID_BroadCast, new BroadCast { Priority = 1, Msg = "Welcome, " + state.Data.Nickname }));
                     break;
                 case MsgId.ID_ModifyOil:
@@ -182,6 +222,7 @@ namespace GameServer
                     // The bought car becomes the current one.
                     state.Data.Curcar = car;
                     r.Add(new Reply(MsgId.ID_MsgCurrentCar, new MsgCurrentCar { Carid = car }));
+                    Progress(0, 2, car, r);
                     break;
                 }
                 case MsgId.ID_MsgCurrentCar:
@@ -346,6 +387,20 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_LadderRankTen, top));
                     break;
                 }
+                case MsgId.ID_GetActReward:
+                {
+                    // Liveness (type 4): a box whose value the day's score reaches and that is not taken yet.
+                    GetActReward ask = Server.Parse<GetActReward>(body);
+                    uint score = 0;
+                    foreach (MsgEvent e in state.Events.Values)
+                        if (e.Num >= uint.Parse(state.EventTable[e.Id][2])) score += uint.Parse(state.EventTable[e.Id][3]);
+                    string[] box = state.RewardTable.Values.FirstOrDefault(row => row[1] == "4" && row[3] == ask.Value.ToString());
+                    if (ask.Type != 4 || box == null || ask.Value > score || ask.Value <= state.Data.EventReward) break;
+                    state.Data.EventReward = ask.Value;
+                    PayReward(box, r);
+                    r.Add(new Reply(MsgId.ID_CurEventReward, new CurEventReward { Val = ask.Value }));
+                    break;
+                }
                 case MsgId.ID_RaceResEncode:
                 {
                     // The result comes in the client's packet cipher; the game's own routine decodes it.
@@ -373,6 +428,7 @@ namespace GameServer
                         bool gold = module[4] == "2";
                         if (!Pay(price, gold)) break;
                         r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                        Progress(2, 0, 0, r);
                     }
                     uint v;
                     uint.TryParse(remake.Value, out v);

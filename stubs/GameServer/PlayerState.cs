@@ -39,6 +39,11 @@ namespace GameServer
         public uint LadderCd, WinStreak;
         public List<LadderLog> LadderNews = new List<LadderLog>();
         public string LastRun = "";
+        /// <summary>Event (liveness events: type, count, score), activityreward (rewards by type and value), and the
+        /// player's count for each event.</summary>
+        public Dictionary<uint, string[]> EventTable = new Dictionary<uint, string[]>();
+        public Dictionary<uint, string[]> RewardTable = new Dictionary<uint, string[]>();
+        public Dictionary<uint, MsgEvent> Events = new Dictionary<uint, MsgEvent>();
         public uint MaxOil = 30;
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
@@ -66,6 +71,8 @@ namespace GameServer
             s.ItemTable = Table(Path.Combine(config, "Item.txt"), 0);
             s.TierTable = Table(Path.Combine(config, "TierRace.txt"), 0);
             s.LadderTable = Table(Path.Combine(config, "LadderRace.txt"), 0);
+            s.EventTable = Table(Path.Combine(config, "Event.txt"), 0);
+            s.RewardTable = Table(Path.Combine(config, "Activity", "activityreward.txt"), 0);
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
             {
@@ -112,6 +119,12 @@ namespace GameServer
                     // task=id,state
                     string[] v = value.Split(',');
                     s.Tasks[uint.Parse(v[0])] = new Task { Cid = s.Data.Cid, Id = uint.Parse(v[0]), Type = 1, State = uint.Parse(v[1]) };
+                }
+                else if (key == "event")
+                {
+                    // event=id,count
+                    string[] v = value.Split(',');
+                    s.Events[uint.Parse(v[0])] = new MsgEvent { Cid = s.Data.Cid, Id = uint.Parse(v[0]), Type = uint.Parse(s.EventTable[uint.Parse(v[0])][1]), Num = uint.Parse(v[1]) };
                 }
                 else if (key == "MaxOil" || key == "MaxBuyOil" || key == "LastRun")
                     Set(s, key, value);
