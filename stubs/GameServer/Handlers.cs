@@ -82,6 +82,21 @@ namespace GameServer
                 held.Num++;
                 r.Add(new Reply(MsgId.ID_MsgEvent, held));
             }
+            foreach (Act act in state.Acts.Values)
+            {
+                string[] row = state.ActTable[act.Actid];
+                if (eventType == 0 || act.State != 1 || row[7] != eventType.ToString()) continue;
+                act.Evnum++;
+                if (act.Evnum >= uint.Parse(row[6])) act.State = 2;
+                r.Add(new Reply(MsgId.ID_Act, act));
+            }
+            if (kind == 1)
+            {
+                uint won;
+                state.AchCounters.TryGetValue(100, out won);
+                state.AchCounters[100] = ++won;
+                r.Add(new Reply(MsgId.ID_Achive, new Achive { Aid = 100, Num = won }));
+            }
             foreach (Task task in state.Tasks.Values)
             {
                 string[] row;
@@ -92,11 +107,12 @@ namespace GameServer
             }
         }
 
-        /// <summary>An activityreward row's four items (columns 4-11): silver (1001), gold (1002) or bag items.</summary>
-        void PayReward(string[] row, List<Reply> r)
+        /// <summary>Reward items in pairs of columns from first to last (an activityreward row: 4-11): silver (1001),
+        /// gold (1002) or bag items.</summary>
+        void PayReward(string[] row, List<Reply> r, int first = 4, int last = 11)
         {
             ModifyItem items = new ModifyItem { Items = new List<MsgItem>() };
-            for (int c = 4; c < 12; c += 2)
+            for (int c = first; c < last; c += 2)
             {
                 uint item = uint.Parse(row[c]), n = uint.Parse(row[c + 1]);
                 if (item == 1001) state.Data.Silver += n;
@@ -105,6 +121,22 @@ namespace GameServer
             }
             r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
             if (items.Items.Count > 0) r.Add(new Reply(MsgId.ID_ModifyItem, items));
+        }
+
+        /// <summary>Whether an achievement's count (column 4) is reached for its event type (column 2) and id (3): the
+        /// server's counters (10), a car owned (21), cars owned (22), the level (42).</summary>
+        bool Reached(string[] row)
+        {
+            uint need = uint.Parse(row[4]), eid = uint.Parse(row[3]), have;
+            switch (row[2])
+            {
+                case "10": state.AchCounters.TryGetValue(eid, out have); break;
+                case "21": have = state.Cars.ContainsKey(eid) ? 1u : 0u; break;
+                case "22": have = (uint)state.Cars.Count; break;
+                case "42": have = state.Data.Lv; break;
+                default: have = 0; break;
+            }
+            return have >= need;
         }
 
         Reply LadderSelf()
@@ -185,6 +217,11 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
                     r.Add(new Reply(MsgId.ID_AnsTaskData, new AnsTaskData { Tasks = new List<Task>(state.Tasks.Values) }));
                     r.Add(new Reply(MsgId.ID_MsgEvents, new MsgEvents { Events = new List<MsgEvent>(state.Events.Values) }));
+                    r.Add(new Reply(MsgId.ID_AllSysAct, new AllSysAct { Sysacts = new List<uint>(state.Acts.Keys) }));
+                    r.Add(new Reply(MsgId.ID_AllUserAct, new AllUserAct { Acts = new List<Act>(state.Acts.Values) }));
+                    r.Add(new Reply(MsgId.ID_Achives, new Achives { Alist = state.AchTaken.Select(a => new Achive { Aid = a, Num = 1 })
+                        .Concat(state.AchCounters.Select(c => new Achive { Aid = c.Key, Num = c.Value })).ToList() }));
+                    r.Add(new Reply(MsgId.ID_ACHPoint, new ACHPoint { Point = state.AchPoint }));
                     r.Add(new Reply(MsgId.ID_BroadCast, new BroadCast { Priority = 1, Msg = "Welcome, " + state.Data.Nickname }));
                     break;
                 case MsgId.ID_ModifyOil:
@@ -399,6 +436,36 @@ namespace GameServer
                     state.Data.EventReward = ask.Value;
                     PayReward(box, r);
                     r.Add(new Reply(MsgId.ID_CurEventReward, new CurEventReward { Val = ask.Value }));
+                    break;
+                }
+                case MsgId.ID_ActReward:
+                {
+                    // A done activity pays its experience (column 9) and items (10-15) once.
+                    Act act;
+                    if (!state.Acts.TryGetValue(Server.Parse<ActReward>(body).Id, out act) || act.State != 2) break;
+                    string[] row = state.ActTable[act.Actid];
+                    act.State = 3;
+                    state.Data.Exp += uint.Parse(row[9]);
+                    PayReward(row, r, 10, 15);
+                    r.Add(new Reply(MsgId.ID_MsgModifyExp, new MsgModifyExp { Lv = state.Data.Lv, Exp = state.Data.Exp }));
+                    r.Add(new Reply(MsgId.ID_Act, act));
+                    break;
+                }
+                case MsgId.ID_Achive:
+                case MsgId.ID_AllAchives:
+                {
+                    // Taking achievements: each reached one not taken yet pays its item (columns 5, 6) and points (7).
+                    List<uint> ids = id == MsgId.ID_Achive ? new List<uint> { Server.Parse<Achive>(body).Aid } : Server.Parse<AllAchives>(body).Achieveids;
+                    foreach (uint aid in ids)
+                    {
+                        string[] row;
+                        if (state.AchTaken.Contains(aid) || !state.AchTable.TryGetValue(aid, out row) || !Reached(row)) continue;
+                        state.AchTaken.Add(aid);
+                        state.AchPoint += uint.Parse(row[7]);
+                        PayReward(row, r, 5, 6);
+                        r.Add(new Reply(MsgId.ID_Achive, new Achive { Aid = aid, Num = 1 }));
+                    }
+                    r.Add(new Reply(MsgId.ID_ACHPoint, new ACHPoint { Point = state.AchPoint }));
                     break;
                 }
                 case MsgId.ID_RaceResEncode:

@@ -44,6 +44,15 @@ namespace GameServer
         public Dictionary<uint, string[]> EventTable = new Dictionary<uint, string[]>();
         public Dictionary<uint, string[]> RewardTable = new Dictionary<uint, string[]>();
         public Dictionary<uint, MsgEvent> Events = new Dictionary<uint, MsgEvent>();
+        /// <summary>activity (today's activities: condition count, event type, rewards) with the player's progress, and
+        /// Achivement (event type, id, count, reward, points) with the achievements taken, the points and the
+        /// server's own counters (id 100: races won).</summary>
+        public Dictionary<uint, string[]> ActTable = new Dictionary<uint, string[]>();
+        public Dictionary<uint, Act> Acts = new Dictionary<uint, Act>();
+        public Dictionary<uint, string[]> AchTable = new Dictionary<uint, string[]>();
+        public HashSet<uint> AchTaken = new HashSet<uint>();
+        public Dictionary<uint, uint> AchCounters = new Dictionary<uint, uint>();
+        public uint AchPoint;
         public uint MaxOil = 30;
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
@@ -73,6 +82,8 @@ namespace GameServer
             s.LadderTable = Table(Path.Combine(config, "LadderRace.txt"), 0);
             s.EventTable = Table(Path.Combine(config, "Event.txt"), 0);
             s.RewardTable = Table(Path.Combine(config, "Activity", "activityreward.txt"), 0);
+            s.ActTable = Table(Path.Combine(config, "activity.txt"), 0);
+            s.AchTable = Table(Path.Combine(config, "Achivement.txt"), 0);
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
             {
@@ -120,6 +131,12 @@ namespace GameServer
                     string[] v = value.Split(',');
                     s.Tasks[uint.Parse(v[0])] = new Task { Cid = s.Data.Cid, Id = uint.Parse(v[0]), Type = 1, State = uint.Parse(v[1]) };
                 }
+                else if (key == "act")
+                {
+                    // act=id,count,state (1 under way, 2 done, 3 taken)
+                    string[] v = value.Split(',');
+                    s.Acts[uint.Parse(v[0])] = new Act { Cid = s.Data.Cid, Actid = uint.Parse(v[0]), Evnum = uint.Parse(v[1]), State = uint.Parse(v[2]) };
+                }
                 else if (key == "event")
                 {
                     // event=id,count
@@ -135,6 +152,8 @@ namespace GameServer
                     Set(target, k[1], value);
                 }
             }
+            foreach (uint act in s.ActTable.Keys)
+                if (!s.Acts.ContainsKey(act)) s.Acts[act] = new Act { Cid = s.Data.Cid, Actid = act, State = 1 };
             foreach (uint cid in s.Others.Keys.Concat(s.Friends.Keys).OrderBy(c => c)) s.LadderRanks[cid] = (uint)s.LadderRanks.Count + 1;
             s.LadderRanks[s.Data.Cid] = (uint)s.LadderRanks.Count + 1;
             return s;

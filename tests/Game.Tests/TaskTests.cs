@@ -43,4 +43,47 @@ public class TaskTests
         Assert.Contains("box2 sprite=2jixiangzi_hui", after);
         Assert.DoesNotContain("btnGet", after);
     }
+
+    [Fact]
+    public void ADoneActivityPaysOnce()
+    {
+        const string Row = "UI_carActivity/ScrollView/Grid/activity1/";
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objRight/ScrollView/objMove/btnEvent2\n" +
+            "until " + Row + "objLeft/LabelNum (1/1)\nwait 1\n" +
+            "click " + Row + "objRight/btnInfo\nuntil UI_carActivity/objInfo/labInfo Race once\n" +
+            "click " + Row + "objRight/btnR\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 20,100\nwait 1\nshow",
+            Session.Player("PlayerData.RaceMap=101061", "act=1,1,2"));
+        string after = output.Substring(output.LastIndexOf("> show"));
+        Assert.Contains("labSilver label=\"20,100\"", after);
+        Assert.Contains("ProgressNum label=\"130/2500\"", after);
+        Assert.DoesNotContain("btnR", after);
+    }
+
+    [Fact]
+    public void ActivitiesStayShutBeforeTheirMapRace()
+    {
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objRight/ScrollView/objMove/btnEvent2\n" +
+            "until UI_Notice/Panel00/Label Text 252\nwait 1\nshow");
+        Assert.Contains("Label Text 252: shown", output);
+        Assert.DoesNotContain("UI_carActivity", output);
+    }
+
+    [Fact]
+    public void AReachedAchievementIsTakenOnceAndAnUnreachedOneNot()
+    {
+        const string Grid = "UI_carAchieve/PanelView/ScrollView/UIGrid/";
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objRight/ScrollView/objMove/btnEvent5\nwait 1\n" +
+            "click UI_carAchieve/btnZonghe\nuntil " + Grid + "1004/btnGet/btnIco lj_cj_lingqu\n" +
+            "click " + Grid + "1004/btnGet\n" +
+            "until " + Grid + "1004/btnGet/btnIco lj_cj_yilingqu\n" +
+            "click UI_carAchieve/btnChexing\nuntil " + Grid + "1002/btnGet/btnIco lj_cj_weidacheng\n" +
+            "click " + Grid + "1002/btnGet\nwait 1\nshow");
+        Assert.Contains("1004/btnGet/btnIco lj_cj_yilingqu: shown", output);
+        Assert.Contains("click refused: 2DUI/" + Grid + "1002/btnGet", output);
+        Assert.Contains("labSilver label=\"20,200\"", output.Substring(output.LastIndexOf("> show")));
+    }
 }
