@@ -187,6 +187,19 @@ namespace GameServer
 
         MsgMoneyChange Money() { return new MsgMoneyChange { Gold = state.Data.Gold, Silver = state.Data.Silver }; }
 
+        /// <summary>The web log-in: an openid gets the same token as a gate Login and the game server; none gets status 1.</summary>
+        public string WebLogin(string target)
+        {
+            int q = target.IndexOf('?');
+            string openid = null;
+            foreach (string pair in (q >= 0 ? target.Substring(q + 1) : "").Split('&'))
+                if (pair.StartsWith("openid=")) openid = Uri.UnescapeDataString(pair.Substring(7));
+            if (string.IsNullOrEmpty(openid)) return "{\"status\":1}";
+            string token = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(openid)));
+            return "{\"status\":0,\"token\":\"" + token + "\",\"slist\":[{\"ip\":\"" + host + "\",\"port\":" + gamePort +
+                ",\"url\":\"\",\"sid\":1,\"sname\":\"Server 1\",\"state\":1}]}";
+        }
+
         public List<Reply> Handle(MsgId id, byte[] body)
         {
             List<Reply> r = new List<Reply>();
@@ -468,6 +481,11 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_ACHPoint, new ACHPoint { Point = state.AchPoint }));
                     break;
                 }
+                case MsgId.ID_VipRecharge:
+                    // The client reports a payment; the billing service is not here and has no payment on record,
+                    // so the VIP level and the gold paid in so far stay as they are.
+                    r.Add(new Reply(MsgId.ID_VipRecharge, new VipRecharge { Lv = state.Data.Vip, Pay = state.Data.RechargeGold }));
+                    break;
                 case MsgId.ID_RaceResEncode:
                 {
                     // The result comes in the client's packet cipher; the game's own routine decodes it.

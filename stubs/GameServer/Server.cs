@@ -1,4 +1,5 @@
-// Stand-in for the game's gate and game servers: frames as the client reads and writes them, one player kept in memory.
+// Stand-in for the game's gate and game servers: frames as the client reads and writes them, one player kept in memory;
+// and the web log-in the phone's SDKs ask (a JSON answer with the token and the server list).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,30 +24,55 @@ namespace GameServer
     {
         readonly TcpListener gate;
         readonly TcpListener game;
+        readonly TcpListener web;
         readonly Handlers handlers;
         volatile bool running = true;
         public readonly List<MsgId> Received = new List<MsgId>();
 
-        public Server(string host, int gatePort, int gamePort, PlayerState state)
+        public Server(string host, int gatePort, int gamePort, PlayerState state, int webPort = 0)
         {
             IPAddress address = IPAddress.Parse(host);
             gate = new TcpListener(address, gatePort);
             game = new TcpListener(address, gamePort);
+            web = new TcpListener(address, webPort);
             gate.Start();
             game.Start();
+            web.Start();
             handlers = new Handlers(state, host, GamePort);
             Accept(gate, "gate");
             Accept(game, "game");
+            Accept(web, "web");
         }
 
         public int GatePort { get { return ((IPEndPoint)gate.LocalEndpoint).Port; } }
         public int GamePort { get { return ((IPEndPoint)game.LocalEndpoint).Port; } }
+        public int WebPort { get { return ((IPEndPoint)web.LocalEndpoint).Port; } }
 
         public void Stop()
         {
             running = false;
             gate.Stop();
             game.Stop();
+            web.Stop();
+        }
+
+        /// <summary>One HTTP GET of the web log-in (/client/login/…?openid=…): the token and the server list as JSON.</summary>
+        void ServeWeb(TcpClient client)
+        {
+            using (client)
+            {
+                NetworkStream stream = client.GetStream();
+                StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                string request = reader.ReadLine() ?? "";
+                while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                Console.WriteLine("[web] <- " + request);
+                string target = request.Split(' ').Length > 1 ? request.Split(' ')[1] : "";
+                string body = handlers.WebLogin(target);
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: application/json\r\nContent-Length: " + bytes.Length + "\r\n\r\n");
+                stream.Write(head, 0, head.Length);
+                stream.Write(bytes, 0, bytes.Length);
+            }
         }
 
         void Accept(TcpListener listener, string name)
@@ -59,7 +85,7 @@ namespace GameServer
                     try { client = listener.AcceptTcpClient(); }
                     catch (SocketException) { return; }
                     catch (ObjectDisposedException) { return; }
-                    Thread c = new Thread(() => Serve(client, name)) { IsBackground = true };
+                    Thread c = new Thread(() => { if (name == "web") ServeWeb(client); else Serve(client, name); }) { IsBackground = true };
                     c.Start();
                 }
             });
@@ -146,7 +172,7 @@ namespace GameServer
         public static int Main(string[] args)
         {
             string host = "127.0.0.1";
-            int gatePort = 9100, gamePort = 9101;
+            int gatePort = 9100, gamePort = 9101, webPort = 9102;
             string data = Path.Combine(AppContext.BaseDirectory, "player.txt");
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
@@ -155,12 +181,13 @@ namespace GameServer
                     case "--host": host = args[i + 1]; break;
                     case "--gate-port": gatePort = int.Parse(args[i + 1]); break;
                     case "--game-port": gamePort = int.Parse(args[i + 1]); break;
+                    case "--web-port": webPort = int.Parse(args[i + 1]); break;
                     case "--player": data = args[i + 1]; break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
-            Server server = new Server(host, gatePort, gamePort, PlayerState.Load(data));
-            Console.WriteLine("gate " + host + ":" + server.GatePort + ", game " + host + ":" + server.GamePort);
+            Server server = new Server(host, gatePort, gamePort, PlayerState.Load(data), webPort);
+            Console.WriteLine("gate " + host + ":" + server.GatePort + ", game " + host + ":" + server.GamePort + ", web " + host + ":" + server.WebPort);
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

@@ -25,6 +25,12 @@ namespace Player
         public string Scene = Scenes.First;
         public string Input = "-";
         public float UntilSeconds = 20f;
+        /// <summary>The phone: what its Java side answers (method → value), its host table, the SDK account and the
+        /// login server the SDK asks.</summary>
+        public Dictionary<string, string> Java = new Dictionary<string, string> { { "getVersionName", "1.0" }, { "checkSDCard", "true" }, { "currentVersion", "19" }, { "displayMemory", "512" }, { "get_MOBILE_ISP", "1" }, { "getNetworkType", "1" } };
+        public Dictionary<string, string> Redirects = new Dictionary<string, string>();
+        public string Account = "tester";
+        public string SdkLoginUrl = "http://127.0.0.1:9102/client/login/anysdk";
 
         public static string RepoRoot()
         {
@@ -56,6 +62,10 @@ namespace Player
                     case "--res-url": s.ResUrl = v; i++; break;
                     case "--scene": s.Scene = v; i++; break;
                     case "--input": s.Input = v; i++; break;
+                    case "--java": s.Java[v.Split('=')[0]] = v.Substring(v.IndexOf('=') + 1); i++; break;
+                    case "--redirect": s.Redirects[v.Split('=')[0]] = v.Substring(v.IndexOf('=') + 1); i++; break;
+                    case "--account": s.Account = v; i++; break;
+                    case "--sdk-login-url": s.SdkLoginUrl = v; i++; break;
                     case "--until-seconds": s.UntilSeconds = float.Parse(v, CultureInfo.InvariantCulture); i++; break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
@@ -86,12 +96,35 @@ namespace Player
             Directory.CreateDirectory(settings.Data);
             CheckVersion.SERVER_RES_URL = settings.ResUrl;
             Scenes.Use(settings);
+            foreach (KeyValuePair<string, string> a in settings.Java) AndroidJavaObject.Answers[a.Key] = a.Value;
+            foreach (KeyValuePair<string, string> r in settings.Redirects) WWW.redirects[r.Key] = r.Value;
+            // The AnySDK framework's prefab holds its user receiver; its login asks the game's login server and
+            // reports the answer back to that receiver.
+            Resources.prefabScripts["AnySDKMain"] = new[] { "AnySDKUser" };
+            AndroidJavaObject.Handlers["com.anysdk.framework.unity.PluginXUser.login"] = args =>
+            {
+                System.Threading.Tasks.Task<string> login = new System.Net.Http.HttpClient().GetStringAsync(settings.SdkLoginUrl + "?openid=" + Uri.EscapeDataString(settings.Account));
+                login.ContinueWith(t => Later(() =>
+                {
+                    foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+                        if (mb.GetType().Name == "AnySDKUser")
+                            Engine.CallMethod(mb, t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion ? "onUserLoginSuccess" : "onUserLoginNetworkError", t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion ? t.Result : "");
+                }));
+            };
             Application.LoadLevel(settings.Scene);
             Frame();
         }
 
+        readonly List<Action> later = new List<Action>();
+
+        /// <summary>Something the phone reports back on the main thread, at the next frame.</summary>
+        void Later(Action a) { lock (later) later.Add(a); }
+
         public void Frame()
         {
+            Action[] due;
+            lock (later) { due = later.ToArray(); later.Clear(); }
+            foreach (Action a in due) a();
             Engine.Frame();
             Thread.Sleep(1);
         }
@@ -214,6 +247,16 @@ namespace Player
                 case "show":
                     Show(output);
                     break;
+                case "java":
+                {
+                    // java OBJECT METHOD [ARG]: the phone's Java side calls a script (UnitySendMessage).
+                    string[] a = rest.Split(new[] { ' ' }, 3);
+                    GameObject go = Root(a[0]);
+                    if (go == null) output.WriteLine("no object " + a[0]);
+                    else go.SendMessage(a[1], a.Length > 2 ? a[2] : "");
+                    Frame();
+                    break;
+                }
                 case "quit":
                     return false;
                 default:

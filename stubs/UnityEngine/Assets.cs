@@ -118,6 +118,8 @@ namespace UnityEngine
         /// <summary>The folder that stands for the project's Resources folders; the host sets it.</summary>
         public static string root = Path.Combine("src", "Resources");
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        /// <summary>The scripts of a prefab that are not named after it (prefab name → script names); the host sets them.</summary>
+        public static readonly Dictionary<string, string[]> prefabScripts = new Dictionary<string, string[]>();
         static readonly string[] textExtensions = { ".txt", ".bytes", ".xml", ".csv", ".json" };
 
         static string TextFile(string path)
@@ -168,6 +170,9 @@ namespace UnityEngine
                 go.placeholder = true;
                 Type script = Engine.FindScriptType(name);
                 if (script != null) go.AddComponent(script);
+                string[] scripts;
+                if (prefabScripts.TryGetValue(name, out scripts))
+                    foreach (string other in scripts) go.AddComponent(Engine.FindScriptType(other));
                 return typeof(Component).IsAssignableFrom(type) ? (Object)go.GetComponent(type) : go;
             }
             Object o = type == typeof(Texture2D) || type == typeof(Texture) ? new Texture2D(2, 2)
@@ -210,8 +215,18 @@ namespace UnityEngine
 
         internal AssetBundle(string name, byte[] data) { this.name = name; this.data = data; }
 
-        /// <summary>The blank bundle file may name its main asset's type (for example "Cubemap"); a GameObject otherwise.</summary>
-        public Object mainAsset { get { return Resources.Placeholder(name, MainType); } }
+        /// <summary>The blank bundle file may name its main asset's type (for example "Cubemap"); a GameObject otherwise.
+        /// A file that starts with the line "TextAsset" holds one text asset: the rest of the file.</summary>
+        public Object mainAsset
+        {
+            get
+            {
+                const string text = "TextAsset\n";
+                if (data != null && data.Length >= text.Length && Encoding.ASCII.GetString(data, 0, text.Length) == text)
+                    return new TextAsset(name, data.Skip(text.Length).ToArray());
+                return Resources.Placeholder(name, MainType);
+            }
+        }
 
         Type MainType
         {
@@ -235,6 +250,9 @@ namespace UnityEngine
 
         public Object[] LoadAll(Type type)
         {
+            // A text bundle's file reads "TextAsset FOLDER": it was built from that Resources folder's text files.
+            string kind = data == null || data.Length > 64 ? "" : Encoding.ASCII.GetString(data);
+            if (type == typeof(TextAsset) && kind.StartsWith("TextAsset ")) return Resources.LoadAll(kind.Substring("TextAsset ".Length).Trim());
             if (type == typeof(TextAsset)) return new Object[] { new TextAsset(name, data ?? new byte[0]) };
             return new[] { Resources.Placeholder(name, type) };
         }
@@ -281,8 +299,12 @@ namespace UnityEngine
                 if (path.StartsWith("/") && path.Length > 2 && path[2] == ':') path = path.Substring(1);
                 return Task.Run(() => File.ReadAllBytes(path));
             }
+            foreach (KeyValuePair<string, string> r in redirects) url = url.Replace("//" + r.Key + "/", "//" + r.Value + "/");
             return http.GetByteArrayAsync(url);
         }
+
+        /// <summary>The device's host table: an address the code names (host:port) → the one that answers; the host sets it.</summary>
+        public static readonly Dictionary<string, string> redirects = new Dictionary<string, string>();
 
         internal static void Poll()
         {

@@ -33,7 +33,9 @@ public static class Session
     public static string Run(string commands, GameServer.PlayerState player = null, params string[] options)
     {
         GameServer.Server server = new GameServer.Server("127.0.0.1", 0, 0, player ?? Player());
-        try { return Play(commands, server.GatePort, options); }
+        // The phone's SDK log-ins reach the server stand-in's web port: the AnySDK login server, and the QQ one the code names.
+        string web = "127.0.0.1:" + server.WebPort;
+        try { return Play(commands, server.GatePort, new[] { "--sdk-login-url", "http://" + web + "/client/login/anysdk", "--redirect", "203.0.113.10:9002=" + web }.Concat(options).ToArray()); }
         finally { server.Stop(); }
     }
 
