@@ -187,6 +187,7 @@ public class CRConfigManager : MonoBehaviour
         yield return StartCoroutine(initDecortions());
         yield return StartCoroutine(initFightTalk());
         yield return StartCoroutine(initActitvit());
+        initSkills();
 
 		// Other code can treat loadOK as the signal that every static table below is filled. Any
 		// new loader has to be awaited above this line.
@@ -242,6 +243,9 @@ public class CRConfigManager : MonoBehaviour
     }
     private void initSkills()
     {
+        // One file per skill under Config/Skill, named by the skill id.
+        foreach (Object o in Resources.LoadAll("Config/Skill"))
+            LoadSkills(uint.Parse(o.name), (o as TextAsset).text);
     }
 
     IEnumerator LoadName()

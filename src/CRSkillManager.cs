@@ -34,6 +34,7 @@ public class CRSkillManager : MonoBehaviour
 	private void Start()
 	{
 		NetworkMgr.instance.AddDelegatePacketProc( PacketProc );
+		InvokeRepeating( "checkSkill", 1f, 1f );
 	}
 	
 	private void OnDestroy()

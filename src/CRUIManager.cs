@@ -75,6 +75,8 @@ public class CRUIManager : MonoBehaviour
 		Show2DUI ("UI_FinishMsg",false);
 		Show2DUI ("UI_GainItem",false);
 		Show2DUI ("UI_carServerMsg",false);
+		Show2DUI ("UI_carMsgAB",false);
+		Show2DUI ("UI_carMsgA",false);
 		LoadandSaveUIAtlas_local ("Atlas_Cursor");
 		LoadAndSaveUIFont_local ();
 		LoadAllUIAtlas ();

@@ -229,6 +229,7 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_Extern, state.Extern));
                     r.Add(new Reply(MsgId.ID_MailUnread, Unread()));
                     r.Add(new Reply(MsgId.ID_AnsTaskData, new AnsTaskData { Tasks = new List<Task>(state.Tasks.Values) }));
+                    r.Add(new Reply(MsgId.ID_SkillsData, new SkillsData { Skill = new List<MsgSkill>(state.Skills.Values) }));
                     r.Add(new Reply(MsgId.ID_MsgEvents, new MsgEvents { Events = new List<MsgEvent>(state.Events.Values) }));
                     r.Add(new Reply(MsgId.ID_AllSysAct, new AllSysAct { Sysacts = new List<uint>(state.Acts.Keys) }));
                     r.Add(new Reply(MsgId.ID_AllUserAct, new AllUserAct { Acts = new List<Act>(state.Acts.Values) }));
@@ -479,6 +480,24 @@ namespace GameServer
                         r.Add(new Reply(MsgId.ID_Achive, new Achive { Aid = aid, Num = 1 }));
                     }
                     r.Add(new Reply(MsgId.ID_ACHPoint, new ACHPoint { Point = state.AchPoint }));
+                    break;
+                }
+                case MsgId.ID_ModifySkill:
+                {
+                    // 1 starts training for the level's silver (Skill columns 4, 6); 2 ends it once its time is up; 3 ends
+                    // it now for 10 gold per started minute left. An ended training raises the level.
+                    ModifySkill ask = Server.Parse<ModifySkill>(body);
+                    MsgSkill skill;
+                    if (ask.Operate < 1 || ask.Operate > 3 || !state.Skills.TryGetValue(ask.Skillid, out skill) || !state.SkillTable[skill.Id].ContainsKey(skill.Lv + 1)) break;
+                    string[] level = state.SkillTable[skill.Id][skill.Lv];
+                    int left = int.Parse(level[6]) - (int)(Now() - skill.Cd);
+                    if (ask.Operate == 1 && (skill.State != 0 || !Pay(uint.Parse(level[4]), false))) break;
+                    if (ask.Operate == 2 && (skill.State != 1 || left > 0)) break;
+                    if (ask.Operate == 3 && (skill.State != 1 || !Pay(left <= 0 ? 0 : (uint)((left - 1) / 60 + 1) * 10, true))) break;
+                    if (ask.Operate == 1) { skill.State = 1; skill.Cd = Now(); }
+                    else { skill.State = 0; skill.Cd = 0; skill.Lv++; }
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    r.Add(new Reply(MsgId.ID_MsgSkill, skill));
                     break;
                 }
                 case MsgId.ID_VipRecharge:

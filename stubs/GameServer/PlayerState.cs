@@ -53,6 +53,9 @@ namespace GameServer
         public HashSet<uint> AchTaken = new HashSet<uint>();
         public Dictionary<uint, uint> AchCounters = new Dictionary<uint, uint>();
         public uint AchPoint;
+        /// <summary>The Skill tables (skill → level → needed level, silver, gold, seconds) and the player's skills.</summary>
+        public Dictionary<uint, Dictionary<uint, string[]>> SkillTable = new Dictionary<uint, Dictionary<uint, string[]>>();
+        public Dictionary<uint, MsgSkill> Skills = new Dictionary<uint, MsgSkill>();
         public uint MaxOil = 30;
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
@@ -84,6 +87,12 @@ namespace GameServer
             s.RewardTable = Table(Path.Combine(config, "Activity", "activityreward.txt"), 0);
             s.ActTable = Table(Path.Combine(config, "activity.txt"), 0);
             s.AchTable = Table(Path.Combine(config, "Achivement.txt"), 0);
+            foreach (string file in Directory.GetFiles(Path.Combine(config, "Skill"), "*.txt"))
+            {
+                uint skill = uint.Parse(Path.GetFileNameWithoutExtension(file));
+                s.SkillTable[skill] = Table(file, 0);
+                s.Skills[skill] = new MsgSkill { Cid = s.Data.Cid, Id = skill };
+            }
             string[] rows = File.ReadAllLines(Path.Combine(config, "CarTransform.txt"));
             for (int i = 1; i < rows.Length; i++)
             {
@@ -130,6 +139,12 @@ namespace GameServer
                     // task=id,state
                     string[] v = value.Split(',');
                     s.Tasks[uint.Parse(v[0])] = new Task { Cid = s.Data.Cid, Id = uint.Parse(v[0]), Type = 1, State = uint.Parse(v[1]) };
+                }
+                else if (key == "skill")
+                {
+                    // skill=id,level
+                    string[] v = value.Split(',');
+                    s.Skills[uint.Parse(v[0])] = new MsgSkill { Cid = s.Data.Cid, Id = uint.Parse(v[0]), Lv = uint.Parse(v[1]) };
                 }
                 else if (key == "act")
                 {
