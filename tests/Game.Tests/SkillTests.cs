@@ -16,7 +16,7 @@ public class SkillTests
         string output = Session.Run(Train +
             "until UI_carSkill/10001/btn/spr_btn fastTraining\n" +
             "press UI_carSkill/10001/btn down\npress UI_carSkill/10001/btn up\n" +
-            "until UI_carMsgAB/Money1/labmoney1 10\n" +
+            "until UI_carMsgAB/Money1/Spr_money1 jinbi_01\n" +
             "click UI_carMsgAB/btnOk\n" +
             "until UI_carSkill/10001/Status/lab_skillLv 1\nwait 1\nshow");
         string after = output.Substring(output.LastIndexOf("> show"));
