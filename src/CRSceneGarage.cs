@@ -126,6 +126,8 @@ public class CRSceneGarage : CRSceneBase
 		Debuger.Log ("*****************************load sceneUI");
 		yield return StartCoroutine(LoadUI("UI_carMain",true));
 		yield return StartCoroutine(LoadUI("UI_TouchCheck",true));
+		yield return StartCoroutine(LoadUI("UI_carButtons",true));
+		yield return StartCoroutine(LoadUI("UI_YellowBtn",true));
 
 		if(CRUIManager.uiStacks.Count > 0)
 		{

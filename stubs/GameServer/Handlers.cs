@@ -440,16 +440,27 @@ namespace GameServer
                 }
                 case MsgId.ID_GetActReward:
                 {
-                    // Liveness (type 4): a box whose value the day's score reaches and that is not taken yet.
+                    // activityreward rows of the type asked for, at the value asked for, each taken once: liveness (4) when the
+                    // day's score reaches it; the day's login reward (1) for the days logged in a row (up to 7); sign-in boxes
+                    // (3) when that many days (bits 1-31 of Dailysign) are signed.
                     GetActReward ask = Server.Parse<GetActReward>(body);
-                    uint score = 0;
-                    foreach (MsgEvent e in state.Events.Values)
-                        if (e.Num >= uint.Parse(state.EventTable[e.Id][2])) score += uint.Parse(state.EventTable[e.Id][3]);
-                    string[] box = state.RewardTable.Values.FirstOrDefault(row => row[1] == "4" && row[3] == ask.Value.ToString());
-                    if (ask.Type != 4 || box == null || ask.Value > score || ask.Value <= state.Data.EventReward) break;
-                    state.Data.EventReward = ask.Value;
+                    uint value = ask.Type == 1 ? Math.Min(Math.Max(state.Activity.Login, 1), 7) : ask.Value, score = 0;
+                    string[] box = state.RewardTable.Values.FirstOrDefault(row => row[1] == ask.Type.ToString() && row[3] == value.ToString());
+                    if (box == null) break;
+                    if (ask.Type == 4)
+                    {
+                        foreach (MsgEvent e in state.Events.Values)
+                            if (e.Num >= uint.Parse(state.EventTable[e.Id][2])) score += uint.Parse(state.EventTable[e.Id][3]);
+                        if (value > score || value <= state.Data.EventReward) break;
+                        state.Data.EventReward = value;
+                        r.Add(new Reply(MsgId.ID_CurEventReward, new CurEventReward { Val = value }));
+                    }
+                    else if (ask.Type == 1 && !state.Activity.Loginreward) state.Activity.Loginreward = true;
+                    else if (ask.Type == 3 && System.Numerics.BitOperations.PopCount(state.Activity.Dailysign >> 1) >= value && (state.Activity.Reward & (1u << (int)value)) == 0)
+                        state.Activity.Reward |= 1u << (int)value;
+                    else break;
                     PayReward(box, r);
-                    r.Add(new Reply(MsgId.ID_CurEventReward, new CurEventReward { Val = ask.Value }));
+                    r.Add(new Reply(MsgId.ID_Activity, state.Activity));
                     break;
                 }
                 case MsgId.ID_ActReward:
@@ -480,6 +491,20 @@ namespace GameServer
                         r.Add(new Reply(MsgId.ID_Achive, new Achive { Aid = aid, Num = 1 }));
                     }
                     r.Add(new Reply(MsgId.ID_ACHPoint, new ACHPoint { Point = state.AchPoint }));
+                    break;
+                }
+                case MsgId.ID_GrowUpPacket:
+                {
+                    // The growth pack of the level asked for (activityreward type 300, in order; bit i+1 of GiftBag marks
+                    // row i taken), once the player has that level. The yellow-diamond packs need the QQ platform's
+                    // membership, which is not here: they are never paid.
+                    uint lv = Server.Parse<GrowUpPacket>(body).Lv;
+                    List<string[]> growth = state.RewardTable.Values.Where(row => row[1] == "300").ToList();
+                    int i = growth.FindIndex(row => row[3] == lv.ToString());
+                    if (i < 0 || lv > state.Data.Lv || (state.Data.GiftBag >> (i + 1) & 1) != 0) break;
+                    state.Data.GiftBag |= 1u << (i + 1);
+                    PayReward(growth[i], r);
+                    r.Add(new Reply(MsgId.ID_PlayerData, state.Data));
                     break;
                 }
                 case MsgId.ID_ModifySkill:

@@ -248,8 +248,9 @@ namespace Player
                     Show(output);
                     break;
                 case "java":
+                case "page":
                 {
-                    // java OBJECT METHOD [ARG]: the phone's Java side calls a script (UnitySendMessage).
+                    // java|page OBJECT METHOD [ARG]: the phone's Java side, or the web build's page, calls a script (SendMessage).
                     string[] a = rest.Split(new[] { ' ' }, 3);
                     GameObject go = Root(a[0]);
                     if (go == null) output.WriteLine("no object " + a[0]);

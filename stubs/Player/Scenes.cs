@@ -71,6 +71,8 @@ namespace Player
             gs.useQQSDK = settings.QQSDK;
             gs.isOutLine = false;
 
+            // The web build's page talks to the scripts through the WebManager object.
+            if (Application.isWebPlayer) Wake(Make("WebManager", null, null, typeof(WebManager), typeof(DontDestroy)));
             Wake(ui, net, start);
         }
 

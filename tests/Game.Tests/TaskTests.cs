@@ -34,7 +34,7 @@ public class TaskTests
             "click UI_carMain/objRight/ScrollView/objMove/btnEvent3\n" +
             "until UI_carLiveness/R/box1/box1 1jixiangzi\n" +
             "click UI_carLiveness/R/btnGet\n" +
-            "until UI_carLiveness/R/box1/box1 1ji_lingqu\nwait 1\nshow",
+            "until UI_carLiveness/R/box1/box1 1ji_lingqu\nuntil UI_carMain/objTop/objSilver/labSilver 20,400\nwait 1\nshow",
             Session.Player("task=100001,1"));
         Assert.Contains("Label2 (1/1): shown", output);
         string after = output.Substring(output.LastIndexOf("> show"));
