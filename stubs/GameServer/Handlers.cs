@@ -493,6 +493,32 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_ACHPoint, new ACHPoint { Point = state.AchPoint }));
                     break;
                 }
+                case MsgId.ID_GMMsg:
+                {
+                    // GM commands "gold N", "silver N", "oil N" and "lv N" set that value; the answer says what was done.
+                    string[] cmd = (Server.Parse<GMMsg>(body).Text ?? "").Trim().Split(' ');
+                    uint n;
+                    string done = "unknown command: " + string.Join(" ", cmd);
+                    if (cmd.Length == 2 && uint.TryParse(cmd[1], out n))
+                    {
+                        switch (cmd[0])
+                        {
+                            case "gold": state.Data.Gold = n; break;
+                            case "silver": state.Data.Silver = n; break;
+                            case "oil": state.Data.Oil = n; break;
+                            case "lv": state.Data.Lv = n; break;
+                            default: n = uint.MaxValue; break;
+                        }
+                        if (n != uint.MaxValue)
+                        {
+                            done = cmd[0] + " = " + n;
+                            r.Add(new Reply(MsgId.ID_PlayerData, state.Data));
+                            r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                        }
+                    }
+                    r.Add(new Reply(MsgId.ID_GMMsg, new GMMsg { Text = done }));
+                    break;
+                }
                 case MsgId.ID_GrowUpPacket:
                 {
                     // The growth pack of the level asked for (activityreward type 300, in order; bit i+1 of GiftBag marks

@@ -247,6 +247,11 @@ namespace Player
                 case "show":
                     Show(output);
                     break;
+                case "gui":
+                    // gui TEXT: a tap on the OnGUI button drawn with that text.
+                    GUI.pressed = rest;
+                    Frame();
+                    break;
                 case "java":
                 case "page":
                 {

@@ -41,6 +41,16 @@ namespace Player
                 case "SceneDefault": break;
                 default:
                     Type test = Engine.FindScriptType(scene);
+                    if (test == typeof(UI_CarGM))
+                    {
+                        // The GM console, which nothing opens, over the start scene: log in, then send commands.
+                        LoadFirst();
+                        GameObject gm = Make(scene, GameObject.Find("2DUI").transform, null);
+                        UI_CarGM console = gm.AddComponent<UI_CarGM>();
+                        console.textList = Make("textList", gm.transform, null, typeof(UILabel), typeof(MCUI_ChatList)).GetComponent<MCUI_ChatList>();
+                        console.ShowUI();
+                        break;
+                    }
                     if (test != null) { Wake(Make(scene, null, null, test)); break; }
                     LoadTrack(scene);
                     break;

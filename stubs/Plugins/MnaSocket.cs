@@ -13,6 +13,9 @@ public class MnaSocket
     {
         try
         {
+            // The device's host table may send a named address elsewhere.
+            string to;
+            if (UnityEngine.WWW.redirects.TryGetValue(host + ":" + port, out to)) { host = to.Split(':')[0]; port = int.Parse(to.Split(':')[1]); }
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             IAsyncResult r = socket.BeginConnect(host, port, null, null);
             if (!r.AsyncWaitHandle.WaitOne(timeout)) { socket.Close(); return -1; }

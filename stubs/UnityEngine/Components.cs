@@ -245,10 +245,20 @@ namespace UnityEngine
 
     public sealed class GUILayoutOption { internal readonly float value; internal GUILayoutOption(float v) { value = v; } }
 
-    /// <summary>Immediate-mode GUI: nothing is drawn and no button is ever clicked.</summary>
+    /// <summary>Immediate-mode GUI: nothing is drawn; the host may tap a button by its text.</summary>
     public static class GUI
     {
-        public static bool Button(Rect position, string text) { return false; }
+        /// <summary>The text of the button the host taps; the next Button drawn with it answers true once.</summary>
+        public static string pressed;
+
+        internal static bool Tapped(string text)
+        {
+            if (text != pressed) return false;
+            pressed = null;
+            return true;
+        }
+
+        public static bool Button(Rect position, string text) { return Tapped(text); }
         public static void Label(Rect position, string text) { }
         public static string TextField(Rect position, string text) { return text; }
         public static void BeginGroup(Rect position) { }
@@ -265,7 +275,7 @@ namespace UnityEngine
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
         public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
         public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-        public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+        public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Tapped(text); }
     }
 
     public static class GUIUtility
