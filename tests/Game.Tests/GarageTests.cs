@@ -55,4 +55,13 @@ public class GarageTests
         Assert.Contains("labMsg label=\"[ffffff]Welcome, Tester[-]\"", output);
         Assert.Contains("until UI_FinishMsg/objMove/labMsg Text 238: shown", output);
     }
+
+    [Fact]
+    public void TheCarParkStaysClosed()
+    {
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnPark\nuntil UI_Notice/Panel00/Label Text 192\nwait 1");
+        Assert.Contains("Label Text 192: shown", output);
+        Assert.DoesNotContain("ChangeScene To:Park", output);
+    }
 }
