@@ -306,6 +306,17 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_MapRaces, races));
                     break;
                 }
+                case MsgId.ID_MsgMapData:
+                {
+                    // A section's races the player has reached (below RaceMap), from the Map table's tier column.
+                    uint tier = Server.Parse<MsgMapData>(body).Tier;
+                    MsgMapData data = new MsgMapData { Tier = tier, Maps = new List<RaceMap>() };
+                    foreach (KeyValuePair<uint, string[]> race in state.MapTable)
+                        if (race.Value[2] == tier.ToString() && race.Value[3] == "1" && race.Key < state.Data.RaceMap)
+                            data.Maps.Add(new RaceMap { Cid = state.Data.Cid, Mapid = race.Key, Carid = state.Data.Curcar, Tier = tier, Time = 0 });
+                    r.Add(new Reply(MsgId.ID_MsgMapData, data));
+                    break;
+                }
                 case MsgId.ID_MsgRaceBest:
                 {
                     MsgRaceBest ask = Server.Parse<MsgRaceBest>(body);

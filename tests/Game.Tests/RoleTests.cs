@@ -65,3 +65,23 @@ public class TutorialTests
         Assert.Equal(1u, player.Data.GuideState);
     }
 }
+
+public class OlderMapTests
+{
+    [Fact]
+    public void TheGarageGuideOpensTheOlderMapWhoseFirstSectionFetchesItsRaces()
+    {
+        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=1", "PlayerData.RaceMap=101031");
+        string output = Session.Run(Session.LogIn.Replace("until UI_carMain/objTop\n", "until UI_carMap/animation/btnSection1/labName Boss 1\nwait 1\n") +
+            "click UI_carMap/animation/btnSection1\n" +
+            "until UI_Guide/labInfo Each section holds its races\n" +
+            "click UI_Guide/btnNext\nwait 1\n" +
+            "click UI_carMap/btnBack\nuntil UI_carMain/objTop\nwait 1",
+            player);
+        Assert.Contains("mm id is : 101023", output);
+        Assert.DoesNotContain("mm id is : 101031", output);
+        Assert.Contains("until UI_carMain/objTop: shown", output);
+        Assert.Equal(2u, player.Data.GuideState);
+    }
+}
+
