@@ -41,7 +41,7 @@ namespace GameServer
                 if (win && theirs < mine) { state.LadderRanks[state.Data.Cid] = theirs; state.LadderRanks[rivalId] = mine; }
                 state.WinStreak = win ? state.WinStreak + 1 : 0;
                 state.LadderCd = Now() + 600;
-                MsgFriend rival = state.Others.ContainsKey(rivalId) ? state.Others[rivalId] : state.Friends[rivalId];
+                MsgFriend rival = OtherPlayer(rivalId);
                 state.LadderNews.Add(new LadderLog { Id = (uint)state.LadderNews.Count + 1, Cid = state.Data.Cid, Name = state.Data.Nickname, Tid = rivalId, Tname = rival.Name, Time = Now(),
                     Result = sent.Result, Slot = state.LadderRanks[state.Data.Cid], Tslot = state.LadderRanks[rivalId] });
             }
@@ -137,6 +137,13 @@ namespace GameServer
                 default: have = 0; break;
             }
             return have >= need;
+        }
+
+        /// <summary>Another player of the player file (other or friend) by id; null for none, and for the player itself.</summary>
+        MsgFriend OtherPlayer(uint id)
+        {
+            MsgFriend f;
+            return state.Others.TryGetValue(id, out f) || state.Friends.TryGetValue(id, out f) ? f : null;
         }
 
         Reply LadderSelf()
@@ -340,7 +347,7 @@ namespace GameServer
                     if (start.Type == (uint)5)
                     {
                         uint rivalId = uint.Parse(start.Value);
-                        if (!state.Others.TryGetValue(rivalId, out rival) && !state.Friends.TryGetValue(rivalId, out rival)) break;
+                        if ((rival = OtherPlayer(rivalId)) == null) break;
                         if (state.Extern.MaxLadderTime == 0 || state.LadderCd > Now()) break;
                         start.Id = uint.Parse(state.LadderTable.Values.First()[2]);
                     }
@@ -441,7 +448,7 @@ namespace GameServer
                     LadderRankTen top = new LadderRankTen { List = new List<LadderRankMsg>() };
                     foreach (KeyValuePair<uint, uint> place in state.LadderRanks.OrderBy(p => p.Value).Take(10))
                     {
-                        MsgFriend f = place.Key == state.Data.Cid ? null : state.Others.ContainsKey(place.Key) ? state.Others[place.Key] : state.Friends[place.Key];
+                        MsgFriend f = OtherPlayer(place.Key);
                         top.List.Add(f == null
                             ? new LadderRankMsg { Id = place.Value, Vip = state.Data.Vip, Name = state.Data.Nickname, Lv = state.Data.Lv, Racemap = state.Data.RaceMap, Carid = state.Data.Curcar, Time = 0 }
                             : new LadderRankMsg { Id = place.Value, Vip = 0, Name = f.Name, Lv = f.Lv, Racemap = 101011, Carid = f.Carid, Time = 0 });
@@ -512,15 +519,16 @@ namespace GameServer
                     string done = "unknown command: " + string.Join(" ", cmd);
                     if (cmd.Length == 2 && uint.TryParse(cmd[1], out n))
                     {
+                        bool known = true;
                         switch (cmd[0])
                         {
                             case "gold": state.Data.Gold = n; break;
                             case "silver": state.Data.Silver = n; break;
                             case "oil": state.Data.Oil = n; break;
                             case "lv": state.Data.Lv = n; break;
-                            default: n = uint.MaxValue; break;
+                            default: known = false; break;
                         }
-                        if (n != uint.MaxValue)
+                        if (known)
                         {
                             done = cmd[0] + " = " + n;
                             r.Add(new Reply(MsgId.ID_PlayerData, state.Data));

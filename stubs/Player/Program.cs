@@ -106,9 +106,10 @@ namespace Player
                 System.Threading.Tasks.Task<string> login = new System.Net.Http.HttpClient().GetStringAsync(settings.SdkLoginUrl + "?openid=" + Uri.EscapeDataString(settings.Account));
                 login.ContinueWith(t => Later(() =>
                 {
+                    bool ok = t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion;
                     foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
                         if (mb.GetType().Name == "AnySDKUser")
-                            Engine.CallMethod(mb, t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion ? "onUserLoginSuccess" : "onUserLoginNetworkError", t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion ? t.Result : "");
+                            Engine.CallMethod(mb, ok ? "onUserLoginSuccess" : "onUserLoginNetworkError", ok ? t.Result : "");
                 }));
             };
             Application.LoadLevel(settings.Scene);
