@@ -113,17 +113,17 @@ public class NetworkMgr : MonoBehaviour
 	bool isConnecting;
 	/// <summary>
 	/// This runs on the socket's callback thread, not on the Unity main thread. EndConnect throws
-	/// if the connect failed.
+	/// if the connect failed, so isConnecting is cleared before it.
 	/// </summary>
 	public void GateConnected(IAsyncResult iar)
 	{
 		Debuger.Log ("Gate Connected ....");
 
 		Socket sock = (Socket) iar.AsyncState;
+		NetworkMgr.sock.isConnecting=false;
 		sock.EndConnect(iar);
 		if(sock.Connected)
 		{
-			NetworkMgr.sock.isConnecting=false;
 			_conState = SockState.e_connected;
 			sock.SetSocketOption(SocketOptionLevel.Socket,SocketOptionName.ReuseAddress,true);
 			Debuger.Log("Gate :"+sock.Connected+":"+sock.Blocking);

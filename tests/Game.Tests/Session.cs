@@ -42,39 +42,72 @@ public static class Session
     /// <summary>With no server: the gate port is a free one that nothing listens on.</summary>
     public static string RunAlone(string commands, params string[] options)
     {
+        return Play(commands, FreePort(), new[] { "--until-seconds", "30" }.Concat(options).ToArray());
+    }
+
+    /// <summary>
+    /// The commands before run with nothing listening on the gate port; once the Player has printed
+    /// <paramref name="seen"/>, the server stand-in starts on that port and the commands after run.
+    /// </summary>
+    public static string RunServerLater(string before, string seen, string after)
+    {
+        int port = FreePort();
+        GameServer.Server server = null;
+        try { return Play(before, port, new string[0], seen, () => server = new GameServer.Server("127.0.0.1", port, 0, Player()), after); }
+        finally { if (server != null) server.Stop(); }
+    }
+
+    static int FreePort()
+    {
         System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         l.Start();
         int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
         l.Stop();
-        return Play(commands, port, new[] { "--until-seconds", "30" }.Concat(options).ToArray());
+        return port;
     }
 
-    static string Play(string commands, int gatePort, params string[] options)
+    static string Play(string commands, int gatePort, string[] options, string seen = null, Action then = null, string after = "")
     {
         string data = Path.Combine(Path.GetTempPath(), "car-test-" + Guid.NewGuid().ToString("N"));
-        string input = Path.GetTempFileName();
-        File.WriteAllText(input, commands + "\nquit\n");
         try
         {
             ProcessStartInfo psi = new ProcessStartInfo("dotnet");
             psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
-            foreach (string o in new[] { "--data", data, "--gate-port", gatePort.ToString(), "--input", input, "--until-seconds", "60" }.Concat(options))
+            foreach (string o in new[] { "--data", data, "--gate-port", gatePort.ToString(), "--until-seconds", "60" }.Concat(options))
                 psi.ArgumentList.Add(o);
+            psi.RedirectStandardInput = true;
             psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;
             using (Process p = Process.Start(psi))
             {
+                System.Text.StringBuilder output = new System.Text.StringBuilder();
+                System.Threading.ManualResetEventSlim saw = new System.Threading.ManualResetEventSlim(seen == null);
+                p.OutputDataReceived += (sender, e) =>
+                {
+                    if (e.Data == null) { saw.Set(); return; }
+                    lock (output) output.AppendLine(e.Data);
+                    if (seen != null && e.Data.Contains(seen)) saw.Set();
+                };
+                p.BeginOutputReadLine();
                 System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
-                System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+                try
+                {
+                    p.StandardInput.WriteLine(commands);
+                    p.StandardInput.Flush();
+                    if (seen != null && saw.Wait(300000) && !p.HasExited) then();
+                    p.StandardInput.WriteLine(after + "\nquit");
+                    p.StandardInput.Close();
+                }
+                catch (IOException) { } // the game ended before reading all its input
                 bool exited = p.WaitForExit(300000);
                 if (!exited) p.Kill(true);
-                return output.Result + err.Result + (exited ? "" : "\n(killed: still running)");
+                else p.WaitForExit();
+                lock (output) return output + err.Result + (exited ? "" : "\n(killed: still running)");
             }
         }
         finally
         {
             if (Directory.Exists(data)) Directory.Delete(data, true);
-            File.Delete(input);
         }
     }
 

@@ -21,14 +21,21 @@ public class StartTests
     }
 
     [Fact]
-    public void LogInWithNoServerListeningEndsOnTheConnectFailurePanel()
+    public void ARefusedLogInEndsOnTheConnectFailurePanelAndItsRetryReachesTheServerList()
     {
-        string output = Session.RunAlone(
+        string output = Session.RunServerLater(
             "until UI_carLogin/objLogin\n" +
             "type UI_carLogin/objLogin/objUname/Input tester\n" +
             "click UI_carLogin/objLogin/btnLogin\n" +
-            "until UI_Connect/Panel02");
+            "until UI_Connect/Panel02",
+            "until UI_Connect/Panel02:",
+            "click UI_Connect/Panel02/btnYES\n" +
+            "until UI_carLogin/objServer\n" +
+            "click UI_carLogin/objServer/objBase/btnGame\n" +
+            "until UI_carMain/objTop");
         Assert.Contains("until UI_Connect/Panel02: shown", output);
+        Assert.Contains("until UI_carLogin/objServer: shown", output);
+        Assert.Contains("until UI_carMain/objTop: shown", output);
     }
 
     [Fact]
