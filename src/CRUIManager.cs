@@ -77,6 +77,7 @@ public class CRUIManager : MonoBehaviour
 		Show2DUI ("UI_carServerMsg",false);
 		Show2DUI ("UI_carMsgAB",false);
 		Show2DUI ("UI_carMsgA",false);
+		Show2DUI ("UI_carChoose",false);
 		LoadandSaveUIAtlas_local ("Atlas_Cursor");
 		LoadAndSaveUIFont_local ();
 		LoadAllUIAtlas ();

@@ -330,6 +330,20 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_MsgRaceBest, new MsgRaceBest { Tier = ask.Tier, Level = ask.Level, Racebest = new List<RaceBest>() }));
                     break;
                 }
+                case MsgId.ID_MsgRaceRank:
+                {
+                    // A track's ranking among the player file's friends, in id order, each at the track's time (Map column 10)
+                    // in its car as a ghost run names it.
+                    MsgRaceRank ask = Server.Parse<MsgRaceRank>(body);
+                    string[] row;
+                    if (!state.MapTable.TryGetValue(ask.Level, out row)) break;
+                    AnsRaceRank rank = new AnsRaceRank { Myrank = 0, Friend = new List<RaceRank>() };
+                    foreach (MsgFriend f in state.Friends.Values.OrderBy(f => f.Fid).Take(5))
+                        rank.Friend.Add(new RaceRank { Openid = f.Fid.ToString(), Nickname = f.Name, Headurl = "", Time = (uint)(float.Parse(row[10], System.Globalization.CultureInfo.InvariantCulture) * 1000),
+                            Index = (uint)rank.Friend.Count + 1, Operate = "|" + GhostCar(f.Carid) });
+                    r.Add(new Reply(MsgId.ID_AnsRaceRank, rank));
+                    break;
+                }
                 case MsgId.ID_RaceMapStart:
                 {
                     // A race costs the car's fuel (Cars table column 4).
@@ -888,8 +902,11 @@ namespace GameServer
                 case MsgId.ID_GuideState:
                     state.Data.GuideState = Server.Parse<GuideState>(body).Value;
                     break;
-                case MsgId.ID_GuideRecord:
                 case MsgId.ID_GuideOver:
+                    // A skipped guide is over: the Garage starts no stage again.
+                    state.Data.GuideState = 7;
+                    break;
+                case MsgId.ID_GuideRecord:
                     break;
                 case MsgId.ID_HeartBeat:
                     break;

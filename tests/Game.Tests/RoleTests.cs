@@ -66,22 +66,82 @@ public class TutorialTests
     }
 }
 
-public class OlderMapTests
+public class GarageGuideTests
 {
+    const string Race = "until UI_carResult/panelResult\nwait 1\n";
+
     [Fact]
-    public void TheGarageGuideOpensTheOlderMapWhoseFirstSectionFetchesItsRaces()
+    public void StagesOneToThreeBuyACarPracticeAndRaceTheRivalWhoHasAWord()
     {
-        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=1", "PlayerData.RaceMap=101031");
-        string output = Session.Run(Session.LogIn.Replace("until UI_carMain/objTop\n", "until UI_carMap/animation/btnSection1/labName Boss 1\nwait 1\n") +
-            "click UI_carMap/animation/btnSection1\n" +
-            "until UI_Guide/labInfo Each section holds its races\n" +
-            "click UI_Guide/btnNext\nwait 1\n" +
-            "click UI_carMap/btnBack\nuntil UI_carMain/objTop\nwait 1",
+        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=1");
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnChoose\n" +
+            "until UI_Guide/labInfo Each tier has its cars\nclick UI_Guide/btnNext\nwait 1\n" +
+            "drag UI_carShop/carChoose/nameShow/moveObj/name2\nwait 1\n" +
+            "click UI_carShop/panelLeft/BuyOrChange/btn_buy\n" +
+            "until UI_carMap/btnPractice\nclick UI_carMap/btnPractice\nwait 1\n" +
+            "click UI_carPractice/btnnandu1\nwait 1\n" +
+            "click UI_carPractice/btnPlay\nwait 1\n" +
+            "click UI_carChoose/Checkbox CheckBox\nclick UI_carChoose/btnOperate\n" + Race +
+            "click UI_carResult/panelResult/btnBack\n" +
+            "until UI_carMap/animation/btnSection1\nwait 1\nclick UI_carMap/animation/btnSection1\nwait 1\n" +
+            "click UI_carTrack/objTrack1\nwait 1\n" +
+            "click UI_HMD3/btnGo\nuntil UI_carReport/btnBegin\nwait 1\n" +
+            "click UI_carReport/btnBegin\nwait 1\n" +
+            "click UI_carChoose/btnOperate\n" +
+            "until UI_carDuihua/moveObj\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n" + Race +
+            "click UI_carResult/panelResult\nuntil UI_HMD4/TX/labInfo\nwait 1\nshow\n" +
+            "click UI_HMD4/btnOk\nwait 1\n" +
+            "click UI_carResult/panelResult/btnBack\nuntil UI_carMain/objTop\nwait 2",
             player);
-        Assert.Contains("mm id is : 101023", output);
-        Assert.DoesNotContain("mm id is : 101031", output);
-        Assert.Contains("until UI_carMain/objTop: shown", output);
-        Assert.Equal(2u, player.Data.GuideState);
+        Assert.Equal(1000002u, player.Data.Curcar);
+        Assert.Contains("changeto=track01", output);
+        Assert.Contains("labName label=\"Rival 1\"", output);
+        Assert.Contains("nowGuideID=2031", output);
+        Assert.Equal(4u, player.Data.GuideState);
+    }
+
+    [Fact]
+    public void StageFourLeadsThroughTheRaceMapToAFight()
+    {
+        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=4");
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\n" +
+            "click UI_newCarMap/UIPanel/Section/btnBig1\nuntil UI_SmallMap1/UIPanel\nwait 1\n" +
+            "click UI_SmallMap1/UIPanel/btnSmall1\n" +
+            "until UI_Guide/labInfo Pick a difficulty\nclick UI_Guide/btnNext\nwait 1\n" +
+            "click UI_carFight/btnStartFight\nuntil UI_carDuihua/moveObj",
+            player);
+        Assert.Contains("until UI_carDuihua/moveObj: shown", output);
+        Assert.Equal(5u, player.Data.GuideState);
+    }
+
+    [Fact]
+    public void StageFiveClaimsTheFirstTask()
+    {
+        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=5", "task=100001,2");
+        string output = Session.Run(Session.LogIn +
+            "until UI_Guide/labInfo Your first task is done\nclick UI_Guide/btnNext\nwait 2\n" +
+            "click UI_carMain/objRight/ScrollView/objMove/btnEvent1\n" +
+            "until UI_carTask/ScrollView/UIGrid/task100001/btnstage\nwait 1\n" +
+            "click UI_carTask/ScrollView/UIGrid/task100001/btnstage\nwait 1",
+            player);
+        Assert.Contains("until UI_carTask/ScrollView/UIGrid/task100001/btnstage: shown", output);
+        Assert.Equal(6u, player.Data.GuideState);
+    }
+
+    [Fact]
+    public void StageSixUpgradesThePartTheMapUnlockedAndEndsTheGuide()
+    {
+        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=6", "PlayerData.RaceMap=101013");
+        string output = Session.Run(Session.LogIn + "wait 2\n" +
+            "click UI_carMain/objBottom/btnRefit\n" +
+            "until UI_Guide/labInfo The workshop tunes your car\nclick UI_Guide/btnNext\nwait 1\n" +
+            "click UI_carMake/mainBottom/btnupgrade\nwait 1\n" +
+            "click UI_carMake/UI_carGrade/upgrade/priceobj/btnUpdate\n" +
+            "until UI_Guide/labInfo The car is faster now\nclick UI_Guide/btnNext\nwait 1",
+            player);
+        Assert.Contains("nowGuideID=2101", output);
+        Assert.Equal(7u, player.Data.GuideState);
     }
 }
-
