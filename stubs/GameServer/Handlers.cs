@@ -21,7 +21,15 @@ namespace GameServer
             this.gamePort = gamePort;
         }
 
-        static uint Now() { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+        /// <summary>A file the Player writes the time its game has reached into (--clock); none, or not yet written: this machine's clock.</summary>
+        public static string Clock;
+
+        static uint Now()
+        {
+            uint now;
+            if (Clock != null && System.IO.File.Exists(Clock) && uint.TryParse(System.IO.File.ReadAllText(Clock), out now)) return now;
+            return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
 
         /// <summary>A finished map race: a win pays the race's silver and experience (Map columns 8, 9) and opens the next race.</summary>
         List<Reply> Finish(RaceMapResult sent, bool quick)
@@ -210,6 +218,15 @@ namespace GameServer
         public List<Reply> Handle(MsgId id, byte[] body)
         {
             List<Reply> r = new List<Reply>();
+            // A repair whose end time has passed is over; the game connection's next answer tells the client.
+            if (id != MsgId.ID_Login && id != MsgId.ID_ReqServer)
+                foreach (KeyValuePair<uint, MsgCar> car in state.Cars)
+                    if (car.Value.Carsdb.RepairState == 1 && car.Value.Carsdb.RepairCd <= Now())
+                    {
+                        car.Value.Carsdb.RepairState = 0;
+                        car.Value.Carsdb.RepairCd = 0;
+                        r.Add(new Reply(MsgId.ID_MsgCarRepair, new MsgCarRepair { Carid = car.Key, RepairCd = 0, RepairState = 0 }));
+                    }
             switch (id)
             {
                 case MsgId.ID_Login:
@@ -393,7 +410,7 @@ namespace GameServer
                 case MsgId.ID_TierDataList:
                 {
                     // The nine tiers, each with the player's place (1 once it has a time there).
-                    TierDataList tiers = new TierDataList { List = new List<TierData>(), Time = (ulong)(86400 - DateTimeOffset.UtcNow.ToUnixTimeSeconds() % 86400) };
+                    TierDataList tiers = new TierDataList { List = new List<TierData>(), Time = (ulong)(86400 - Now() % 86400) };
                     for (uint t = 1; t <= 9; t++) tiers.List.Add(new TierData { Tier = t, Slot = state.TierBest.ContainsKey(t) ? 1u : 0u });
                     r.Add(new Reply(MsgId.ID_TierDataList, tiers));
                     break;

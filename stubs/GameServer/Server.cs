@@ -183,6 +183,7 @@ namespace GameServer
                     case "--game-port": gamePort = int.Parse(args[i + 1]); break;
                     case "--web-port": webPort = int.Parse(args[i + 1]); break;
                     case "--player": data = args[i + 1]; break;
+                    case "--clock": Handlers.Clock = args[i + 1]; break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }

@@ -31,6 +31,8 @@ namespace Player
         public Dictionary<string, string> Redirects = new Dictionary<string, string>();
         public string Account = "tester";
         public string SdkLoginUrl = "http://127.0.0.1:9102/client/login/anysdk";
+        /// <summary>A file that gets the time the game has reached (the start time plus the game time), for the server stand-in.</summary>
+        public string Clock;
 
         public static string RepoRoot()
         {
@@ -66,6 +68,7 @@ namespace Player
                     case "--redirect": s.Redirects[v.Split('=')[0]] = v.Substring(v.IndexOf('=') + 1); i++; break;
                     case "--account": s.Account = v; i++; break;
                     case "--sdk-login-url": s.SdkLoginUrl = v; i++; break;
+                    case "--clock": s.Clock = v; i++; break;
                     case "--until-seconds": s.UntilSeconds = float.Parse(v, CultureInfo.InvariantCulture); i++; break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
@@ -117,6 +120,8 @@ namespace Player
         }
 
         readonly List<Action> later = new List<Action>();
+        readonly long startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        long clockWritten = -1;
 
         /// <summary>Something the phone reports back on the main thread, at the next frame.</summary>
         void Later(Action a) { lock (later) later.Add(a); }
@@ -127,6 +132,14 @@ namespace Player
             lock (later) { due = later.ToArray(); later.Clear(); }
             foreach (Action a in due) a();
             Engine.Frame();
+            long now = startTime + (long)Time.time;
+            if (settings.Clock != null && now != clockWritten)
+            {
+                // Written whole, then moved over the old one, so the server never reads half a number.
+                File.WriteAllText(settings.Clock + ".new", now.ToString(CultureInfo.InvariantCulture));
+                File.Move(settings.Clock + ".new", settings.Clock, true);
+                clockWritten = now;
+            }
             Thread.Sleep(1);
         }
 

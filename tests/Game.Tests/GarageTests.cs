@@ -48,6 +48,15 @@ public class GarageTests
     }
 
     [Fact]
+    public void FuelComesBackOneUnitPerHalfHourOfGameTime()
+    {
+        string now = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+        string output = Session.Run(Garage + "until UI_carMain/objTop/objOil/labOil 20/30\nwait 1805\nuntil UI_carMain/objTop/objOil/labOil 21/30",
+            Session.Player("PlayerData.OilCd=" + now));
+        Assert.Contains("labOil 21/30: shown", output);
+    }
+
+    [Fact]
     public void TheServersBroadcastShowsAndTheDailySignInIsSent()
     {
         string output = Session.Run(Garage + "until UI_newCarSign/bjobj\nwait 1\nclick UI_newCarSign/UIPanel/day1\nuntil UI_FinishMsg/objMove/labMsg Text 238\nshow",

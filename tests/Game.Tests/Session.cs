@@ -69,11 +69,13 @@ public static class Session
     static string Play(string commands, int gatePort, string[] options, string seen = null, Action then = null, string after = "")
     {
         string data = Path.Combine(Path.GetTempPath(), "car-test-" + Guid.NewGuid().ToString("N"));
+        // One clock for the game and the server stand-in: the time the game has reached.
+        GameServer.Handlers.Clock = data + ".clock";
         try
         {
             ProcessStartInfo psi = new ProcessStartInfo("dotnet");
             psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
-            foreach (string o in new[] { "--data", data, "--gate-port", gatePort.ToString(), "--until-seconds", "60" }.Concat(options))
+            foreach (string o in new[] { "--data", data, "--clock", GameServer.Handlers.Clock, "--gate-port", gatePort.ToString(), "--until-seconds", "60" }.Concat(options))
                 psi.ArgumentList.Add(o);
             psi.RedirectStandardInput = true;
             psi.RedirectStandardOutput = true;
@@ -108,6 +110,9 @@ public static class Session
         finally
         {
             if (Directory.Exists(data)) Directory.Delete(data, true);
+            File.Delete(GameServer.Handlers.Clock);
+            File.Delete(GameServer.Handlers.Clock + ".new");
+            GameServer.Handlers.Clock = null;
         }
     }
 

@@ -26,6 +26,18 @@ public class SkillTests
     }
 
     [Fact]
+    public void ATrainingEndsByItselfOnceItsTimeHasPassed()
+    {
+        string output = Session.Run(Train +
+            "until UI_carSkill/10001/btn/spr_btn fastTraining\nwait 130\n" +
+            "until UI_carSkill/10001/Status/lab_skillLv 1\nwait 1\nshow");
+        string after = output.Substring(output.LastIndexOf("> show"));
+        Assert.Contains("lab_skillLv 1: shown", output);
+        Assert.Contains("labSilver label=\"19,900\"", after);
+        Assert.Contains("labGold label=\"500\"", after);
+    }
+
+    [Fact]
     public void ASkillThePlayerCannotAffordIsRefused()
     {
         string output = Session.Run(Train + "wait 1\nshow", Session.Player("PlayerData.Silver=50"));
