@@ -277,6 +277,23 @@ namespace Player
                     Frame();
                     break;
                 }
+                case "event":
+                {
+                    // event PATH METHOD [ARG]: a clip's animation event on that object, as the engine calls it at its
+                    // mark: the method of its scripts, with ARG as the method's int, float or string.
+                    string[] a = rest.Split(new[] { ' ' }, 3);
+                    GameObject go = Find(a[0], false);
+                    if (go == null) output.WriteLine("no object " + a[0]);
+                    else foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+                    {
+                        System.Reflection.MethodInfo m = mb.GetType().GetMethod(a[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                        if (m == null) continue;
+                        System.Reflection.ParameterInfo[] p = m.GetParameters();
+                        Engine.CallMethod(mb, a[1], p.Length == 0 ? null : Convert.ChangeType(a.Length > 2 ? a[2] : "", p[0].ParameterType, CultureInfo.InvariantCulture));
+                    }
+                    Frame();
+                    break;
+                }
                 case "quit":
                     return false;
                 default:

@@ -109,6 +109,17 @@ namespace Player
             track.AIStartPoint.localPosition = new Vector3(3f, 0f, 0f);
             track.playerAniClip = new AnimationClip { name = scene + "_player", length = 300f, wrapMode = WrapMode.ClampForever };
             track.aiAniClip = new AnimationClip { name = scene + "_ai", length = 300f, wrapMode = WrapMode.ClampForever };
+            // Its challenge marks, which the path clip's events name (QTE_Tip, QTE_ID): a short one to the left (type 1)
+            // and a held one to the right (type 2), each a tenth of the track long.
+            for (int id = 1; id <= 2; id++)
+            {
+                QtePoint mark = Make("QtePoint" + id, asset.transform, null, typeof(QtePoint)).GetComponent<QtePoint>();
+                mark.id = id;
+                mark.type = id;
+                mark.direction = id == 1 ? (int)QTEDirection.left : (int)QTEDirection.right;
+                mark.angle = 30f;
+                mark.time = 0.5f;
+            }
             GameObject finish = Make("race_finish_line", null, null);
             Wake(cam, asset, finish);
         }

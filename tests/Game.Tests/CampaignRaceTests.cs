@@ -45,6 +45,30 @@ public class CampaignRaceTests
     }
 
     [Fact]
+    public void AQTEFromTheTrackClipIsGradedAndItsDriftShiftsDownToThirdAndBack()
+    {
+        const string car = "event /CRSceneAsset/PlayerStartPoint/control_Player/car_falcon ";
+        string output = Session.Run(ToFight +
+            "click UI_carFight/btnStartFight\n" +
+            "until UI_carDuihua/moveObj\n" +
+            "click UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 10\n" +
+            "click UI_carDial1/Speed/btnStart OnPress\nwait 2\n" +
+            Session.ShiftToTheResult.Substring(0, Session.ShiftToTheResult.IndexOf("wait 5")) +
+            car + "QTE_Tip 1\nwait 0.5\n" + car + "QTE_ID 1\nwait 0.2\nshow\n" +
+            "click UI_carDial1/Speed/btnQteLeft enableQTE\n" +
+            car + "Drift\nwait 1\nshow\n" + car + "DriftEnd\nwait 1\nshow\n" +
+            "until UI_carResult/panelResult");
+        string[] shown = output.Split("> show");
+        Assert.Contains("btnQteLeft", shown[1]);
+        Assert.Contains("sprShift sprite=ui_mabiao00_dangtext03", shown[2]);
+        Assert.DoesNotContain("btnQteLeft", shown[2]);
+        Assert.Contains("sprShift sprite=ui_mabiao00_dangtext04", shown[3]);
+        // The challenge's grade (4, at once) is reported with the race.
+        Assert.Matches("receResult: .*\n.*;4;;[0-9.]+\n", output);
+        Assert.Contains("until UI_carResult/panelResult: shown", output);
+    }
+
+    [Fact]
     public void ARaceLostInFirstGearPaysNothing()
     {
         string output = Session.Run(ToFight +
