@@ -17,18 +17,12 @@ public class ParkIncom
 /// </summary>
 public class CRCarParkManager : MonoBehaviour {
 
-	public static CRCarParkManager instance;
 	public static Dictionary<uint, Msg.CarPark> m_CarParks = new Dictionary<uint, Msg.CarPark>();
 	public static Msg.CarParkData m_CarParkData = new Msg.CarParkData();
-	public const int MAX_SLOT = 4;
+	const int MAX_SLOT = 4;
 
 	void Awake()
 	{
-		if (instance != null)
-		{
-			Debuger.LogError(GetType().ToString() + " more than one! at GameObject:" + gameObject);
-		}
-		instance = this;
 		for (uint i = 1; i <= MAX_SLOT; i++)
 		{
 			m_CarParks[i] = null;

@@ -10,19 +10,9 @@ using Msg;
 /// </summary>
 public class CRChatManager : MonoBehaviour {
 
-	public static CRChatManager instance;
 	public static int mainMsgNum = 0;
 	public static List<Msg.Say> pubList = new List<Msg.Say>();
 	public static List<Msg.Say> priList = new List<Msg.Say>();
-
-	void Awake()
-	{
-		if (instance != null)
-		{
-			Debuger.LogError(GetType().ToString() + " more than one! at GameObject:" + gameObject);
-		}
-		instance = this;
-	}
 
 	void Start()
 	{

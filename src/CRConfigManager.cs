@@ -177,7 +177,7 @@ public class CRConfigManager : MonoBehaviour
     }
     /// <summary>
     /// Runs the loaders strictly one after another, since each is awaited before the next starts.
-    /// loadOK is set only after all five have finished, so code polling loadOK never sees a partly
+    /// loadOK is set only after all six have finished, so code polling loadOK never sees a partly
     /// filled table.
     /// </summary>
     IEnumerator Start()

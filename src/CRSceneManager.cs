@@ -148,7 +148,7 @@ public class CRSceneManager : MonoBehaviour
 
 	     System.Type t = getSceneClassByID( currSceneType );
 
-		 // CST_Race and CST_Null have no name in getSceneNameByType, and CST_Null maps to a null
+		 // CST_Race and CST_None have no name in getSceneNameByType, and CST_None maps to a null
 		 // type here, so AddComponent gets null.
 		 currScene = (CRSceneBase)g.AddComponent(t);
 	}

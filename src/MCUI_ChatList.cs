@@ -4,7 +4,6 @@ using System.Collections.Generic;
 public class MCUI_ChatList : MonoBehaviour
 {
 	public UILabel textLabel;
-	public int maxEntries = 50;
 	private List<string> mLines = new List<string>();
 
 	void Awake()
@@ -17,9 +16,6 @@ public class MCUI_ChatList : MonoBehaviour
 	public void Add(string text)
 	{
 		mLines.Add(text);
-		if (mLines.Count > maxEntries) {
-			mLines.RemoveAt(0);
-		}
 		if (textLabel != null) {
 			textLabel.text = string.Join("\n", mLines.ToArray());
 		}

@@ -247,8 +247,7 @@ public class UI_carRaceTop : CRBaseUI
     public void StopCDCount()
     {
         ClearCD();
-        if (CRSceneRace.instance && CRSceneRace.instance.uiControl)
-            CRSceneRace.instance.uiControl.StopCoroutine("SetCD");
+        CRSceneRace.instance.uiControl.StopCoroutine("SetCD");
     }
 
 

@@ -101,7 +101,6 @@ public class UIButtonColor : MonoBehaviour
     public Color defaultColor = Color.white;
     public Color hover = new Color(0.88f, 0.78f, 0.59f, 1f);
     public Color pressed = new Color(0.72f, 0.64f, 0.47f, 1f);
-    public Color disabledColor = Color.gray;
     public float duration = 0.2f;
     protected State mState = State.Normal;
 
@@ -221,7 +220,6 @@ public class UIPanel : MonoBehaviour
     [SerializeField] int mDepth;
     public float alpha = 1f;
     public Vector2 clipOffset;
-    public Vector4 clipRange;
 
     public int depth { get { return mDepth; } set { mDepth = value; } }
 }
@@ -237,7 +235,6 @@ public class SpringPanel : MonoBehaviour
 {
     public delegate void OnFinished();
     public Vector3 target = Vector3.zero;
-    public float strength = 10f;
     public OnFinished onFinished;
 
     void Update()
@@ -341,7 +338,6 @@ public abstract class UITweener : MonoBehaviour
     protected float mFactor;
     float mDir = 1f;
 
-    public float tweenFactor { get { return mFactor; } }
 
     protected abstract void OnUpdate(float factor, bool isFinished);
 
@@ -362,7 +358,6 @@ public abstract class UITweener : MonoBehaviour
     }
 
     public void ResetToBeginning() { mFactor = 0f; mDir = 1f; }
-    public void PlayForward() { ResetToBeginning(); enabled = true; }
 }
 
 public class TweenScale : UITweener
@@ -380,9 +375,7 @@ public class TweenScale : UITweener
 /// <summary>Delivers the host's clicks and presses as NGUI's UICamera does.</summary>
 public class UICamera : MonoBehaviour
 {
-    public static GameObject hoveredObject;
     public static GameObject selectedObject;
-    public static GameObject currentTouch;
     public float tooltipDelay = 1f;
 
     static bool Accepts(GameObject go)
@@ -428,7 +421,6 @@ public class UICamera : MonoBehaviour
 
 public class UIRoot : MonoBehaviour
 {
-    public int manualHeight = 640;
 }
 
 public static class NGUITools

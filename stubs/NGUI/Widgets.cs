@@ -61,10 +61,8 @@ public class UIWidget : MonoBehaviour
     public int height { get { return mHeight; } set { mHeight = value; } }
     public Vector2 relativeSize { get { return new Vector2(mWidth, mHeight); } }
     public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
-    public GameObject cachedGameObject { get { return gameObject; } }
 
     public void SetDimensions(int w, int h) { mWidth = w; mHeight = h; mChanged = true; }
-    public void MarkAsChanged() { mChanged = true; }
 
     public virtual Vector4 border { get { return Vector4.zero; } }
     public virtual Material material { get { return mMat; } set { mMat = value; } }

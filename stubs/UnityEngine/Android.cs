@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         /// <summary>Answers by method or field name; the host may set them. Anything else answers the type's default.</summary>
         public static readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
-        public static readonly List<string> Calls = new List<string>();
         /// <summary>What the phone's Java side does for a call ("class.method"), where the host plays it.</summary>
         public static readonly Dictionary<string, Action<object[]>> Handlers = new Dictionary<string, Action<object[]>>();
         protected readonly string className;
@@ -27,7 +26,6 @@ namespace UnityEngine
         void Record(string name, object[] args)
         {
             string call = className + "." + name + "(" + string.Join(", ", Array.ConvertAll(args, a => "" + a)) + ")";
-            Calls.Add(call);
             Debug.Log("Java " + call);
             Action<object[]> handler;
             if (Handlers.TryGetValue(className + "." + name, out handler)) handler(args);

@@ -14,7 +14,6 @@ namespace UnityEngine
         public bool isDone;
         public float progress;
         public int priority;
-        public bool allowSceneActivation = true;
     }
 
     public class TextAsset : Object
@@ -36,20 +35,12 @@ namespace UnityEngine
     public class Texture : Object
     {
         public int width = 2, height = 2;
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
     }
 
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
 
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-        public void Apply() { }
     }
 
     public class Cubemap : Texture { }
@@ -58,7 +49,6 @@ namespace UnityEngine
     {
         public int depth;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
         public bool Create() { return true; }
         public void Release() { }
     }
@@ -80,8 +70,6 @@ namespace UnityEngine
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Shader shader;
         public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = Vector2.one;
-        public int renderQueue;
 
         internal Material() { }
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
@@ -90,12 +78,10 @@ namespace UnityEngine
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetFloat(string prop, float value) { props[prop] = value; }
-        public float GetFloat(string prop) { object v; return props.TryGetValue(prop, out v) ? (float)v : 0f; }
         public void SetColor(string prop, Color value) { props[prop] = value; }
         public Color GetColor(string prop) { object v; return props.TryGetValue(prop, out v) ? (Color)v : Color.white; }
         public void SetTexture(string prop, Texture value) { props[prop] = value; }
         public Texture GetTexture(string prop) { object v; return props.TryGetValue(prop, out v) ? (Texture)v : null; }
-        public bool HasProperty(string prop) { return true; }
     }
 
     public class AudioClip : Object
@@ -110,7 +96,6 @@ namespace UnityEngine
     {
         public WrapMode wrapMode;
         public float length = 1f;
-        public float frameRate = 30f;
     }
 
     public static class Resources
@@ -195,7 +180,6 @@ namespace UnityEngine
         public static Object[] LoadAll(string path, Type type) { return LoadAll(path).Where(o => type.IsInstanceOfType(o)).ToArray(); }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
-        public static void UnloadAsset(Object asset) { }
     }
 
     public class AssetBundleRequest : AsyncOperation

@@ -25,11 +25,6 @@ namespace UnityEngine
         public bool orthographic;
         public int cullingMask = -1;
         public float depth;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public RenderTexture targetTexture;
-        public Rect rect = new Rect(0, 0, 1, 1);
 
         public static Camera main
         {
@@ -64,7 +59,6 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
 
         public Ray ScreenPointToRay(Vector3 p)
         {
@@ -75,7 +69,6 @@ namespace UnityEngine
 
         float Aspect { get { return (float)Screen.width / Screen.height; } }
         Vector3 ViewSpace(Vector3 p) { return Quaternion.Inverse(transform.rotation) * (p - transform.position); }
-        public void Render() { }
     }
 
     public class Renderer : Component
@@ -83,7 +76,6 @@ namespace UnityEngine
         public bool enabled = true;
         public Material sharedMaterial = new Material(Shader.Find("Diffuse"));
         public Material[] sharedMaterials = new Material[0];
-        public bool castShadows, receiveShadows;
 
         public Material material
         {
@@ -92,7 +84,6 @@ namespace UnityEngine
         }
 
         public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; if (value.Length > 0) sharedMaterial = value[0]; } }
-        public bool isVisible { get { return enabled; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -112,7 +103,6 @@ namespace UnityEngine
         public LightType type = LightType.Point;
         public LightRenderMode renderMode;
         public Color color = Color.white;
-        public float intensity = 1f;
         public float range = 10f;
     }
 
@@ -130,7 +120,6 @@ namespace UnityEngine
         public float panLevel = 1f;
         public bool bypassEffects;
         public bool ignoreListenerVolume;
-        public bool mute;
         public float time;
         bool playing;
 
@@ -154,7 +143,6 @@ namespace UnityEngine
         public float weight = 1f;
         public WrapMode wrapMode;
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public float normalizedTime { get { return length > 0 ? time / length : 0f; } set { time = value * length; } }
         public static implicit operator bool(AnimationState s) { return s != null; }
     }
 
@@ -167,9 +155,7 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-        public int GetClipCount() { return states.Count; }
         public bool isPlaying { get { return states.Any(s => s.enabled); } }
-        public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
         public void AddClip(AnimationClip c, string name)
         {
@@ -177,7 +163,6 @@ namespace UnityEngine
             states.Add(new AnimationState { clip = c, name = name, wrapMode = c != null ? c.wrapMode : WrapMode.Default });
         }
 
-        public void RemoveClip(string name) { states.RemoveAll(s => s.name == name); }
         public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.clip : null; }
 
         public bool Play()
@@ -197,7 +182,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string name) { Play(name); }
         public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; } }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
         public void Sample() { }
@@ -239,8 +223,6 @@ namespace UnityEngine
     {
         public int fontSize;
         public float fixedWidth;
-        public float fixedHeight;
-        public bool wordWrap;
     }
 
     public sealed class GUILayoutOption { internal readonly float value; internal GUILayoutOption(float v) { value = v; } }
@@ -260,7 +242,6 @@ namespace UnityEngine
 
         public static bool Button(Rect position, string text) { return Tapped(text); }
         public static void Label(Rect position, string text) { }
-        public static string TextField(Rect position, string text) { return text; }
         public static void BeginGroup(Rect position) { }
         public static void EndGroup() { }
     }
@@ -274,7 +255,6 @@ namespace UnityEngine
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
         public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
-        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Tapped(text); }
     }
 

@@ -30,8 +30,6 @@ namespace UnityEngine
 
         /// <summary>Fills a scene with its objects; set by the host. Called with the scene's name after a level load.</summary>
         public static Action<string> SceneLoader;
-        /// <summary>Called each frame after Update, before LateUpdate; the host plays input here.</summary>
-        public static Action BeforeFrame;
         public static string loadedLevelName = "";
         public static bool quitRequested;
 
@@ -244,7 +242,6 @@ namespace UnityEngine
             frameCount++;
             Time.Advance();
             Input.BeginFrame();
-            if (BeforeFrame != null) BeforeFrame();
 
             foreach (Behaviour b in LiveBehaviours())
                 if (Live(b) && started.Add(b)) CallMessage(b, "Start", null);

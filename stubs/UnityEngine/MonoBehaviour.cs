@@ -67,7 +67,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }
 
@@ -81,7 +80,6 @@ namespace UnityEngine
             return r is IEnumerator ? Engine.StartCoroutine(this, (IEnumerator)r, methodName) : null;
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }

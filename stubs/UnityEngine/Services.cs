@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float time;
         public static float timeScale = 1f;
         public static float deltaTime { get { return Engine.step * timeScale; } }
-        public static float unscaledDeltaTime { get { return Engine.step; } }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
         public static int frameCount { get { return Engine.frameCount; } }
         internal static void Advance() { time += deltaTime; }
@@ -24,11 +23,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -43,12 +40,10 @@ namespace UnityEngine
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static readonly List<Touch> touches = new List<Touch>();
         public static Vector3 mousePosition;
-        public static bool multiTouchEnabled;
 
         /// <summary>Presses a key for the next frame (the host's device stand-in).</summary>
         public static void PressKey(KeyCode key) { nextDown.Add(key); }
         public static void ReleaseKey(KeyCode key) { nextUp.Add(key); }
-        public static void SetAxis(string name, float value) { axes[name] = value; }
 
         internal static void BeginFrame()
         {
@@ -64,7 +59,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool anyKeyDown { get { return down.Count > 0; } }
-        public static bool anyKey { get { return held.Count > 0; } }
         public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
@@ -92,10 +86,7 @@ namespace UnityEngine
 
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
-        public static string dataPath = ".";
-        public static string streamingAssetsPath = ".";
         public static bool runInBackground;
-        public static int targetFrameRate = -1;
         public static bool isEditor { get { return false; } }
         public static bool isWebPlayer { get { return platform == RuntimePlatform.WindowsWebPlayer || platform == RuntimePlatform.OSXWebPlayer; } }
         public static bool isPlaying { get { return true; } }
@@ -170,19 +161,11 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
         public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             string v; int r;
             return Values.TryGetValue(key, out v) && int.TryParse(v, out r) ? r : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            string v; float r;
-            return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out r) ? r : defaultValue;
         }
 
         public static string GetString(string key, string defaultValue = "")
@@ -237,7 +220,6 @@ namespace UnityEngine
         public Vector3 origin;
         public Vector3 direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
@@ -260,7 +242,6 @@ namespace UnityEngine
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "2DUI", "Car", "Floor" };
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

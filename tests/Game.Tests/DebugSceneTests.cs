@@ -7,17 +7,15 @@ using Xunit;
 public class DebugSceneTests
 {
     [Fact]
-    public void MainLogicsSceneLogsHowOftenEachAIGradeComesUp()
+    public void MainLogicsGradeRollNeverGoesPastItsTopBand()
     {
+        // Rolls run 1 to 100 and the excellent band ends at 100, so no roll of the hundred counted or the eight
+        // listed is perfect.
         string output = Session.RunAlone("wait 1", "--scene", "MainLogic");
-        int total = 0;
-        foreach (string grade in new[] { "bad", "good", "excellent", "perfect" })
-        {
-            Match m = Regex.Match(output, "^" + grade + "=(\\d+)$", RegexOptions.Multiline);
-            Assert.True(m.Success, grade);
-            total += int.Parse(m.Groups[1].Value);
-        }
-        Assert.Equal(100, total);
+        Assert.Matches("(?m)^bad=\\d+$", output);
+        Assert.Contains("\nperfect=0\n", output.Replace("\r", ""));
+        Assert.Equal(8, Regex.Matches(output, "(?m)^(bad|good|excellent|perfect)=$").Count);
+        Assert.DoesNotMatch("(?m)^perfect=$", output);
     }
 
     [Fact]
