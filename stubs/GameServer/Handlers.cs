@@ -24,6 +24,8 @@ namespace GameServer
         /// <summary>A file the Player writes the time its game has reached into (--clock); none, or not yet written: this machine's clock.</summary>
         public static string Clock;
 
+        readonly Random random = new Random();
+
         static uint Now()
         {
             uint now;
@@ -42,6 +44,17 @@ namespace GameServer
             state.Data.Silver += silver;
             state.Data.Exp += exp;
             if (sent.Operate.Length > 0) state.LastRun = sent.Operate;
+            // A won race's time (hundredths) is kept as the player's best on it, with the car driven.
+            RaceBest kept;
+            if (!state.RaceBest.TryGetValue(race.Id, out kept)) kept = null;
+            if (win && (kept == null || sent.Time < kept.Time))
+                state.RaceBest[race.Id] = kept = new RaceBest { Carid = race.Carid != 0 ? race.Carid : state.Data.Curcar, Username = state.Data.Nickname, Time = sent.Time };
+            // Nitrous bottles used in the race leave the player's stock.
+            if (sent.Useno2 > 0)
+            {
+                state.Data.Nitrogen -= Math.Min(sent.Useno2, state.Data.Nitrogen);
+                r.Add(new Reply(MsgId.ID_MsgModifyNo2, new MsgModifyNo2 { Cmd = 0, Value = state.Data.Nitrogen }));
+            }
             // A ladder race: a win takes the rival's place when it is higher; either way news and a 10-minute cool-down.
             if (race.Type == 5)
             {
@@ -71,7 +84,7 @@ namespace GameServer
             r.Add(new Reply(MsgId.ID_MsgModifyExp, new MsgModifyExp { Lv = state.Data.Lv, Exp = state.Data.Exp }));
             r.Add(new Reply(MsgId.ID_RaceMapResult, new RaceMapResult
             {
-                Type = race.Type, Raceid = race.Id, Result = sent.Result, Time = sent.Time, Time2 = sent.Time, Best = sent.Time, Allbest = sent.Time,
+                Type = race.Type, Raceid = race.Id, Result = sent.Result, Time = sent.Time, Time2 = sent.Time, Best = kept != null ? kept.Time : 0, Allbest = kept != null ? kept.Time : 0,
                 Turn = sent.Turn, Money = silver, Exp = exp, Baseaward = silver, Operate = "", Useno2 = sent.Useno2, Start = sent.Start, Shift = sent.Shift, QuickStart = quick,
             }));
             return r;
@@ -179,7 +192,7 @@ namespace GameServer
         MailUnread Unread()
         {
             uint n = 0;
-            foreach (Mail m in state.Mails.Values) if (m.State == 0) n++;
+            foreach (Mail m in state.Mails.Values) if (m.State == 1) n++;
             return new MailUnread { Num = n };
         }
 
@@ -341,10 +354,31 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_MsgMapData, data));
                     break;
                 }
+                case MsgId.ID_RaceGift:
+                {
+                    // Map chest 90nn (nn = 3 * (map - 1) + chest) opens at 10, 20, 30 races won on that map; it pays its gift
+                    // row once and sets bit nn - 1 of GiftStatus. One not reached, or taken, answers the status unchanged.
+                    uint gift = Server.Parse<RaceGift>(body).Itemid, n = gift - 9000, map = (n - 1) / 3 + 1, chest = (n - 1) % 3 + 1;
+                    int won = state.MapTable.Count(m => m.Value[3] == "1" && m.Key < state.Data.RaceMap && m.Key % 100000 / 1000 == map);
+                    string[] row;
+                    if (n >= 1 && n <= 27 && won >= chest * 10 && (state.Data.GiftStatus & (1u << (int)(n - 1))) == 0 && state.GiftTable.TryGetValue(gift, out row))
+                    {
+                        state.Data.GiftStatus |= 1u << (int)(n - 1);
+                        PayReward(row, r, 3, 13);
+                    }
+                    r.Add(new Reply(MsgId.ID_RaceGift, new RaceGift { Itemid = gift, GiftStatus = state.Data.GiftStatus }));
+                    break;
+                }
                 case MsgId.ID_MsgRaceBest:
                 {
+                    // A small map's best times, one per difficulty (race 1, map, small map, difficulty: 101011).
                     MsgRaceBest ask = Server.Parse<MsgRaceBest>(body);
-                    r.Add(new Reply(MsgId.ID_MsgRaceBest, new MsgRaceBest { Tier = ask.Tier, Level = ask.Level, Racebest = new List<RaceBest>() }));
+                    MsgRaceBest bests = new MsgRaceBest { Tier = ask.Tier, Level = ask.Level, Racebest = new List<RaceBest>() };
+                    RaceBest best;
+                    for (uint d = 1; d <= 3; d++)
+                        if (state.RaceBest.TryGetValue(100000 + ask.Tier * 1000 + ask.Level * 10 + d, out best))
+                            bests.Racebest.Add(new RaceBest { Type = d, Carid = best.Carid, Username = best.Username, Time = best.Time / 6000 * 10000 + best.Time % 6000 });
+                    r.Add(new Reply(MsgId.ID_MsgRaceBest, bests));
                     break;
                 }
                 case MsgId.ID_MsgRaceRank:
@@ -390,7 +424,7 @@ namespace GameServer
                     if (start.Quickgame && state.Extern.MaxQuickStart == 0) break;
                     // A random race uses one of the day's tries.
                     if (start.Type == (uint)6 && state.Data.DailyTime == 0) break;
-                    if (start.Type == (uint)6) state.Data.DailyTime--;
+                    if (start.Type == (uint)6) { state.Data.DailyTime--; r.Add(new Reply(MsgId.ID_DailyNum, new DailyNum { Num = state.Data.DailyTime })); }
                     if (start.Type == (uint)4) { state.Extern.MaxDailyTime--; r.Add(new Reply(MsgId.ID_Extern, state.Extern)); }
                     if (start.Type == (uint)5) state.Extern.MaxLadderTime--;
                     state.Data.Oil -= fuel;
@@ -781,16 +815,17 @@ namespace GameServer
                     break;
                 }
                 case MsgId.ID_Mails:
-                    r.Add(new Reply(MsgId.ID_Mails, new Mails { Maillist = new List<Mail>(state.Mails.Values) }));
+                    // The list holds no contents: the client asks ReadMail for a mail's content when it is opened.
+                    r.Add(new Reply(MsgId.ID_Mails, new Mails { Maillist = state.Mails.Values.Select(m => { Mail head = Server.Parse<Mail>(Server.Serialize(m)); head.Content = ""; return head; }).ToList() }));
                     break;
                 case MsgId.ID_ReadMail:
                 case MsgId.ID_GetMailGoods:
                 {
-                    // Reading marks the mail read; taking its goods (silver, item 1001) pays them once.
+                    // Reading marks the mail read (State 2; 1 is unread); taking its goods (silver, item 1001) pays them once.
                     uint mailId = id == MsgId.ID_ReadMail ? Server.Parse<ReadMail>(body).Mailid : Server.Parse<GetMailGoods>(body).Mailid;
                     Mail mail;
                     if (!state.Mails.TryGetValue(mailId, out mail)) break;
-                    mail.State = 1;
+                    mail.State = 2;
                     if (id == MsgId.ID_GetMailGoods && mail.IsGoodsExist)
                     {
                         state.Data.Silver += mail.Goods1Num;
@@ -840,11 +875,10 @@ namespace GameServer
                 }
                 case MsgId.ID_MsgDailyRandom:
                 {
-                    // Today's random race: the first map race, driven in the Cars table's last car at its best.
-                    uint race = uint.MaxValue, car = 0;
-                    foreach (uint r0 in state.MapTable.Keys) race = Math.Min(race, r0);
-                    foreach (uint c in state.CarTable.Keys) car = Math.Max(car, c);
-                    r.Add(new Reply(MsgId.ID_MsgDailyRandom, new MsgDailyRandom { Raceid = race, Carid = car }));
+                    // Today's random race: one of the map races the player has reached, in one of the Cars table's cars.
+                    List<uint> races = state.MapTable.Where(m => m.Value[3] == "1" && m.Key <= state.Data.RaceMap).Select(m => m.Key).ToList();
+                    List<uint> cars = state.CarTable.Keys.ToList();
+                    r.Add(new Reply(MsgId.ID_MsgDailyRandom, new MsgDailyRandom { Raceid = races[random.Next(races.Count)], Carid = cars[random.Next(cars.Count)] }));
                     break;
                 }
                 case MsgId.ID_LvRank:
@@ -862,7 +896,7 @@ namespace GameServer
                 case MsgId.ID_SubmitTask:
                 {
                     // A done task (state 2) is handed in for the task table's gold, silver and experience
-                    // (columns 10-12), and its next task (column 3) starts.
+                    // (columns 10-12) and its item (13, 14), and its next task (column 3) starts.
                     Task task;
                     string[] row;
                     uint taskId = Server.Parse<SubmitTask>(body).Id;
@@ -872,7 +906,7 @@ namespace GameServer
                     state.Data.Gold += uint.Parse(row[10]);
                     state.Data.Silver += uint.Parse(row[11]);
                     state.Data.Exp += uint.Parse(row[12]);
-                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    PayReward(row, r, 13, 14);
                     r.Add(new Reply(MsgId.ID_MsgModifyExp, new MsgModifyExp { Lv = state.Data.Lv, Exp = state.Data.Exp }));
                     r.Add(new Reply(MsgId.ID_Task, task));
                     uint next;
@@ -880,7 +914,7 @@ namespace GameServer
                     {
                         Task started = new Task { Cid = state.Data.Cid, Id = next, Type = 1, State = 1 };
                         state.Tasks[next] = started;
-                        r.Add(new Reply(MsgId.ID_AnsTaskData, new AnsTaskData { Tasks = new List<Task> { started } }));
+                        r.Add(new Reply(MsgId.ID_Task, started));
                     }
                     break;
                 }
@@ -896,10 +930,12 @@ namespace GameServer
                 }
                 case MsgId.ID_ReqSign:
                 {
-                    // Tip 10: signed in today; tip 11: already signed in today.
+                    // Tip 10: signed in today, paying the everydayGift row of the next day; tip 11: already signed in today.
                     bool today = state.Activity.LastSign / 86400 == Now() / 86400;
-                    if (!today)
+                    string[] gift;
+                    if (!today && state.SignTable.TryGetValue(state.Activity.Dailysign + 1, out gift))
                     {
+                        PayReward(gift, r, 1, 2);
                         state.Activity.Dailysign++;
                         state.Activity.LastSign = Now();
                         state.Activity.Loginreward = true;

@@ -63,6 +63,11 @@ namespace GameServer
         /// <summary>Tasks (1 under way, 2 done, 3 handed in) and the task table (rewards, next task).</summary>
         public Dictionary<uint, Task> Tasks = new Dictionary<uint, Task>();
         public Dictionary<uint, string[]> TaskTable = new Dictionary<uint, string[]>();
+        /// <summary>everydayGift (day → item, number), what each day's sign-in pays.</summary>
+        public Dictionary<uint, string[]> SignTable = new Dictionary<uint, string[]>();
+        /// <summary>gift (id → items), what the map chests pay; and the player's best time on each race won.</summary>
+        public Dictionary<uint, string[]> GiftTable = new Dictionary<uint, string[]>();
+        public Dictionary<uint, RaceBest> RaceBest = new Dictionary<uint, RaceBest>();
         public int PlatesMade;
         public uint MessagesSent;
         public uint MaxBuyOil = 1;
@@ -80,6 +85,8 @@ namespace GameServer
             s.AdjustTable = Table(Path.Combine(config, "Adjust.txt"), 0);
             s.ShopTable = Table(Path.Combine(config, "Shop.txt"), 0);
             s.TaskTable = Table(Path.Combine(config, "task.txt"), 0);
+            s.SignTable = Table(Path.Combine(config, "everydayGift.txt"), 0);
+            s.GiftTable = Table(Path.Combine(config, "gift.txt"), 0);
             s.ItemTable = Table(Path.Combine(config, "Item.txt"), 0);
             s.TierTable = Table(Path.Combine(config, "TierRace.txt"), 0);
             s.LadderTable = Table(Path.Combine(config, "LadderRace.txt"), 0);
@@ -130,7 +137,7 @@ namespace GameServer
                     uint silver = v.Length > 4 ? uint.Parse(v[4]) : 0;
                     s.Mails[uint.Parse(v[0])] = new Mail
                     {
-                        Id = uint.Parse(v[0]), Type = 1, State = 0, Timestamp = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), Sname = v[1], Title = v[2], Theme = v[2], Content = v[3], Rcid = s.Data.Cid,
+                        Id = uint.Parse(v[0]), Type = 1, State = 1, Timestamp = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), Sname = v[1], Title = v[2], Theme = v[2], Content = v[3], Rcid = s.Data.Cid,
                         Goods1Id = silver > 0 ? 1001u : 0u, Goods1Num = silver, IsGoodsExist = silver > 0,
                     };
                 }

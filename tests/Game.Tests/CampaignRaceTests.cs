@@ -27,6 +27,8 @@ public class CampaignRaceTests
             "click UI_carDuihua/objBj\n" +
             "wait 1\n" +
             "click UI_carDuihua/objBj\n" +
+            // A bottle from the stock refills the meter before the start.
+            "until UI_carRaceTop/N2OObject/btnN2O\nclick UI_carRaceTop/N2OObject/btnN2O\n" +
             "wait 10\n" +
             "click UI_carDial1/Speed/btnStart OnPress\n" +
             "wait 2\n" +
@@ -35,13 +37,19 @@ public class CampaignRaceTests
                 "until UI_carDial1/Speed/N2O/n2o danqiping_d\nclick UI_carDial1/Speed/btnN2O endN20\nwait 3\n") +
             "click UI_carResult/panelResult/btnBack\n" +
             "until UI_carMain/objTop/objSilver/labSilver 20,200\n" +
-            "until UI_carMain/objTop/objOil/labOil 15/30",
+            "until UI_carMain/objTop/objOil/labOil 15/30\n" +
+            "until UI_carMain/objTop/objN2/labN2Num 2\nwait 1\n" +
+            // The fight screen lists the race's best time, this run's.
+            ToFight.Substring(Session.LogIn.Length + "wait 1\n".Length) + "show",
             Session.Player("PlayerData.OilCd=" + now));
         Assert.Contains("resultIco sprite=win", output);
         Assert.Contains("labMoney label=\"200\"", output);
         Assert.Contains("until UI_carMain/objTop/objSilver/labSilver 20,200: shown", output);
         Assert.Contains("until UI_carMain/objTop/objOil/labOil 15/30: shown", output);
         Assert.Contains("n2o danqiping_d: shown", output);
+        Assert.Contains("labN2Num 2: shown", output);
+        string best = System.Text.RegularExpressions.Regex.Match(output, "labBestgrade label=\"([0-9:]+)\"").Groups[1].Value;
+        Assert.Contains("lblScore label=\"" + best + "\"", output.Substring(output.LastIndexOf("> show")));
     }
 
     [Fact]
@@ -66,6 +74,24 @@ public class CampaignRaceTests
         // The challenge's grade (4, at once) is reported with the race.
         Assert.Matches("receResult: .*\n.*;4;;[0-9.]+\n", output);
         Assert.Contains("until UI_carResult/panelResult: shown", output);
+    }
+
+    [Fact]
+    public void AMapChestOpensAtTenRacesWonAndPaysOnceWhileTheNextShowsItsPrize()
+    {
+        GameServer.PlayerState player = Session.Player("PlayerData.RaceMap=101042");
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\n" +
+            "click UI_newCarMap/UIPanel/Section/btnBig1\nuntil UI_SmallMap1/UIPanel\nwait 1\n" +
+            "click UI_SmallMap1/UI_smallMapPrize/parent/prize1/btnPrize1\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 21,000\nwait 1\n" +
+            "click UI_SmallMap1/UI_smallMapPrize/parent/prize1/btnPrize1\n" +
+            "click UI_SmallMap1/UI_smallMapPrize/parent/prize2/btnPrize2\nwait 1\nshow",
+            player);
+        Assert.Contains("labSilver 21,000: shown", output);
+        Assert.Contains("Server GiftState is : 1", output);
+        Assert.Contains("Label label=\"x2000\"", output);
+        Assert.Equal(21000u, player.Data.Silver);
     }
 
     [Fact]

@@ -57,6 +57,16 @@ public class GarageTests
     }
 
     [Fact]
+    public void SigningInPaysTheDayTheCalendarShows()
+    {
+        string output = Session.Run(Garage + "until UI_newCarSign/bjobj\nwait 1\nshow\nclick UI_newCarSign/UIPanel/day3\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 20,300",
+            Session.Player("Activity.Loginreward=false", "Activity.Dailysign=2"));
+        Assert.Contains("lblNum label=\"x300\"", output);
+        Assert.Contains("labSilver 20,300: shown", output);
+    }
+
+    [Fact]
     public void TheServersBroadcastShowsAndTheDailySignInIsSent()
     {
         string output = Session.Run(Garage + "until UI_newCarSign/bjobj\nwait 1\nclick UI_newCarSign/UIPanel/day1\nuntil UI_FinishMsg/objMove/labMsg Text 238\nshow",

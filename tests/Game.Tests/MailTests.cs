@@ -19,4 +19,20 @@ public class MailTests
         Assert.Contains("labSilver label=\"21,000\"", output);
         Assert.DoesNotContain("labSilver label=\"22,000\"", output);
     }
+
+    [Fact]
+    public void MailsAreUnreadUntilOpenedAndClearingDeletesOnlyReadOnesWithoutGoods()
+    {
+        GameServer.PlayerState player = Session.Player("mail=2,Race Office,Hello,Just a note");
+        string output = Session.Run(Session.LogIn + "wait 1\nshow\n" +
+            "click UI_carMain/objBottom/btnMail\nuntil UI_carMail/mailList/objList/UIGrid/2\nwait 1\nshow\n" +
+            "click UI_carMail/mailList/objList/UIGrid/2\nuntil UI_carMail/mailList/objList/UIGrid/2/mailSprite lj_xinfeng_yidu\n" +
+            "click UI_carMail/mailList/top/Toggle\nclick UI_carMail/mailList/top/btnClear\nwait 1",
+            player);
+        string[] shown = output.Split("> show");
+        Assert.Contains("btnMail\n        Sprite\n        Label label=\"2\"", shown[1]);
+        Assert.Contains("mailSprite sprite=lj_xinfeng_weidu", shown[2]);
+        Assert.Contains("mailSprite lj_xinfeng_yidu: shown", output);
+        Assert.Equal(new uint[] { 1 }, player.Mails.Keys);
+    }
 }

@@ -41,10 +41,18 @@ public class QuickFightTests
             "click UI_carRandomGame/btnStart\n" +
             "until UI_carDial1/Speed\n" +
             "wait 12\n" +
-            Session.ShiftToTheResult);
+            Session.ShiftToTheResult +
+            "click UI_carResult/panelResult/btnBack\nuntil UI_carMain/objTop\nwait 1\n" +
+            "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel/Section/btnRandom/lblNum 0\n" +
+            "click UI_newCarMap/UIPanel/btnRandom\nwait 1\nshow",
+            Session.Player("PlayerData.DailyTime=1"));
         Assert.Contains("raceType=CRT_Random", output);
-        Assert.Contains("myCarIco sprite=1000028", output);
+        // The one race the player has reached, in a car of the table.
+        Assert.Contains("--currLevel---101011==", output);
+        Assert.Matches("myCarIco sprite=10000(01|02|28)\n", output);
         Assert.Contains("resultIco sprite=win", output);
+        Assert.Contains("lblNum 0: shown", output);
+        Assert.Contains("Text 221", output.Substring(output.LastIndexOf("> show")));
     }
 
     [Fact]

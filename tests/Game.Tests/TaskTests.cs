@@ -10,12 +10,13 @@ public class TaskTests
             "until UI_carTask/ScrollView/UIGrid/task100001/prize01/prizeNum 500\n" +
             "wait 1\n" +
             "click UI_carTask/ScrollView/UIGrid/task100001/btnstage\n" +
-            "until UI_carMain/objTop/objSilver/labSilver 20,500\n" +
-            "until UI_CarFocus",
+            "until UI_carMain/objTop/objSilver/labSilver 20,600\n" +
+            "until UI_CarFocus\nuntil UI_carTask/ScrollView/UIGrid/task100007",
             Session.Player("task=100001,2"));
         Assert.Contains("prizeNum 500: shown", output);
-        Assert.Contains("labSilver 20,500: shown", output);
+        Assert.Contains("labSilver 20,600: shown", output);
         Assert.Contains("until UI_CarFocus: shown", output);
+        Assert.Contains("task100007: shown", output);
     }
 
     [Fact]
