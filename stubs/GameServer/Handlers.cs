@@ -668,9 +668,29 @@ namespace GameServer
                         if (!Pay(price, gold)) break;
                         r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
                         Progress(2, 0, 0, r);
+                        // The car tier's cool-down for that level (CarUpgradeCD column 1-5, seconds) adds to the player's.
+                        string[] cds;
+                        if (state.UpgradeCdTable.TryGetValue(uint.Parse(state.CarTable[remake.Carid][3]), out cds))
+                        {
+                            state.Data.UpgradeCd = Math.Max(state.Data.UpgradeCd, Now()) + uint.Parse(cds[Math.Min(5, Math.Max(1, int.Parse(remake.Value)))]);
+                            r.Add(new Reply(MsgId.ID_CarUpCD, new CarUpCD { IsUp = state.Data.IsUp, Cd = state.Data.UpgradeCd }));
+                        }
                     }
                     uint v;
                     uint.TryParse(remake.Value, out v);
+                    // A look bought (cmd 3) costs what the client shows, once: a colour 500 silver, the others their row's
+                    // money (column 2) in its currency (column 3: 1 silver, 2 gold); one the car already owns is free.
+                    if (remake.Cmd == 3 && remake.Part >= 6 && remake.Part != 10)
+                    {
+                        uint owned = remake.Part == 7 ? car.Carsdb.PasterList : remake.Part == 8 ? car.Carsdb.WheelTypeList : remake.Part == 9 ? car.Carsdb.SpoilerList : remake.Part == 11 ? car.Carsdb.DialList : 0;
+                        Dictionary<uint, string[]> table;
+                        string[] look = null;
+                        if (remake.Part == 7 ? state.PaintTables.TryGetValue(remake.Carid, out table) : state.LookTables.TryGetValue(remake.Part, out table)) table.TryGetValue(v, out look);
+                        bool free = v > 0 && v <= 32 && (owned & (1u << (int)(v - 1))) != 0;
+                        if (remake.Part != 6 && look == null) break;
+                        if (!free && !Pay(remake.Part == 6 ? 500 : uint.Parse(look[2]), remake.Part != 6 && look[3] == "2")) break;
+                        r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    }
                     MsgEquipt e = car.Equipt;
                     switch (remake.Part)
                     {
@@ -696,13 +716,13 @@ namespace GameServer
                         if (remake.Part == 11) car.Carsdb.DialList |= bit;
                         r.Add(new Reply(MsgId.ID_MsgCar, car));
                     }
-                    r.Add(new Reply(MsgId.ID_MsgCarChange, new MsgCarChange { Carid = remake.Carid, Equipt = remake.Part, Value = remake.Value, UpgradeCd = 0, OperateType = remake.Cmd }));
+                    r.Add(new Reply(MsgId.ID_MsgCarChange, new MsgCarChange { Carid = remake.Carid, Equipt = remake.Part, Value = remake.Value, UpgradeCd = state.Data.UpgradeCd, OperateType = remake.Cmd }));
                     break;
                 }
                 case MsgId.ID_CarExtendChange:
                 {
                     // Tuning (Adjust: 2-5 maxima, 6 silver, 7 gold): normal raises each stat a quarter of its
-                    // maximum, senior half, both capped; the result waits in ExtendNew until saved.
+                    // maximum, senior half, both capped; the gain waits in ExtendNew until saved.
                     CarExtendChange ask = Server.Parse<CarExtendChange>(body);
                     MsgCar car;
                     string[] adjust;
@@ -712,7 +732,7 @@ namespace GameServer
                     if (senior && state.Extern.AdvancedTiming > 0) { state.Extern.AdvancedTiming--; price = 0; }
                     if (!Pay(price, senior)) break;
                     ExtendVal saved = car.ExtendSave;
-                    Func<int, int, int> raise = (now, max) => Math.Min(max, now + max / (senior ? 2 : 4));
+                    Func<int, int, int> raise = (now, max) => Math.Min(max, now + max / (senior ? 2 : 4)) - now;
                     car.ExtendNew = new ExtendVal
                     {
                         Cid = saved.Cid, Modelid = saved.Modelid,
@@ -729,7 +749,9 @@ namespace GameServer
                     SaveExtendChange ask = Server.Parse<SaveExtendChange>(body);
                     MsgCar car;
                     if (!state.Cars.TryGetValue(ask.Carid, out car)) break;
-                    car.ExtendSave = car.ExtendNew;
+                    ExtendVal gain = car.ExtendNew;
+                    car.ExtendSave = new ExtendVal { Cid = car.ExtendSave.Cid, Modelid = car.ExtendSave.Modelid, Jisu = car.ExtendSave.Jisu + gain.Jisu,
+                        Jiasu = car.ExtendSave.Jiasu + gain.Jiasu, Zhuadili = car.ExtendSave.Zhuadili + gain.Zhuadili, Kongzhi = car.ExtendSave.Kongzhi + gain.Kongzhi };
                     car.ExtendNew = new ExtendVal { Cid = car.ExtendSave.Cid, Modelid = car.ExtendSave.Modelid };
                     r.Add(new Reply(MsgId.ID_SaveExtendChange, new SaveExtendChange { Carid = ask.Carid, Value = car.ExtendSave, Moneytype = 0 }));
                     break;
@@ -763,6 +785,12 @@ namespace GameServer
                     r.Add(new Reply(MsgId.ID_SetNumber, new SetNumber { Carid = buy.Carid, Number = car.Equipt.Licenseplate }));
                     break;
                 }
+                case MsgId.ID_RefreshNews:
+                    r.Add(new Reply(MsgId.ID_ActionNewsList, new ActionNewsList { News = state.News }));
+                    break;
+                case MsgId.ID_MsgMoneyChange:
+                    r.Add(new Reply(MsgId.ID_MsgMoneyChange, Money()));
+                    break;
                 case MsgId.ID_ClearUpCD:
                 {
                     // Ending the upgrade cool-down now: see RushCost.

@@ -60,6 +60,12 @@ namespace GameServer
         public Dictionary<uint, MsgFriend> Friends = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, MsgFriend> Others = new Dictionary<uint, MsgFriend>();
         public Dictionary<uint, Mail> Mails = new Dictionary<uint, Mail>();
+        public List<ActionNews> News = new List<ActionNews>();
+        /// <summary>The looks' tables (part → row id → type,name,money,mType,…): wheels (8), tails (9), dials (11); the
+        /// paints (7) per car (CarDecoration/&lt;car&gt;.txt: id,name,money,type,…); the upgrade cool-downs by tier (CarUpgradeCD).</summary>
+        public Dictionary<uint, Dictionary<uint, string[]>> LookTables = new Dictionary<uint, Dictionary<uint, string[]>>();
+        public Dictionary<uint, Dictionary<uint, string[]>> PaintTables = new Dictionary<uint, Dictionary<uint, string[]>>();
+        public Dictionary<uint, string[]> UpgradeCdTable = new Dictionary<uint, string[]>();
         /// <summary>Tasks (1 under way, 2 done, 3 handed in) and the task table (rewards, next task).</summary>
         public Dictionary<uint, Task> Tasks = new Dictionary<uint, Task>();
         public Dictionary<uint, string[]> TaskTable = new Dictionary<uint, string[]>();
@@ -87,6 +93,12 @@ namespace GameServer
             s.TaskTable = Table(Path.Combine(config, "task.txt"), 0);
             s.SignTable = Table(Path.Combine(config, "everydayGift.txt"), 0);
             s.GiftTable = Table(Path.Combine(config, "gift.txt"), 0);
+            s.LookTables[8] = Table(Path.Combine(config, "Wheel.txt"), 0);
+            s.LookTables[9] = Table(Path.Combine(config, "tail.txt"), 0);
+            s.LookTables[11] = Table(Path.Combine(config, "carDial.txt"), 0);
+            foreach (string file in Directory.GetFiles(Path.Combine(config, "CarDecoration"), "*.txt"))
+                s.PaintTables[uint.Parse(Path.GetFileNameWithoutExtension(file))] = Table(file, 0);
+            s.UpgradeCdTable = Table(Path.Combine(config, "CarUpgradeCD.txt"), 0);
             s.ItemTable = Table(Path.Combine(config, "Item.txt"), 0);
             s.TierTable = Table(Path.Combine(config, "TierRace.txt"), 0);
             s.LadderTable = Table(Path.Combine(config, "LadderRace.txt"), 0);
@@ -140,6 +152,13 @@ namespace GameServer
                         Id = uint.Parse(v[0]), Type = 1, State = 1, Timestamp = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), Sname = v[1], Title = v[2], Theme = v[2], Content = v[3], Rcid = s.Data.Cid,
                         Goods1Id = silver > 0 ? 1001u : 0u, Goods1Num = silver, IsGoodsExist = silver > 0,
                     };
+                }
+                else if (key == "news")
+                {
+                    // news=id,actiontype,otherid,para1,para2[,parastr]: an entry of the gift screen's news.
+                    string[] v = value.Split(',');
+                    s.News.Add(new ActionNews { Id = uint.Parse(v[0]), Cid = s.Data.Cid, Actiontype = uint.Parse(v[1]), Otherid = uint.Parse(v[2]),
+                        Para1 = uint.Parse(v[3]), Para2 = uint.Parse(v[4]), Parastr = v.Length > 5 ? v[5] : "", Timestamp = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
                 }
                 else if (key == "task")
                 {

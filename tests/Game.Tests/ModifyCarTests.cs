@@ -33,10 +33,52 @@ public class ModifyCarTests
             "wait 1\n" +
             "show\n" +
             "click UI_carMake/UI_carDress/panelRight/btnDress\n" +
-            "until UI_carMake/UI_carDress/panelRight/btnDress/Usingobj");
+            "until UI_carMake/UI_carDress/panelRight/btnDress/Usingobj\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 19,500");
         Assert.Contains("MoneyYinbi label=\"500\"", output);
         Assert.Contains("sendMsgType=3,nowDressType=1,send_Value=b20404", output);
         Assert.Contains("btnDress/Usingobj: shown", output);
+        Assert.Contains("labSilver 19,500: shown", output);
+    }
+
+    [Fact]
+    public void APaintFromTheCarsDecorationTableCostsItsPriceOnce()
+    {
+        GameServer.PlayerState player = Session.Player();
+        string output = Session.Run(Make +
+            "click UI_carMake/mainBottom/btnDress\n" +
+            "until UI_carMake/UI_carDress/Scroll_Bottom/moveObj/UIGrid/tem2\nwait 1\n" +
+            "drag UI_carMake/UI_carDress/Scroll_Left/moveObj/UIGrid/C2\nwait 1\n" +
+            "drag UI_carMake/UI_carDress/Scroll_Bottom/moveObj/UIGrid/tem1\nwait 1\nshow\n" +
+            "click UI_carMake/UI_carDress/panelRight/btnDress\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 19,000\nwait 1\n" +
+            "click UI_carMake/UI_carDress/panelRight/btnDress\nwait 1",
+            player);
+        Assert.Contains("MoneyYinbi label=\"1000\"", output);
+        Assert.Contains("sendMsgType=3,nowDressType=2,send_Value=1", output);
+        Assert.Contains("labSilver 19,000: shown", output);
+        Assert.Equal(19000u, player.Data.Silver);
+    }
+
+    [Fact]
+    public void AnUpgradeStartsItsCoolDownWhichRefusesUpgradesFromHalfAnHourAndGoldClears()
+    {
+        // Hours of cool-down left, however far the game's clock moves on meanwhile.
+        string later = (System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 20000).ToString();
+        GameServer.PlayerState player = Session.Player("PlayerData.UpgradeCd=" + later, "PlayerData.Gold=2000");
+        string output = Session.Run(Make +
+            "click UI_carMake/mainBottom/btnupgrade\n" +
+            "until UI_carMake/UI_carGrade/upgrade/stageObj/Label Text 248:1/5\nwait 1\n" +
+            "click UI_carMake/UI_carGrade/upgrade/priceobj/btnUpdate\nuntil UI_Notice/Panel00/Label Text 225\n" +
+            "click UI_carMake/UI_carGrade/carWeiHu/btnWeiHu\nuntil UI_Notice/Panel02/btnYES2\nclick UI_Notice/Panel02/btnYES2\n" +
+            "wait 2\n" +
+            "click UI_carMake/UI_carGrade/upgrade/priceobj/btnUpdate\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 19,000\nuntil UI_carMake/UI_carGrade/carWeiHu/Num",
+            player);
+        Assert.Contains("Label Text 225: shown", output);
+        Assert.True(player.Data.Gold < 2000u);
+        Assert.Contains("labSilver 19,000: shown", output);
+        Assert.Contains("carWeiHu/Num: shown", output);
     }
 
     [Fact]
@@ -52,10 +94,14 @@ public class ModifyCarTests
             "click UI_carMake/UI_carTiming/btnSave\n" +
             "until UI_carMake/UI_carTiming/objBefore/Label102 50\n" +
             "until UI_carMain/objTop/objSilver/labSilver 18,000\n" +
-            "show");
+            "show\n" +
+            // A second tuning shows its own gain, not the new total.
+            "click UI_carMake/UI_carTiming/btnNormal\nuntil UI_carMain/objTop/objSilver/labSilver 16,000\nwait 1\nshow");
         Assert.Contains("Label102 50: shown", output);
         Assert.Contains("labSilver 18,000: shown", output);
         Assert.Contains("NumPlus label=\"+50\"", output);
+        Assert.Contains("NumPlus label=\"+50\"", output.Substring(output.LastIndexOf("> show")));
+        Assert.DoesNotContain("NumPlus label=\"+100\"", output);
     }
 
     [Fact]
@@ -88,9 +134,11 @@ public class ModifyCarTests
             "drag UI_carMake/UI_carStopwatch/Scroll_Bottom/moveObj/UIGrid/watch2\n" +
             "until UI_carMake/UI_carStopwatch/panelRight/btnDo/priceobj/MoneyYinbi 2000\n" +
             "click UI_carMake/UI_carStopwatch/panelRight/btnDo\n" +
-            "until UI_carMake/UI_carStopwatch/panelRight/btnDo/Usingobj");
+            "until UI_carMake/UI_carStopwatch/panelRight/btnDo/Usingobj\n" +
+            "until UI_carMain/objTop/objSilver/labSilver 18,000");
         Assert.Contains("MoneyYinbi 2000: shown", output);
         Assert.Contains("sendMsgType=3,send_Value=2", output);
         Assert.Contains("btnDo/Usingobj: shown", output);
+        Assert.Contains("labSilver 18,000: shown", output);
     }
 }

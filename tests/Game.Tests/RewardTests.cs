@@ -27,11 +27,17 @@ public class RewardTests
             "click UI_carLogin/objServer/objBase/btnGame\n" +
             "until UI_carButtons\nwait 1\n" +
             "click UI_carButtons/btnGift\nuntil UI_carGift\nwait 1\n" +
-            "click UI_carGift/btnGift1\nclick UI_carGift/btnGet\nwait 1",
-            null, "--platform", "WindowsWebPlayer");
+            "click UI_carGift/btnGift1\nclick UI_carGift/btnGet\nwait 1\n" +
+            "click UI_carGift/btnReload\nwait 1\nclick UI_carGift/btnShow2\nwait 1\nshow\n" +
+            "page WebManager UN_MoneyChange x\nwait 1",
+            Session.Player("news=1,2,20001,0,0"), "--platform", "WindowsWebPlayer");
         Assert.Contains("ExternalCall Web_GetUserAuthID()", output);
         Assert.Contains("until UI_carLogin/objServer: shown", output);
         Assert.Contains("ExternalCall Web_Gift(Gift box|1005|", output);
+        // The news the server keeps, listed on the gift screen; the page's money change asks the server.
+        Assert.Contains("news num==============>1", output);
+        Assert.Contains("objFriend1", output.Substring(output.LastIndexOf("> show")));
+        Assert.Contains("Recv Msg from server: id=ID_MsgMoneyChange", output.Substring(output.LastIndexOf("UN_MoneyChange")));
     }
 
     [Fact]
