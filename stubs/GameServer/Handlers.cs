@@ -46,7 +46,7 @@ namespace GameServer
             if (sent.Operate.Length > 0) state.LastRun = sent.Operate;
             // A won race's time (hundredths) is kept as the player's best on it, with the car driven.
             RaceBest kept;
-            if (!state.RaceBest.TryGetValue(race.Id, out kept)) kept = null;
+            state.RaceBest.TryGetValue(race.Id, out kept);
             if (win && (kept == null || sent.Time < kept.Time))
                 state.RaceBest[race.Id] = kept = new RaceBest { Carid = race.Carid != 0 ? race.Carid : state.Data.Curcar, Username = state.Data.Nickname, Time = sent.Time };
             // Nitrous bottles used in the race leave the player's stock.
@@ -207,7 +207,7 @@ namespace GameServer
         /// <summary>Ending a wait now: 10 gold per started 5 minutes left until endTime, plus 10.</summary>
         static uint RushCost(uint endTime)
         {
-            uint left = endTime > Now() ? endTime - Now() : 0;
+            uint now = Now(), left = endTime > now ? endTime - now : 0;
             return (uint)(Math.Round(left / 300.0) + 1) * 10;
         }
 
