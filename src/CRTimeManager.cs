@@ -11,7 +11,7 @@ public class CRTimeManager : MonoBehaviour
 	{
 		// Server seconds at the last sync plus local seconds since then; e.g. serverTime 1000 set
 		// at Time.time 20, read at 25.5 gives 1005.5.
-		return serverTime + (Time.time - startTime);
+		return (double)serverTime + (Time.time - startTime);
 	}
 	
 	public static CRTimeManager instance;

@@ -91,8 +91,9 @@ public class UI_carFight : CRBaseUI
     public override void Show(bool bshow)
     {
         // Defaults are reset before the base Show, so every opening starts on difficulty 1 with
-        // the default car.
-        SetDefaultDiff();
+        // the default car; hiding keeps the chosen race.
+        if (bshow)
+            SetDefaultDiff();
         base.Show(bshow);
 
         if (bshow)

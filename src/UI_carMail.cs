@@ -99,6 +99,7 @@ public class UI_carMail : CRBaseUI {
 		mailDic = CRMailManager.instance.mailDic;
 		// The list is built a moment later, likely so objects destroyed in ClearModel are gone
 		// before new ones are added with the same names.
+		CancelInvoke("SetModel");
 		Invoke("SetModel",0.1f);
 	}
 

@@ -53,6 +53,16 @@ public class CampaignRaceTests
     }
 
     [Fact]
+    public void ADifficultyThreeRaceRunsWithItsOwnRaceTime()
+    {
+        string output = Session.Run(ToFight.Replace("btnSmall1", "btnSmall3") +
+            "click UI_carFight/panel3\nwait 1\nclick UI_carFight/btnStartFight\nuntil UI_carDial1/Speed/btnStart\nwait 1",
+            Session.Player("PlayerData.RaceMap=101041"));
+        Assert.Contains("#####type#1=raceID=101033", output);
+        Assert.Contains("#####EndDistance = 7", output);
+    }
+
+    [Fact]
     public void AQTEFromTheTrackClipIsGradedAndItsDriftShiftsDownToThirdAndBack()
     {
         const string car = "event /CRSceneAsset/PlayerStartPoint/control_Player/car_falcon ";

@@ -21,6 +21,16 @@ public class MailTests
     }
 
     [Fact]
+    public void TheFirstOpeningListsEachMailOnceAndReadsOnlyTheFirst()
+    {
+        string output = Session.Run(Session.LogIn + "wait 1\n" +
+            "click UI_carMain/objBottom/btnMail\nuntil UI_carMail/mailList/objList/UIGrid/3\nwait 1\nshow",
+            Session.Player("mail=2,Race Office,Hello,Just a note", "mail=3,Race Office,Hi,Another note"));
+        Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(output.Substring(output.LastIndexOf("> show")), "lblTitle").Count);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "Request server to Read Mail"));
+    }
+
+    [Fact]
     public void MailsAreUnreadUntilOpenedAndClearingDeletesOnlyReadOnesWithoutGoods()
     {
         GameServer.PlayerState player = Session.Player("mail=2,Race Office,Hello,Just a note");

@@ -38,6 +38,18 @@ public class SkillTests
     }
 
     [Fact]
+    public void ATrainingsCountdownFallsByTheGameTimeWaited()
+    {
+        string output = Session.Run(Train.Replace("lab_skillLv 0", "lab_skillLv 5").Replace("labmoney1 100", "labmoney1 600") +
+            "until UI_carSkill/10001/btn/spr_btn fastTraining\nwait 1\nshow\nwait 60\nshow",
+            Session.Player("PlayerData.Lv=6", "skill=10001,5"));
+        string[] shown = output.Split("> show");
+        System.Func<string, int> left = s => (int)System.TimeSpan.Parse(System.Text.RegularExpressions.Regex.Match(s, "labCDTime label=\"([0-9:]+)\"").Groups[1].Value).TotalSeconds;
+        Assert.InRange(left(shown[1]), 350, 360);
+        Assert.InRange(left(shown[1]) - left(shown[2]), 55, 65);
+    }
+
+    [Fact]
     public void ASkillThePlayerCannotAffordIsRefused()
     {
         string output = Session.Run(Train + "wait 1\nshow", Session.Player("PlayerData.Silver=50"));
