@@ -44,10 +44,10 @@ namespace GameServer
             state.Data.Silver += silver;
             state.Data.Exp += exp;
             if (sent.Operate.Length > 0) state.LastRun = sent.Operate;
-            // A won race's time (hundredths) is kept as the player's best on it, with the car driven.
+            // A won race's time (hundredths) is kept as the player's best on it, with the car driven; a sweep keeps none.
             RaceBest kept;
             state.RaceBest.TryGetValue(race.Id, out kept);
-            if (win && (kept == null || sent.Time < kept.Time))
+            if (win && !quick && (kept == null || sent.Time < kept.Time))
                 state.RaceBest[race.Id] = kept = new RaceBest { Carid = race.Carid != 0 ? race.Carid : state.Data.Curcar, Username = state.Data.Nickname, Time = sent.Time };
             // Nitrous bottles used in the race leave the player's stock.
             if (sent.Useno2 > 0)
@@ -228,18 +228,23 @@ namespace GameServer
                 ",\"url\":\"\",\"sid\":1,\"sname\":\"Server 1\",\"state\":1}]}";
         }
 
-        public List<Reply> Handle(MsgId id, byte[] body)
+        /// <summary>Repairs whose end time has passed are over: told on the game connection as they end, or with its next answer.</summary>
+        public List<Reply> EndRepairs()
         {
             List<Reply> r = new List<Reply>();
-            // A repair whose end time has passed is over; the game connection's next answer tells the client.
-            if (id != MsgId.ID_Login && id != MsgId.ID_ReqServer)
-                foreach (KeyValuePair<uint, MsgCar> car in state.Cars)
-                    if (car.Value.Carsdb.RepairState == 1 && car.Value.Carsdb.RepairCd <= Now())
-                    {
-                        car.Value.Carsdb.RepairState = 0;
-                        car.Value.Carsdb.RepairCd = 0;
-                        r.Add(new Reply(MsgId.ID_MsgCarRepair, new MsgCarRepair { Carid = car.Key, RepairCd = 0, RepairState = 0 }));
-                    }
+            foreach (KeyValuePair<uint, MsgCar> car in state.Cars)
+                if (car.Value.Carsdb.RepairState == 1 && car.Value.Carsdb.RepairCd <= Now())
+                {
+                    car.Value.Carsdb.RepairState = 0;
+                    car.Value.Carsdb.RepairCd = 0;
+                    r.Add(new Reply(MsgId.ID_MsgCarRepair, new MsgCarRepair { Carid = car.Key, RepairCd = 0, RepairState = 0 }));
+                }
+            return r;
+        }
+
+        public List<Reply> Handle(MsgId id, byte[] body)
+        {
+            List<Reply> r = id != MsgId.ID_Login && id != MsgId.ID_ReqServer ? EndRepairs() : new List<Reply>();
             switch (id)
             {
                 case MsgId.ID_Login:
@@ -420,6 +425,8 @@ namespace GameServer
                     string[] row;
                     uint fuel = state.CarTable.TryGetValue(car, out row) ? uint.Parse(row[4]) : 0;
                     if (!state.MapTable.ContainsKey(start.Id) || state.Data.Oil < fuel) break;
+                    // A quick request for a race not cleared yet (a campaign race from RaceMap on, or a race never won) is run in full.
+                    if (!state.RaceBest.ContainsKey(start.Id) && !(state.MapTable[start.Id][3] == "1" && start.Id < state.Data.RaceMap)) start.Quickgame = false;
                     // A quick (sweep) fight uses one of the day's quick starts.
                     if (start.Quickgame && state.Extern.MaxQuickStart == 0) break;
                     // A random race uses one of the day's tries.
@@ -903,10 +910,15 @@ namespace GameServer
                 }
                 case MsgId.ID_MsgDailyRandom:
                 {
-                    // Today's random race: one of the map races the player has reached, in one of the Cars table's cars.
-                    List<uint> races = state.MapTable.Where(m => m.Value[3] == "1" && m.Key <= state.Data.RaceMap).Select(m => m.Key).ToList();
-                    List<uint> cars = state.CarTable.Keys.ToList();
-                    r.Add(new Reply(MsgId.ID_MsgDailyRandom, new MsgDailyRandom { Raceid = races[random.Next(races.Count)], Carid = cars[random.Next(cars.Count)] }));
+                    // Today's random race: one of the map races the player has reached, in one of the Cars table's cars, kept until the day changes.
+                    if (state.DailyRandom == null || state.DailyRandomDay != Now() / 86400)
+                    {
+                        List<uint> races = state.MapTable.Where(m => m.Value[3] == "1" && m.Key <= state.Data.RaceMap).Select(m => m.Key).ToList();
+                        List<uint> cars = state.CarTable.Keys.ToList();
+                        state.DailyRandom = new MsgDailyRandom { Raceid = races[random.Next(races.Count)], Carid = cars[random.Next(cars.Count)] };
+                        state.DailyRandomDay = Now() / 86400;
+                    }
+                    r.Add(new Reply(MsgId.ID_MsgDailyRandom, state.DailyRandom));
                     break;
                 }
                 case MsgId.ID_LvRank:

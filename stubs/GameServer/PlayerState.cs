@@ -39,6 +39,9 @@ namespace GameServer
         public uint LadderCd, WinStreak;
         public List<LadderLog> LadderNews = new List<LadderLog>();
         public string LastRun = "";
+        /// <summary>Today's random race and the day (clock seconds / 86400) it was picked.</summary>
+        public MsgDailyRandom DailyRandom;
+        public uint DailyRandomDay;
         /// <summary>Event (liveness events: type, count, score), activityreward (rewards by type and value), and the
         /// player's count for each event.</summary>
         public Dictionary<uint, string[]> EventTable = new Dictionary<uint, string[]>();
@@ -228,7 +231,7 @@ namespace GameServer
         public MsgCar AddCar(uint modelId, string color)
         {
             MsgCar car = new MsgCar();
-            car.Carsdb = new CarsDB { Cid = Data.Cid, Modelid = modelId, IsNew = true, PlayerList = "" };
+            car.Carsdb = new CarsDB { Cid = Data.Cid, Modelid = modelId, IsNew = true, PlayerList = "", WheelTypeList = 1, DialList = 1 };
             car.Equipt = new MsgEquipt { Cid = Data.Cid, Modelid = modelId, Engine = 1, N2o = 1, GearboxManual = 1, Wheel = 1, Spoiler = 1, Color = color, WheelType = 1, DialType = 1, Licenseplate = "" };
             car.ExtendSave = new ExtendVal { Cid = Data.Cid, Modelid = modelId };
             car.ExtendNew = new ExtendVal { Cid = Data.Cid, Modelid = modelId };

@@ -112,6 +112,24 @@ namespace GameServer
             {
                 NetworkStream stream = client.GetStream();
                 byte[] head = new byte[4];
+                // The game connection is told of a repair as its end time passes, with no request to answer.
+                bool open = true;
+                if (name == "game")
+                    new Thread(() =>
+                    {
+                        try
+                        {
+                            while (running && open)
+                            {
+                                Thread.Sleep(100);
+                                List<Reply> ended;
+                                lock (handlers) ended = handlers.EndRepairs();
+                                Send(stream, ended, name);
+                            }
+                        }
+                        catch (IOException) { }
+                        catch (ObjectDisposedException) { }
+                    }) { IsBackground = true }.Start();
                 try
                 {
                     while (running && ReadExactly(stream, head, 4))
@@ -125,17 +143,24 @@ namespace GameServer
                         Console.WriteLine("[" + name + "] <- " + id + " (" + body.Length + " bytes)");
                         List<Reply> replies;
                         lock (handlers) replies = handlers.Handle(id, body);
-                        foreach (Reply r in replies)
-                        {
-                            byte[] frame = Frame(r);
-                            stream.Write(frame, 0, frame.Length);
-                            Console.WriteLine("[" + name + "] -> " + r.Id);
-                        }
+                        Send(stream, replies, name);
                     }
                 }
                 catch (IOException) { }
                 catch (ObjectDisposedException) { }
+                open = false;
             }
+        }
+
+        static void Send(NetworkStream stream, List<Reply> replies, string name)
+        {
+            lock (stream)
+                foreach (Reply r in replies)
+                {
+                    byte[] frame = Frame(r);
+                    stream.Write(frame, 0, frame.Length);
+                    Console.WriteLine("[" + name + "] -> " + r.Id);
+                }
         }
 
         /// <summary>Server frames: [u16 BE 2 + payload length][u16 BE id][protobuf payload].</summary>

@@ -53,6 +53,18 @@ public class CampaignRaceTests
     }
 
     [Fact]
+    public void ARepairThatRunsOutOnTheFightScreenLetsTheRaceStart()
+    {
+        string end = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 120).ToString();
+        string output = Session.Run(ToFight +
+            "click UI_carFight/btnStartFight\nwait 1\nshow\nclick UI_Notice/fullBj\nwait 130\n" +
+            "click UI_carFight/btnStartFight\nuntil UI_carDuihua/moveObj",
+            Session.Player("car=1000001,DC143C," + end));
+        Assert.Contains("Label label=\"Text 56\"", output);
+        Assert.Contains("until UI_carDuihua/moveObj: shown", output);
+    }
+
+    [Fact]
     public void ADifficultyThreeRaceRunsWithItsOwnRaceTime()
     {
         string output = Session.Run(ToFight.Replace("btnSmall1", "btnSmall3") +

@@ -44,7 +44,7 @@ public class ModifyCarTests
     [Fact]
     public void APaintFromTheCarsDecorationTableCostsItsPriceOnce()
     {
-        GameServer.PlayerState player = Session.Player();
+        GameServer.PlayerState player = Session.Player("car=1000028,FFD700", "PlayerData.Curcar=1000028");
         string output = Session.Run(Make +
             "click UI_carMake/mainBottom/btnDress\n" +
             "until UI_carMake/UI_carDress/Scroll_Bottom/moveObj/UIGrid/tem2\nwait 1\n" +
@@ -58,6 +58,7 @@ public class ModifyCarTests
         Assert.Contains("sendMsgType=3,nowDressType=2,send_Value=1", output);
         Assert.Contains("labSilver 19,000: shown", output);
         Assert.Equal(19000u, player.Data.Silver);
+        Assert.DoesNotContain("Could not find", output);
     }
 
     [Fact]
@@ -135,8 +136,11 @@ public class ModifyCarTests
             "until UI_carMake/UI_carStopwatch/panelRight/btnDo/priceobj/MoneyYinbi 2000\n" +
             "click UI_carMake/UI_carStopwatch/panelRight/btnDo\n" +
             "until UI_carMake/UI_carStopwatch/panelRight/btnDo/Usingobj\n" +
-            "until UI_carMain/objTop/objSilver/labSilver 18,000");
+            "until UI_carMain/objTop/objSilver/labSilver 18,000\n" +
+            // The dial the car came with is its own: fitted again, not bought.
+            "drag UI_carMake/UI_carStopwatch/Scroll_Bottom/moveObj/UIGrid/watch1\nuntil UI_carMake/UI_carStopwatch/panelRight/btnDo/Useobj");
         Assert.Contains("MoneyYinbi 2000: shown", output);
+        Assert.Contains("btnDo/Useobj: shown", output);
         Assert.Contains("sendMsgType=3,send_Value=2", output);
         Assert.Contains("btnDo/Usingobj: shown", output);
         Assert.Contains("labSilver 18,000: shown", output);

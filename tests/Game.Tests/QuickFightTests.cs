@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class QuickFightTests
@@ -5,6 +6,7 @@ public class QuickFightTests
     [Fact]
     public void TwoQuickFightsFillTheListAndUseTwoStarts()
     {
+        GameServer.PlayerState player = Session.Player("PlayerData.RaceMap=101021");
         string output = Session.Run(Session.LogIn + "wait 1\n" +
             "click UI_carMain/objBottom/btnGame\n" +
             "until UI_newCarMap/UIPanel\n" +
@@ -22,10 +24,12 @@ public class QuickFightTests
             "until UI_carFightQuick/template2/lblSliver 200\n" +
             "until UI_carFightQuick/lblTimesLeft01 1/3\n" +
             "until UI_carMain/objTop/objSilver/labSilver 20,400",
-            Session.Player("PlayerData.RaceMap=101021"));
+            player);
         Assert.Contains("template2/lblSliver 200: shown", output);
         Assert.Contains("lblTimesLeft01 1/3: shown", output);
         Assert.Contains("labSilver 20,400: shown", output);
+        // A sweep keeps no best time.
+        Assert.Empty(player.RaceBest);
     }
 
     [Fact]
@@ -53,6 +57,18 @@ public class QuickFightTests
         Assert.Contains("resultIco sprite=win", output);
         Assert.Contains("lblNum 0: shown", output);
         Assert.Contains("Text 221", output.Substring(output.LastIndexOf("> show")));
+    }
+
+    [Fact]
+    public void TodaysRandomRaceStaysTheSameAtEachOpening()
+    {
+        const string open = "click UI_newCarMap/UIPanel/btnRandom\nuntil UI_carRandomGame\nwait 1\nshow\nclick UI_carRandomGame/btnReturn\nwait 1\n";
+        string output = Session.Run(Session.LogIn + "wait 1\nclick UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\n" + open + open + open,
+            Session.Player("PlayerData.RaceMap=101041"));
+        string[] shown = output.Split("> show").Skip(1).Select(s => System.Text.RegularExpressions.Regex.Match(s, "UI_carRandomGame[\\s\\S]*?carIco sprite=[0-9]+").Value).ToArray();
+        Assert.Equal(3, shown.Length);
+        Assert.Contains("lblType", shown[0]);
+        Assert.All(shown, s => Assert.Equal(shown[0], s));
     }
 
     [Fact]

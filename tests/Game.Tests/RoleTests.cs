@@ -102,6 +102,21 @@ public class GarageGuideTests
     }
 
     [Fact]
+    public void StageThreeOnItsOwnRunsTheRivalsFirstRaceInFull()
+    {
+        GameServer.PlayerState player = Session.Player("PlayerData.GuideState=3");
+        string output = Session.Run(Session.LogIn +
+            "until UI_carMap/animation/btnSection1\nwait 1\nclick UI_carMap/animation/btnSection1\nwait 1\n" +
+            "click UI_carTrack/objTrack1\nwait 1\nclick UI_HMD3/btnGo\nuntil UI_carReport/btnBegin\nwait 1\n" +
+            "click UI_carReport/btnBegin\nwait 1\nclick UI_carChoose/btnOperate\n" +
+            "until UI_carDuihua/moveObj\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n" + Race +
+            "click UI_carResult/panelResult\nuntil UI_HMD4/TX/labInfo",
+            player);
+        Assert.Contains("until UI_HMD4/TX/labInfo: shown", output);
+        Assert.Equal(4u, player.Data.GuideState);
+    }
+
+    [Fact]
     public void StageFourLeadsThroughTheRaceMapToAFight()
     {
         GameServer.PlayerState player = Session.Player("PlayerData.GuideState=4");
