@@ -911,12 +911,13 @@ namespace GameServer
                 case MsgId.ID_MsgDailyRandom:
                 {
                     // Today's random race: one of the map races the player has reached, in one of the Cars table's cars, kept until the day changes.
-                    if (state.DailyRandom == null || state.DailyRandomDay != Now() / 86400)
+                    uint today = Now() / 86400;
+                    if (state.DailyRandom == null || state.DailyRandomDay != today)
                     {
                         List<uint> races = state.MapTable.Where(m => m.Value[3] == "1" && m.Key <= state.Data.RaceMap).Select(m => m.Key).ToList();
                         List<uint> cars = state.CarTable.Keys.ToList();
                         state.DailyRandom = new MsgDailyRandom { Raceid = races[random.Next(races.Count)], Carid = cars[random.Next(cars.Count)] };
-                        state.DailyRandomDay = Now() / 86400;
+                        state.DailyRandomDay = today;
                     }
                     r.Add(new Reply(MsgId.ID_MsgDailyRandom, state.DailyRandom));
                     break;

@@ -69,6 +69,15 @@ public class TutorialTests
 public class GarageGuideTests
 {
     const string Race = "until UI_carResult/panelResult\nwait 1\n";
+    /// <summary>Stage 3, from the older map's first section to the rival's word after the race.</summary>
+    const string StageThree =
+        "until UI_carMap/animation/btnSection1\nwait 1\nclick UI_carMap/animation/btnSection1\nwait 1\n" +
+        "click UI_carTrack/objTrack1\nwait 1\n" +
+        "click UI_HMD3/btnGo\nuntil UI_carReport/btnBegin\nwait 1\n" +
+        "click UI_carReport/btnBegin\nwait 1\n" +
+        "click UI_carChoose/btnOperate\n" +
+        "until UI_carDuihua/moveObj\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n" + Race +
+        "click UI_carResult/panelResult\nuntil UI_HMD4/TX/labInfo\n";
 
     [Fact]
     public void StagesOneToThreeBuyACarPracticeAndRaceTheRivalWhoHasAWord()
@@ -83,14 +92,7 @@ public class GarageGuideTests
             "click UI_carPractice/btnnandu1\nwait 1\n" +
             "click UI_carPractice/btnPlay\nwait 1\n" +
             "click UI_carChoose/Checkbox CheckBox\nclick UI_carChoose/btnOperate\n" + Race +
-            "click UI_carResult/panelResult/btnBack\n" +
-            "until UI_carMap/animation/btnSection1\nwait 1\nclick UI_carMap/animation/btnSection1\nwait 1\n" +
-            "click UI_carTrack/objTrack1\nwait 1\n" +
-            "click UI_HMD3/btnGo\nuntil UI_carReport/btnBegin\nwait 1\n" +
-            "click UI_carReport/btnBegin\nwait 1\n" +
-            "click UI_carChoose/btnOperate\n" +
-            "until UI_carDuihua/moveObj\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n" + Race +
-            "click UI_carResult/panelResult\nuntil UI_HMD4/TX/labInfo\nwait 1\nshow\n" +
+            "click UI_carResult/panelResult/btnBack\n" + StageThree + "wait 1\nshow\n" +
             "click UI_HMD4/btnOk\nwait 1\n" +
             "click UI_carResult/panelResult/btnBack\nuntil UI_carMain/objTop\nwait 2",
             player);
@@ -105,13 +107,7 @@ public class GarageGuideTests
     public void StageThreeOnItsOwnRunsTheRivalsFirstRaceInFull()
     {
         GameServer.PlayerState player = Session.Player("PlayerData.GuideState=3");
-        string output = Session.Run(Session.LogIn +
-            "until UI_carMap/animation/btnSection1\nwait 1\nclick UI_carMap/animation/btnSection1\nwait 1\n" +
-            "click UI_carTrack/objTrack1\nwait 1\nclick UI_HMD3/btnGo\nuntil UI_carReport/btnBegin\nwait 1\n" +
-            "click UI_carReport/btnBegin\nwait 1\nclick UI_carChoose/btnOperate\n" +
-            "until UI_carDuihua/moveObj\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n" + Race +
-            "click UI_carResult/panelResult\nuntil UI_HMD4/TX/labInfo",
-            player);
+        string output = Session.Run(Session.LogIn + StageThree, player);
         Assert.Contains("until UI_HMD4/TX/labInfo: shown", output);
         Assert.Equal(4u, player.Data.GuideState);
     }
