@@ -230,12 +230,12 @@ public class AIControl : CarControl
                 setQteEffect(4);
                 carRotation();
             }
-            if (aiLevel > 5)
+            else if (aiLevel > 5)
             {
                 setQteEffect(3);
                 carRotation();
             }
-            if (aiLevel > 2)
+            else if (aiLevel > 2)
             {
                 setQteEffect(2);
             }
