@@ -105,9 +105,8 @@ public class CRCar : MonoBehaviour
         Light[] carlights = carshell.GetComponentsInChildren<Light>();
         foreach (Light li in carlights)
         {
-            // The car lights start inactive. Because GetComponentsInChildren skips inactive
-            // objects by default, setLightEnable will not find these lights unless they are
-            // activated elsewhere.
+            // The car lights start inactive; setLightEnable also searches inactive objects and
+            // activates or deactivates them.
             li.gameObject.SetActive(false);
         }
 	}
@@ -246,8 +245,9 @@ public class CRCar : MonoBehaviour
 	/// <param name="flag">If set to <c>true</c> flag.</param>
 	public void setLightEnable(bool flag)
 	{
-		Light[] lights = mTram.GetComponentsInChildren<Light> ();
+		Light[] lights = mTram.GetComponentsInChildren<Light> (true);
 		foreach (Light li in lights) {
+			li.gameObject.SetActive(flag);
 			li.enabled = flag;
 		}
 	}
@@ -311,13 +311,16 @@ public class CRCar : MonoBehaviour
         }
         // The old spoiler is removed only after the new one has loaded, so the car keeps its
         // current spoiler during the download.
-        removeWeiYi();
-        GameObject go = Instantiate(element.GetAsset()) as GameObject;
-        go.transform.parent = carSpoilerTram;
-        go.transform.localEulerAngles = Vector3.zero;
-        go.transform.localPosition = Vector3.zero;
-        setSpoilerColor();
-        resetSpoilerCubemap(getCubeMap());
+        if (carSpoiler == id)
+        {
+            removeWeiYi();
+            GameObject go = Instantiate(element.GetAsset()) as GameObject;
+            go.transform.parent = carSpoilerTram;
+            go.transform.localEulerAngles = Vector3.zero;
+            go.transform.localPosition = Vector3.zero;
+            setSpoilerColor();
+            resetSpoilerCubemap(getCubeMap());
+        }
         // The downloaded asset is released only after a short wait, once the instance has been
         // made from it; the order here is instantiate, colour, reflection, then release.
         yield return new WaitForSeconds(0.1f);
