@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class CRConfigManager : MonoBehaviour
@@ -879,8 +880,8 @@ public class CRConfigManager : MonoBehaviour
             _cfg.AICar = uint.Parse(data[7]);
             _cfg.silver = int.Parse(data[8]);
             _cfg.exp = int.Parse(data[9]);
-            // float.Parse here also follows the current culture.
-            _cfg.raceTime = float.Parse(data[10]);
+            // float.Parse here uses the invariant culture, so a dot is always the decimal separator.
+            _cfg.raceTime = float.Parse(data[10], CultureInfo.InvariantCulture);
             _cfg.raceInfo = (data[11]);
             _cfg.blackIco = (data[12]);
             _cfg.name = (data[13]);
@@ -1058,20 +1059,20 @@ public class CRConfigManager : MonoBehaviour
             _cfg.name = data[0];
             _cfg.MainColor = data[1];
             _cfg.SpecColor = data[2];
-            _cfg.Shininess = float.Parse(data[3]);
-            _cfg.Gloss = float.Parse(data[4]);
-            _cfg.DecalPower = float.Parse(data[5]);
-            _cfg.Reflection = float.Parse(data[6]);
-            _cfg.FrezPow = float.Parse(data[7]);
-            _cfg.FrezFalloff = float.Parse(data[8]);
-            _cfg.FlakeScale = float.Parse(data[9]);
-            _cfg.FlakePower = float.Parse(data[10]);
-            _cfg.InterFlakePower = float.Parse(data[11]);
-            _cfg.OuterFlakePower = float.Parse(data[12]);
+            _cfg.Shininess = float.Parse(data[3], CultureInfo.InvariantCulture);
+            _cfg.Gloss = float.Parse(data[4], CultureInfo.InvariantCulture);
+            _cfg.DecalPower = float.Parse(data[5], CultureInfo.InvariantCulture);
+            _cfg.Reflection = float.Parse(data[6], CultureInfo.InvariantCulture);
+            _cfg.FrezPow = float.Parse(data[7], CultureInfo.InvariantCulture);
+            _cfg.FrezFalloff = float.Parse(data[8], CultureInfo.InvariantCulture);
+            _cfg.FlakeScale = float.Parse(data[9], CultureInfo.InvariantCulture);
+            _cfg.FlakePower = float.Parse(data[10], CultureInfo.InvariantCulture);
+            _cfg.InterFlakePower = float.Parse(data[11], CultureInfo.InvariantCulture);
+            _cfg.OuterFlakePower = float.Parse(data[12], CultureInfo.InvariantCulture);
             _cfg.PaintColor2 = data[13];
             _cfg.FlakeLayerColor = data[14];
-            // float.Parse uses the current culture, so on a device using a comma as the decimal
-            // separator, values written with a dot read differently or throw.
+            // float.Parse uses the invariant culture, so values written with a dot read the same
+            // on every device.
             cfg_carColorData[_cfg.name] = _cfg;
         }
     }
