@@ -113,15 +113,17 @@ public class CRAchiveManager : MonoBehaviour
                     aid = cid;
                     UI_HintMsg.instance.AchieveFinish(aid);
                 }
+                bool wasNotDone = AchiveReward[cid] == 2;
                 // A claimed reward (3) must never drop back to claimable (1). Without this check
                 // every progress update would let an already taken reward be claimed again.
                 if (AchiveReward[cid] != 3)
                     AchiveReward[cid] = 1;
-                // This counter is raised on every call for every met achievement, with no check
-                // for one already counted, so repeated updates overcount. RefrestAchieved
+                // This counter is raised only when a met achievement leaves not done (2), so
+                // repeated updates do not count it again. RefrestAchieved
                 // recomputes the counts from AchiveReward, which is why the packet handlers call
                 // it after MsgAchive.
-                cntMainFinished[(uint)CRConfigManager.mAchives[cid].aMainType - 1u]++;
+                if (wasNotDone)
+                    cntMainFinished[(uint)CRConfigManager.mAchives[cid].aMainType - 1u]++;
             }
         }
         // The sort key is the reward state, ascending, so claimable (1) sorts before not done (2),
