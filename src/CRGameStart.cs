@@ -262,6 +262,9 @@ public class CRGameStart : MonoBehaviour {
             yield return new WaitForSeconds(0.1f);
             times--;
         }
+        if (times == 0) {
+            qqLogout();
+        }
     }
 
     public void startLogin(string msg) {
