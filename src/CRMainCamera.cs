@@ -130,7 +130,7 @@ public class CRMainCamera : MonoBehaviour
         currTimePass += Time.deltaTime;
         float tspeed = currTimePass / moveTime;
         mDistance = Mathf.Lerp(formDis, toDis, tspeed);
-        Vector3 ea = Vector3.Lerp(formEA, toEA, tspeed);
+        Vector3 ea = new Vector3(Mathf.LerpAngle(formEA.x, toEA.x, tspeed), Mathf.LerpAngle(formEA.y, toEA.y, tspeed), Mathf.LerpAngle(formEA.z, toEA.z, tspeed));
         y = ea.x;
         x = ea.y;
         CRSceneGarage.instance.SetXandY(x, y);
