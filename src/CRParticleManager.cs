@@ -95,9 +95,9 @@ public class CRParticleManager : MonoBehaviour {
         {
             yield return 0;
         }
-        // If the same uncached name is requested twice before loading ends, the second Add throws
-        // on the duplicate key.
-        mParticles.Add(name, particle);
+        // If the same uncached name is requested twice before loading ends, the second assignment
+        // overwrites the entry for that key.
+        mParticles[name] = particle;
         // The name is cached before this call, so the replay takes the instantiate branch and does
         // not start another download.
         PlayOnceParticle(name, t);
@@ -110,7 +110,7 @@ public class CRParticleManager : MonoBehaviour {
         {
             yield return 0;
         }
-        mParticles.Add(name, particle);
+        mParticles[name] = particle;
         PlayOnceParticle(name, pos);
     }
 
