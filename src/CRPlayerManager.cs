@@ -207,9 +207,14 @@ public class CRPlayerManager : MonoBehaviour
                             {
                                 n1 = item.Number - mItems[item.Itemid].Number;
                             }
+                            else
+                            {
+                                n1 = 0;
+                            }
                         }
                         
-                        UI_GainItem.instance.AddItem(item.Itemid);
+                        if (n1 > 0)
+                            UI_GainItem.instance.AddItem(item.Itemid);
                         
                         mItems[item.Itemid] = item;
                         item.Dirty = false;
