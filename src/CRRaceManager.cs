@@ -175,9 +175,8 @@ public class CRRaceManager : MonoBehaviour
 				{
 					raceType = CarRaceType.CRT_TestLadder;
 				}
-				// ghostCarOperation has already been used here without a null check, so a null
-				// Value from the server throws.
-				if( ghostCarOperation.Length > 0 )
+				// A null or empty Value from the server counts as no ghost data.
+				if( !System.String.IsNullOrEmpty( ghostCarOperation ) )
 				{
 					foeInfo.type = 2;
 					foeInfo.oName = rms.Playername;
@@ -215,6 +214,7 @@ public class CRRaceManager : MonoBehaviour
 			break;
 		case Msg.MsgId.ID_RaceMapResult:
 			{
+				raceResult = new Msg.RaceMapResult();
 				Msg.RaceMapResult.Deserialize( body, raceResult );
 				
 				Debuger.Log ( "********************************************" );
