@@ -113,11 +113,10 @@ public class CRSceneGarage : CRSceneBase
 	
 	protected override void SceneUIInit()
 	{
-		StartCoroutine(LoadSceneUI());
+		// Cleared here; LoadSceneUI sets it once the UI and guides have been loaded.
+		isUILoadOk = false;
 
-		// Set before LoadSceneUI has finished, so the UI phase of the loading bar ends at once
-		// while the UI is still loading.
-		isUILoadOk = true;
+		StartCoroutine(LoadSceneUI());
 	}
 	
 	
