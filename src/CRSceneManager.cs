@@ -13,6 +13,7 @@ public class CRSceneManager : MonoBehaviour
 	
 
 	private AssetBundle currSceneAsset;
+	private bool sceneDownloadFailed = false;
 
 
 	private void Awake()
@@ -65,6 +66,11 @@ public class CRSceneManager : MonoBehaviour
 	{		
 		Debuger.Log( "****Start ChangeScene To:" + sceneName );
 		yield return StartCoroutine( DownLoadScene( sceneName  ) ); //wait for the scene asset download 
+		if (sceneDownloadFailed)
+		{
+			isLoadingScene = false;
+			yield break;
+		}
 		yield return StartCoroutine( LoadLevelAsync( sceneName ) );//when scene download is complete,load the scene data
 		
 
@@ -86,6 +92,7 @@ public class CRSceneManager : MonoBehaviour
 		int ver = CRDownLoadManager.getVerions(name);
 		
 		WWW scene = new WWW(CRDownLoadManager.assetServerPath + "scenes/" + name + ".unity3d");
+		sceneDownloadFailed = false;
 
 		while (!scene.isDone)
 		{
@@ -97,6 +104,7 @@ public class CRSceneManager : MonoBehaviour
 		if (scene.error != null)
 		{
 			Debuger.LogError("error--DownLoadScene->" + scene.error);
+			sceneDownloadFailed = true;
 		}
 		else
 		{
