@@ -64,6 +64,10 @@ public class CRVoiceManager : MonoBehaviour
 		{
 			StartCoroutine(LoadAndPlayBGM(name));
 		}
+		else
+		{
+			mBGMPlay.clip = null;
+		}
 	}
 	
 	public void SetBGM(bool flag)
