@@ -269,8 +269,8 @@ public class CheckVersion : MonoBehaviour {
         downAsset = new WWW(downUrl);
         if (type == 2)
         {
-            serverVer = downAsset;
             yield return StartCoroutine(reqDownloadWWW());
+            serverVer = downAsset;
         }
         else
         {
