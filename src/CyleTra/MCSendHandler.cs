@@ -34,7 +34,7 @@ namespace CyleTra
                 s[i] = s[j];
                 s[j] = temp;
             }
-            int[] keystream = new int[CODESIZE * 2];
+            int[] keystream = new int[source.Length];
             int a, i22;
             a = i22 = 0;
             int c;
@@ -73,7 +73,7 @@ namespace CyleTra
         }
         public void Send(MsgId id, MemoryStream body)
         {
-            byte[] cdata = new byte[1024];//缓存包体
+            byte[] cdata;//缓存包体
             int blen = 0;
             //序列化包体
             byte[] info = null;
@@ -84,6 +84,7 @@ namespace CyleTra
                 info = Encoding.UTF8.GetBytes(tmpstr);
                 blen = info.Length;//包体长度
             }
+            cdata = new byte[Math.Max(1024, 4 + blen)];
             //包体长度
             byte[] bytes = BitConverter.GetBytes(IPAddress.HostToNetworkOrder(blen << 16));
             Array.Copy(bytes, 0, cdata, 0, 2);
