@@ -224,7 +224,7 @@ public class TextElement : WWWElement
 
             if (gameObjectRequest == null)
             {
-                gameObjectRequest = www.assetBundle.LoadAsync(name, typeof(GameObject));
+                gameObjectRequest = createRequest.assetBundle.LoadAsync(name, typeof(GameObject));
             }
             if (!gameObjectRequest.isDone)
             {
