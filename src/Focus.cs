@@ -118,6 +118,10 @@ public class Focus : MonoBehaviour {
 			}
 		}
 		
+		if(!cameraPoint)
+		{
+			return;
+		}
 		Vector3 initPos = cameraPoint.position;
 		float nowspeed = playerCar.speed;
 		float topspeed = playerCar.topSpeed;
