@@ -72,7 +72,7 @@ public class MnaTest : MonoBehaviour {
 
 				scrollPosition.y += frameVelocity * Time.deltaTime;
 
-				if (t >= inertiaDuration)
+				if (t >= 1f)
 					scrollVelocity = 0;
 			}
 		}
