@@ -109,7 +109,11 @@ public class UITiledSprite_Car : UISlicedSprite
 		if (mainTexture == null)
 			return;
 		
-		Rect outer = new Rect();
+		Rect outer = mOuter;
+		if (base.atlas.coordinates == UIAtlas.Coordinates.TexCoords)
+		{
+			outer = NGUIMath.ConvertToPixels(outer, mainTexture.width, mainTexture.height, true);
+		}
 		var scale = (Vector2)base.cachedTransform.localScale;
 		float pixelSize = base.atlas.pixelSize;
 		float tileWidth = Mathf.Abs(outer.width / scale.x) * pixelSize;

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's controls, events, layout, tweens, UICamera and NGUITools: the state and calls the screens read back.
+// Stand-in for NGUI's controls, events, layout, tweens, UICamera, NGUIMath and NGUITools: the state and calls the screens read back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -421,6 +421,24 @@ public class UICamera : MonoBehaviour
 
 public class UIRoot : MonoBehaviour
 {
+}
+
+public static class NGUIMath
+{
+    // Texture coordinates (0..1, origin at the bottom) to pixels (origin at the top).
+    public static Rect ConvertToPixels(Rect rect, int width, int height, bool round)
+    {
+        Rect final = new Rect();
+        final.xMin = rect.xMin * width;
+        final.xMax = rect.xMax * width;
+        final.yMin = (1f - rect.yMax) * height;
+        final.yMax = (1f - rect.yMin) * height;
+        if (round)
+        {
+            final = new Rect(Mathf.Round(final.x), Mathf.Round(final.y), Mathf.Round(final.width), Mathf.Round(final.height));
+        }
+        return final;
+    }
 }
 
 public static class NGUITools

@@ -34,6 +34,10 @@ public class BetterList<T> : IEnumerable<T>
 
 public class UIAtlas : MonoBehaviour
 {
+    public enum Coordinates { Pixels, TexCoords }
+
+    // The stand-in's sprites are the whole texture (see UISprite.mOuter), given in texture coordinates.
+    public Coordinates coordinates = Coordinates.TexCoords;
     public float pixelSize = 1f;
     public bool premultipliedAlpha;
     public Material spriteMaterial;
@@ -76,6 +80,7 @@ public class UISprite : UIWidget
     [SerializeField] UIAtlas mAtlas;
     [SerializeField] string mSpriteName = "";
     [SerializeField] float mFillAmount = 1f;
+    protected Rect mOuter = new Rect(0, 0, 1, 1);
     protected Rect mOuterUV = new Rect(0, 0, 1, 1);
 
     public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; mChanged = true; } }
