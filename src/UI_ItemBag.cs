@@ -102,6 +102,7 @@ public class UI_ItemBag : CRBaseUI {
 		// The row count only grows. It is never reduced when items run out.
 		if(needIndex>temIndex){
 			temIndex = needIndex;
+			if(mItems.Count > 0) InitCreatModel();
 		}
 	}
 	//初始化 4个容器 20个空格子
@@ -110,7 +111,7 @@ public class UI_ItemBag : CRBaseUI {
 		SetCount();
 		
 		//一个容器 五个物品
-		for(int index=0;index<temIndex;index++)
+		for(int index=mItems.Count/5;index<temIndex;index++)
 		{		
 			GameObject child = NGUITools.AddChild(uiGrid.gameObject,template);
 			child.name = "temple"+(index+1);
