@@ -81,6 +81,10 @@ public class UI_MapTask : CRBaseUI
 
         jiangli1.enabled = false;
         jiangli2.enabled = false;
+        isJ1 = false;
+        isJ2 = false;
+        task1 = 0;
+        task2 = 0;
         foreach (uint id in CRTaskManager.allTask.Keys)
         {
             // Tasks with state 3 or above are skipped; state 2 means ready to claim, 1 means in
