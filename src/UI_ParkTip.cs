@@ -83,5 +83,6 @@ public class UI_ParkTip : CRBaseUI
         v.x -= Screen.width * .5f;
         v.y -= Screen.height * .5f;
         v.z = -8;
+        transform.localPosition = v;
     }
 }
