@@ -141,6 +141,12 @@ public class UI_SmallMap : CRBaseUI
                 // cfg_RaceIDList holds three race IDs per stage; the first one, i*3, supplies the
                 // stage's boss icon.
                 uint raceID = CRConfigManager.cfg_RaceIDList[index][i * 3];
+                smallList[i].normalSprite = "ui_ditu_quan02";
+                smallList[i].hoverSprite = "ui_ditu_quan02";
+                smallList[i].pressedSprite = "ui_ditu_quan021";
+                smallList[i].disabledSprite = "ui_ditu_quan02";
+                smallList[i].collider.enabled = true;
+                smallList[i].SetState(UIButtonColor.State.Normal, true);
                 smallShowPanel[i].transform.FindChild("true").gameObject.SetActive(true);
                 smallShowPanel[i].transform.FindChild("false").gameObject.SetActive(false);
                 smallShowPanel[i].transform.FindChild("now").gameObject.SetActive(false);
