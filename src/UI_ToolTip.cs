@@ -136,8 +136,8 @@ public class UI_ToolTip : MonoBehaviour
 			// Calculate the starting position
 			if (uiCamera != null)
 			{
-				// Converts pixels to 0..1 viewport coordinates, so the offset added below is also
-				// in viewport units.
+				// Converts pixels to 0..1 viewport coordinates; the pixel offset added below is
+				// converted to viewport units as well.
 				mPos.x = Mathf.Clamp01(mPos.x / Screen.width);
 				mPos.y = Mathf.Clamp01(mPos.y / Screen.height);
 
@@ -146,7 +146,7 @@ public class UI_ToolTip : MonoBehaviour
 				float pixelSizeAdjustment = Screen.height * 0.5f / size;
 				Vector2 bgSize = new Vector2(pixelSizeAdjustment * mSize.x / Screen.width, pixelSizeAdjustment * mSize.y / Screen.height);
 
-				mPos += offset;
+				mPos += new Vector3(offset.x / Screen.width, offset.y / Screen.height, offset.z);
 				// Pushes the tooltip left or up so its background stays inside the viewport.
 				mPos.x = Mathf.Min(mPos.x, 1f - bgSize.x);
 				mPos.y = Mathf.Max(mPos.y, bgSize.y);
