@@ -205,6 +205,7 @@ public class UI_carAchieve : CRBaseUI
             }
             else
             {
+                model.transform.Find("lblCount").GetComponent<UILabel>().gameObject.SetActive(true);
                 model.transform.Find("lblCount").GetComponent<UILabel>().text = count + "/" + achive.aENum;
                 model.transform.Find("okIco").GetComponent<UISprite>().gameObject.SetActive(false);
             }
