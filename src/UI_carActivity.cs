@@ -234,6 +234,9 @@ public class UI_carActivity : CRBaseUI
             allActivityBase[tID].icoStage2.enabled = true;
         }
 
+        if (!CRActivityManager.NowActStages.ContainsKey(tID))
+            return;
+
         //一段活动做完的状态，可以领取
         if (CRActivityManager.NowActStages[tID].State == 2)
         {
