@@ -87,6 +87,8 @@ public class UI_carChat : CRBaseUI {
             btnPrivate.pressedSprite = "lj_biaoqianye_skip_zc";
             btnPrivate.disabledSprite = "lj_biaoqianye_skip_zc";
 
+            if (Messenger.eventTable.ContainsKey("PubMsg"))
+                Messenger.RemoveListener<Msg.Say>("PubMsg", AddOneMsg);
             Messenger.AddListener<Msg.Say>("PubMsg", AddOneMsg);
             if (Messenger.eventTable.ContainsKey("PriMsg"))
                 Messenger.RemoveListener<Msg.Say>("PriMsg", AddOneMsg);
@@ -100,6 +102,8 @@ public class UI_carChat : CRBaseUI {
             btnPrivate.pressedSprite = "lj_biaoqianye_skip_ax";
             btnPrivate.disabledSprite = "lj_biaoqianye_skip_ax";
 
+            if (Messenger.eventTable.ContainsKey("PriMsg"))
+                Messenger.RemoveListener<Msg.Say>("PriMsg", AddOneMsg);
             Messenger.AddListener<Msg.Say>("PriMsg", AddOneMsg);
             if (Messenger.eventTable.ContainsKey("PubMsg"))
                 Messenger.RemoveListener<Msg.Say>("PubMsg", AddOneMsg);
@@ -178,9 +182,10 @@ public class UI_carChat : CRBaseUI {
     }
 
     public void AddOneMsg(Msg.Say info) {
-        // Numbering continues from the snapshot count, so new rows get names past the snapshot and
-        // do not match nowShowMsgs.
+        // Numbering continues from the shown count, and each new message is appended to
+        // nowShowMsgs so row names keep matching it.
         int index = nowShowMsgs.Count;
+        nowShowMsgs.Add(info);
         GameObject go = NGUITools.AddChild(uiGrid.gameObject, template);
         go.collider.enabled = true;
         go.layer = template.layer;
