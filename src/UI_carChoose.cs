@@ -121,6 +121,7 @@ public class UI_carChoose : CRBaseUI {
     /// </summary>
     public void SetWith(GameInfo oGame) {
         mGameInfo = oGame;
+        isStart = true;
         NGUITools.SetActive(Checkbox.gameObject, false);
         if (mGameInfo.type == CarRaceType.CRT_Practice) {
             NGUITools.SetActive(Checkbox.gameObject, true);
