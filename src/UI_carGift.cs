@@ -252,7 +252,8 @@ public class UI_carGift : CRBaseUI
 					// Rank to reward tier: ranks 1-10 map to indexes 0-9, 11-50 to 10, 51-100 to
 					// 11, 101-500 to 12; a rank of 0 or above 500 keeps index 0.
 					int tireIndex=0;
-					if (ani.Para1<=10) tireIndex=(int)ani.Para1-1;
+					if (ani.Para1==0) tireIndex=0;
+					else if (ani.Para1<=10) tireIndex=(int)ani.Para1-1;
 					else if (ani.Para1<=50) tireIndex=10;
 					else if (ani.Para1<=100) tireIndex=11;
 					else if (ani.Para1<=500) tireIndex=12;
@@ -268,7 +269,8 @@ public class UI_carGift : CRBaseUI
 				if (CRConfigManager.mTierRace.ContainsKey(tId))
 				{
                     int tireIndex = 0;
-                    if (ani.Para1 <= 10) tireIndex = (int)ani.Para1 - 1;
+                    if (ani.Para1 == 0) tireIndex = 0;
+                    else if (ani.Para1 <= 10) tireIndex = (int)ani.Para1 - 1;
                     else if (ani.Para1 <= 50) tireIndex = 10;
                     else if (ani.Para1 <= 100) tireIndex = 11;
                     else if (ani.Para1 <= 500) tireIndex = 12;
