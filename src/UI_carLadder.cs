@@ -196,7 +196,9 @@ public class UI_carLadder : CRBaseUI
 
 	public void GoldCD(int type)
 	{
+		if(type==1){
 			CRLadderManager.instance.SendCDRequest();
+		}
 		UI_Notice.instance.Show (false);
 	}
 
