@@ -91,6 +91,7 @@ public class UI_carMail : CRBaseUI {
 	public void Refresh()
 	{
 		Debuger.Log("Refresh Mail UI");
+		selectList.Clear();
 		ClearModel();
 		SetMailList();
 	}
