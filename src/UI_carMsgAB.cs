@@ -124,7 +124,7 @@ public class UI_carMsgAB : CRBaseUI
 			break;
 		case PayType.PT_SilverAndGold:
 			this.Spr_money1.spriteName = "yinbi";
-			this.Spr_money2.spriteName = "jinbin_01";
+			this.Spr_money2.spriteName = "jinbi_01";
 			this.Spr_money1.MakePixelPerfect();
 			this.Checkbox1.name = 2.ToString();
 			this.Checkbox2.name = 1.ToString();
