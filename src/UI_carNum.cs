@@ -167,6 +167,10 @@ public class UI_carNum : CRBaseUI
 		List<Msg.CarNumber> nowGetNums = CRCarMakeManager.nowGetNums;
 		this.Viewkeys.Clear();
 		Debuger.Log("@@-------------->Nums=" + nowGetNums.Count);
+		for (int i = 0; i < this.allNumBase.Length; i++)
+		{
+			this.allNumBase[i].objNum.SetActive(i < nowGetNums.Count);
+		}
 		// This assumes nowGetNums has at most 10 entries, because allNumBase is fixed at that
 		// size.
 		for (int i = 0; i < nowGetNums.Count; i++)
@@ -191,6 +195,7 @@ public class UI_carNum : CRBaseUI
 		{
 			// The 2000 silver check applies only while the cooldown is running. Otherwise the
 			// normal draw is free.
+			this.cdTime = (int)CRCarMakeManager.numCD - (int)CRTimeManager.getNowTime();
 			if (this.cdTime > 0)
 			{
 				if (CRPlayerManager.mPlayerData.Silver >= 2000u)
