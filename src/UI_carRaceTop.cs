@@ -223,8 +223,8 @@ public class UI_carRaceTop : CRBaseUI
     {
         isInCD = false;
         cdSprite.fillAmount = 0;
-        // Clearing the cooldown passes isUsedN2o true, which disables the button.
-        SetN2oState(true, true);
+        // Clearing the cooldown refreshes the button from the remaining nitro count.
+        SetN2oState(true, false);
     }
     public void OnButtonClick(GameObject go)
     {
