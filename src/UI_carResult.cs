@@ -154,8 +154,9 @@ public class UI_carResult : CRBaseUI
         lblExtra.text = result.Extraaward.ToString();
 
         resultIco.spriteName = result.Result == 1 ? "win" : "fail";
-        // Unlike the enemy time above, this reads the race scene without checking that it exists.
-        enemyCar.spriteName = CRSceneRace.instance.controlAI.mCarInfo.carID.ToString();
+        // Like the enemy time above, this reads the race scene only when it exists.
+        if (CRSceneRace.instance)
+            enemyCar.spriteName = CRSceneRace.instance.controlAI.mCarInfo.carID.ToString();
         // A race car id of 0 means the player's current car was used.
         if (CRRaceManager.raceCarID == 0)
         {
