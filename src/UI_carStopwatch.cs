@@ -135,8 +135,7 @@ public class UI_carStopwatch : CRBaseUI
 
         if (isHave)
         {
-            // The owned-dial check reads currCarInfo, but the fitted-dial check and the sent car
-            // ID use showCar.
+            // The owned-dial check, the fitted-dial check and the sent car ID all use showCar.
             if ( CRCarManager.ownCars[tmpui].carData.Equipt.DialType== nowWatch)
             {
                 objPrice.SetActive(false);
@@ -197,7 +196,7 @@ public class UI_carStopwatch : CRBaseUI
         bool isValue = false;
         // DialList is a bitmask, where bit (id - 1) set means dial id is owned. For example,
         // DialList 5 (binary 101) owns dials 1 and 3.
-        uint chepaono= CRCarManager.currCarInfo.carData.Carsdb.DialList;
+        uint chepaono= CRCarManager.ownCars[(uint)CRCarManager.showCar.carID].carData.Carsdb.DialList;
         if ((chepaono & (1 << (int)(idd - 1))) > 0)
         {
             isValue = true;
@@ -219,6 +218,7 @@ public class UI_carStopwatch : CRBaseUI
 
             // Centring on the first dial fires watchClick, which opens that dial's display and
             // fills the button.
+            nowWatch = 0;
             watchCenterOnChild.CenterOn(objwatch[0].transform);
         
               CheckWatch();
