@@ -85,9 +85,12 @@ public class UI_carTierGame : CRBaseUI
             item.transform.FindChild("RankLable").GetComponent<UILabel>().text = CRConfigManager.mWords[211];
             item.transform.FindChild("TIco").GetComponent<UISprite>().spriteName = "t" + td.Tier;
             
-            // Turning the lock and shadow on and then straight off leaves every tier unlocked.
-            item.transform.FindChild("UnlockedIco").gameObject.SetActive(false);
-            item.transform.FindChild("DarkShadow").gameObject.SetActive(false);
+            // Tiers up to the best owned car's tier have the lock and shadow turned off.
+            if (i + 1 <= maxTier)
+            {
+                item.transform.FindChild("UnlockedIco").gameObject.SetActive(false);
+                item.transform.FindChild("DarkShadow").gameObject.SetActive(false);
+            }
             // A slot of 0 keeps the default text.
             if (td.Slot != 0)
             {
