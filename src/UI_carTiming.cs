@@ -213,10 +213,11 @@ public class UI_carTiming : CRBaseUI {
 		//获取剩余免费优化次数 ，展示优化次数
 		freeNum = (int)CRPlayerManager.mPlayerExtern.AdvancedTiming;
 		Debuger.Log ("@@==============>freeNum=" + freeNum);
-		// While free advanced tunings remain, useMoney2 is not updated. It keeps its last value, 0
-		// the first time, so the diamond check in btnSenior passes.
+		// While free advanced tunings remain, useMoney2 is set to 0, so the diamond check in
+		// btnSenior passes.
 		if(freeNum > 0)
 		{
+			useMoney2 = 0;
 			labMoney2.text = CRConfigManager.mWords[227] + "(" + freeNum + "/" + maxFreeNum + ")";
 		}
 		else
