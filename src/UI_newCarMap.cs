@@ -100,7 +100,6 @@ public class UI_newCarMap : CRBaseUI
         if (CRRaceManager.instance.isPlayUnlockBigLevel)
         {
             uint num = CRRaceManager.raceResult.Raceid / 1000 - 100 + 1;
-            num = 2;
             Transform trans = transform.FindChild("UIPanel/Section/Lock" + num).transform;
             CRParticleManager.instance.PlayOncePUI("pui_suoall", trans);
             StartCoroutine("SetUnactive", trans.gameObject);
