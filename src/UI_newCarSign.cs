@@ -112,6 +112,10 @@ public class UI_newCarSign : CRBaseUI
         
 
         //可签署
+        if (sighNum >= maxDay)
+        {
+            return;
+        }
         GameObject clickObj = showList[(int)sighNum].transform.FindChild("ItemIco").gameObject;
         CRConfigManager.EveryDaySign cfg = dayInfo[(uint)(sighNum + 1)];
 
