@@ -180,7 +180,7 @@ public class WebManager : MonoBehaviour {
 			}
 		}
 		int port = int.Parse(str[2]);
-		if(str.Length>3)
+		if(str.Length>4)
 		{
 			NetworkMgr.m_bUseTGW=true;
 			NetworkMgr.tgwGate = str[4];
