@@ -148,9 +148,6 @@ public class CRSceneGuide : CRSceneBase
     protected override void SceneUIInit()
     {
         base.StartCoroutine(LoadSceneUI());
-        // This is set right away, so isSceneUIInitOK reports true before the coroutine has
-        // finished loading both panels.
-        isUILoadOk = true;
     }
 
     IEnumerator LoadSceneUI()
