@@ -542,7 +542,7 @@ public class CRPlayerManager : MonoBehaviour
         // Needs both a positive length and a body.
         if(lastMsgLenght > 0 && lastMsgBody != null)
         {
-            byte[] body = new byte[1024];
+            byte[] body = new byte[System.Math.Max(1024, 4 + lastMsgLenght)];
             System.Array.Copy(lastMsgBody, 0, body, 4, lastMsgLenght);
             NetworkMgr.sock.AddSendData(lastMsgBody, lastMsgLenght);
             // Cleared so the packet is sent at most once.

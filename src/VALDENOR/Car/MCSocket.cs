@@ -464,7 +464,7 @@ namespace VALDENOR.Car
 			if (null == sock || !sock.Connected)
 			{
 				CRPlayerManager.lastMsgLenght = nSize;
-				CRPlayerManager.lastMsgBody = new byte[1024];
+				CRPlayerManager.lastMsgBody = new byte[Math.Max(1024, nSize)];
 				Array.Copy(pData,0,CRPlayerManager.lastMsgBody,0,nSize);
 				CloseSocket(sock,true);
 				return 0;
