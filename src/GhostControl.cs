@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
@@ -344,16 +345,16 @@ public class GhostControl : AIControl
 			// Fields: start speed; speed-time-distance list; grade digits; nitro start-end list;
 			// optional finish time.
 			string[] texts = text.Split (';');
-			startES = float.Parse(texts[0]);
+			startES = float.Parse(texts[0], CultureInfo.InvariantCulture);
 			Debuger.Log("startSpeed="+startES);
 			if (!string.IsNullOrEmpty (texts [1])) {
 				string[] a = texts [1].Split (',');
 				foreach (string temp in a) {
 					string[] ss = temp.Split ('-');
 					CarControl.TimeSegment ts = new CarControl.TimeSegment ();
-					ts.speed = float.Parse (ss [0]);
-					ts.time = float.Parse (ss [1]);
-					ts.distance = float.Parse (ss [2]);
+					ts.speed = float.Parse (ss [0], CultureInfo.InvariantCulture);
+					ts.time = float.Parse (ss [1], CultureInfo.InvariantCulture);
+					ts.distance = float.Parse (ss [2], CultureInfo.InvariantCulture);
 					timeSegments.Add (ts);
 
 					Debuger.Log("TimeSegment====="+"speed="+ts.speed+" time="+ts.time + " distance="+ts.distance);
@@ -372,8 +373,8 @@ public class GhostControl : AIControl
 				foreach (string temp in b) {
 					string[] s = temp.Split('-');
 					CarControl.N2OSegment n2o = new CarControl.N2OSegment();
-					n2o.startTime = float.Parse(s[0]);
-					n2o.endTime = float.Parse(s[1]);
+					n2o.startTime = float.Parse(s[0], CultureInfo.InvariantCulture);
+					n2o.endTime = float.Parse(s[1], CultureInfo.InvariantCulture);
 					useNo2Time.Add(n2o);
 
 					Debuger.Log("N2OSegment===="+"startTime="+n2o.startTime+" endTime="+n2o.endTime);
@@ -381,7 +382,7 @@ public class GhostControl : AIControl
 			}
 			if(texts.Length > 4)
 			{
-				endTime = float.Parse(texts[4]);				
+				endTime = float.Parse(texts[4], CultureInfo.InvariantCulture);				
 				// The finish time replaces the last segment's time so the ghost arrives exactly
 				// then; needs at least one segment.
 				int tempIndex = timeSegments.Count - 1;

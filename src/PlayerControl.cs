@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
@@ -530,7 +531,7 @@ public class PlayerControl : CarControl {
 				+ "-"
 				+ ts.time.ToString("f0")
 				+ "-"
-				+ ts.distance.ToString("f1") + ",";
+				+ ts.distance.ToString("f1", CultureInfo.InvariantCulture) + ",";
 			fs = true;
 		}
 		// Removes the trailing comma, only if something was appended.
@@ -549,7 +550,7 @@ public class PlayerControl : CarControl {
 		if (fs) {content = content.Substring(0,content.Length -1);}
 		content += ";"; fs = false;
 		
-		content += CRSceneRace.instance.GameTime.ToString("f2");
+		content += CRSceneRace.instance.GameTime.ToString("f2", CultureInfo.InvariantCulture);
 		return content;
 	}
 

@@ -61,6 +61,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override int GetHashCode() { return Value.GetHashCode(); }
         public override string ToString() { return Value.ToString(); }
         public string ToString(string format) { return Value.ToString(format); }
+        public string ToString(string format, IFormatProvider provider) { return Value.ToString(format, provider); }
     }
 
     [Serializable]
