@@ -53,6 +53,18 @@ public class CampaignRaceTests
     }
 
     [Fact]
+    public void AnotherBottleCanBeUsedOnceTheNitrousCoolDownEnds()
+    {
+        string output = Session.Run(ToFight +
+            "click UI_carFight/btnStartFight\nuntil UI_carDuihua/moveObj\n" +
+            "click UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n" +
+            "until UI_carRaceTop/N2OObject/btnN2O\nclick UI_carRaceTop/N2OObject/btnN2O\nwait 6\n" +
+            "click UI_carRaceTop/N2OObject/btnN2O\nshow");
+        Assert.DoesNotContain("click refused", output);
+        Assert.Contains("lblNum label=\"1\"", output);
+    }
+
+    [Fact]
     public void ARepairThatRunsOutOnTheFightScreenLetsTheRaceStart()
     {
         string end = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 120).ToString();
@@ -72,6 +84,24 @@ public class CampaignRaceTests
             Session.Player("PlayerData.RaceMap=101041"));
         Assert.Contains("#####type#1=raceID=101033", output);
         Assert.Contains("#####EndDistance = 7", output);
+    }
+
+    [Fact]
+    public void OnAPhoneThatWritesDecimalCommasTheRaceKeepsItsLengthAndIsReportedWithDots()
+    {
+        Session.Lang = "de_DE.UTF-8";
+        string output;
+        try
+        {
+            output = Session.Run(ToFight +
+                "click UI_carFight/btnStartFight\nuntil UI_carDuihua/moveObj\n" +
+                "click UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 10\n" +
+                "click UI_carDial1/Speed/btnStart OnPress\nwait 2\n" + Session.ShiftToTheResult);
+        }
+        finally { Session.Lang = null; }
+        Assert.Contains("#####EndDistance = 5\n", output);
+        Assert.Matches("receResult: .*\n.*;[0-9]+-[0-9]+-[0-9]+\\.[0-9];;;[0-9]+\\.[0-9]{2}\n", output);
+        Assert.Contains("resultIco sprite=win", output);
     }
 
     [Fact]

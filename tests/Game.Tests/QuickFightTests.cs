@@ -117,6 +117,7 @@ public class QuickFightTests
     public void ALadderWinOverAGhostTakesItsPlaceAndStartsTheCoolDown()
     {
         const string ToLadder = "click UI_carMain/objBottom/btnGame\nuntil UI_newCarMap/UIPanel\nwait 1\nclick UI_newCarMap/UIPanel/btnTier\n";
+        GameServer.PlayerState player = Session.Player("PlayerData.RaceMap=101041", "LastRun=0;20-20-1.0,20-40-2.0,20-60-3.0,20-80-4.0,20-90-5.0;;;90.00");
         string output = Session.Run(Session.LogIn + "wait 1\n" + ToLadder +
             "until UI_carLadder/PanelTopL/ScrollView/UIGrid/20002/RankNum 2\nwait 1\n" +
             "click UI_carLadder/PanelTopL/ScrollView/UIGrid/20002/btnChallenge\n" +
@@ -128,8 +129,10 @@ public class QuickFightTests
             "until UI_carLadder/PanelTopR/lblRank 2\nwait 1\nshow\n" +
             "click UI_carLadder/PanelTopL/ScrollView/UIGrid/20002/btnChallenge\n" +
             "until UI_Notice/Panel00/Label Text 200\nclick UI_Notice/fullBj\n" +
+            // Declining to pay for the cool-down leaves it running.
+            "click UI_carLadder/PanelTopR/btnflashArrow\nuntil UI_Notice/Panel02/noticeInfo\nclick UI_Notice/Panel02/btnCancel\nwait 1\n" +
             "click UI_carLadder/PanelTopR/btnRankList\nuntil UI_LadderRank\nwait 1\nshow",
-            Session.Player("PlayerData.RaceMap=101041", "LastRun=0;20-20-1.0,20-40-2.0,20-60-3.0,20-80-4.0,20-90-5.0;;;90.00"));
+            player);
         Assert.Contains("raceType=CRT_Ladder", output);
         Assert.Contains("resultIco sprite=win", output);
         string ladder = output.Substring(output.IndexOf("lblRank 2: shown"));
@@ -137,5 +140,6 @@ public class QuickFightTests
         Assert.Contains("lblTimeLeft label=\"4\"", ladder);
         Assert.Contains("Label Text 200: shown", ladder);
         Assert.Contains("UI_LadderRank", ladder);
+        Assert.NotEqual(0u, player.LadderCd);
     }
 }

@@ -22,6 +22,9 @@ public static class Session
         }
     }
 
+    /// <summary>The phone's locale (the Player's LANG) for the next runs; null keeps this machine's.</summary>
+    public static string Lang;
+
     public static GameServer.PlayerState Player(params string[] changes)
     {
         string file = Path.GetTempFileName();
@@ -77,6 +80,7 @@ public static class Session
             psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
             foreach (string o in new[] { "--data", data, "--clock", GameServer.Handlers.Clock, "--gate-port", gatePort.ToString(), "--until-seconds", "60" }.Concat(options))
                 psi.ArgumentList.Add(o);
+            if (Lang != null) psi.Environment["LANG"] = Lang;
             psi.RedirectStandardInput = true;
             psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;
