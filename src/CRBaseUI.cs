@@ -42,7 +42,7 @@ public abstract class CRBaseUI : MonoBehaviour
 		hidePos = new Vector3(0,-1000,-1000);
 		// Throws if no camera renders this layer, because the result of FindCameraForLayer is
 		// dereferenced straight away.
-		mCamerra = NGUITools.FindCameraForLayer(gameObject.layer).GetComponent<UICamera>() as UICamera;
+		mCamerra = NGUITools.FindCameraForLayer(gameObject.layer).GetComponent<UICamera>();
 		OnStart();
 		
 		// OnStart runs before this hide, so subclasses can look up children while the object is

@@ -129,7 +129,7 @@ public class CRGameStart : MonoBehaviour {
         bool isSDCard = jo2.CallStatic<bool>("checkSDCard");
         int osVersion = jo2.CallStatic<int>("currentVersion");
         long displayMemory = jo2.CallStatic<long>("displayMemory", jo);
-        int cmType = (int)jo2.CallStatic<int>("get_MOBILE_ISP", jo);
+        int cmType = jo2.CallStatic<int>("get_MOBILE_ISP", jo);
         int netType = jo2.CallStatic<int>("getNetworkType", jo);
 
         string versionCode = jo2.CallStatic<string>("getVersionName", jo);

@@ -75,7 +75,7 @@ public class CRSceneRace : CRSceneBase
         //=====音效
         gameObject.AddComponent<AudioSource>();
         // Re-finds each material's shader by its own name, for all renderers in the scene.
-        Renderer[] renders = (Renderer[])Object.FindObjectsOfType<Renderer>();
+        Renderer[] renders = Object.FindObjectsOfType<Renderer>();
 
         foreach (Renderer r in renders)
         {
@@ -276,7 +276,7 @@ public class CRSceneRace : CRSceneBase
         while (!element.IsLoaded)
         {
             // Maps download progress 0..1 onto 0..25, e.g. 0.4 gives 10.
-            initScenePro = element.DownLoadProgress * (float)25;
+            initScenePro = element.DownLoadProgress * 25;
             yield return 0;
         }
         cubeMap_Race = (Cubemap)element.GetAsset();

@@ -185,7 +185,7 @@ public class CRUIManager : MonoBehaviour
         go.transform.localPosition = pos;
         go.transform.localScale = new Vector3(1, 1, 1);
         go.layer = cam.gameObject.layer;
-        CRBaseUI ui = go.GetComponent<CRBaseUI>() as CRBaseUI;
+        CRBaseUI ui = go.GetComponent<CRBaseUI>();
         if (ui != null)
         {
             RegisterGUI(ui);
@@ -221,7 +221,7 @@ public class CRUIManager : MonoBehaviour
         obj.transform.localScale = new Vector3(1, 1, 1);
         obj.layer = cam.gameObject.layer;
         
-        CRBaseUI ui = obj.GetComponent<CRBaseUI>() as CRBaseUI;
+        CRBaseUI ui = obj.GetComponent<CRBaseUI>();
         if (ui != null)
         {
             RegisterGUI(ui);
@@ -256,7 +256,7 @@ public class CRUIManager : MonoBehaviour
 		for (int i=0; i<os.Length; i++) {
 			GameObject go = Instantiate(os[i]) as GameObject;
 			go.transform.parent = AtlasParent;
-			UIAtlas tmp = go.GetComponent<UIAtlas>() as UIAtlas;
+			UIAtlas tmp = go.GetComponent<UIAtlas>();
 			if(tmp)
 			{
 				// The key is the asset name without surrounding spaces. Later loads with the same
@@ -271,7 +271,7 @@ public class CRUIManager : MonoBehaviour
 		if (obj) {
 			GameObject go = Instantiate(obj) as GameObject;
 			go.transform.parent = AtlasParent;
-			UIAtlas tmp = go.GetComponent<UIAtlas>() as UIAtlas;
+			UIAtlas tmp = go.GetComponent<UIAtlas>();
 			if(tmp)
 			{
 				mUIAtlas[aName] = tmp;
@@ -301,7 +301,7 @@ public class CRUIManager : MonoBehaviour
 		}
 		GameObject go = Instantiate(element.GetAsset()) as GameObject;
 		go.transform.parent = AtlasParent;
-		UIAtlas uia = go.GetComponent<UIAtlas>() as UIAtlas;
+		UIAtlas uia = go.GetComponent<UIAtlas>();
 		if(uia)
 		{
 			mUIAtlas[aName] = uia;
@@ -320,7 +320,7 @@ public class CRUIManager : MonoBehaviour
 		}
 		GameObject go = Instantiate(element.GetAsset()) as GameObject;
 		go.transform.parent = AtlasParent;
-		mUIAtlas[aName] = go.GetComponent<UIAtlas>() as UIAtlas;
+		mUIAtlas[aName] = go.GetComponent<UIAtlas>();
 		yield return 0;		
 		yield return 0;
 		CRDownLoadManager.RemoveWWWAsset(element);

@@ -233,7 +233,7 @@ public class NetworkMgr : MonoBehaviour
 			if(sock==null||!sock.GetSocket().Connected)
 			{
 				Debuger.Log("e_connected state disconnect");
-				((MCSocket)sock).CloseSocket(false);
+				sock.CloseSocket(false);
 				return;
 			}
 			sock.Proc();

@@ -229,7 +229,7 @@ public class UI_SmallMap : CRBaseUI
         for (int i = 1; i < 4; i++)
         {
             GameObject var = prizePanel.transform.FindChild("parent/prize" + i + "/ico").gameObject;
-            UIButton btn = var.transform.parent.transform.FindChild("btnPrize" + i).GetComponent<UIButton>() as UIButton;
+            UIButton btn = var.transform.parent.transform.FindChild("btnPrize" + i).GetComponent<UIButton>();
             var.transform.FindChild("lblNum").GetComponent<UILabel>().text = (i * 10) + "";
             var.SetActive(true);
             // Only the next unreached chest shows progress, such as "14/20"; the others show the

@@ -21,7 +21,7 @@ public class UI_carMsgA : CRBaseUI
 	public void ShowMsg(int index)
 	{
 		// An out-of-range word index is ignored, so no popup appears.
-		if (index < 0 || index >= (int)CRConfigManager.mWords.Count)
+		if (index < 0 || index >= CRConfigManager.mWords.Count)
 		{
 			return;
 		}

@@ -258,7 +258,7 @@ public class UI_carShop : CRBaseUI
             }
 
             go.collider.enabled = true;
-            go.layer = (int)template.layer;
+            go.layer = template.layer;
             go.name = "name" + (i + 1);
             string carName = CRConfigManager.cfg_Cars[shopCars[i]].car_name;
             go.transform.Find("Label").GetComponent<UILabel>().text = carName;

@@ -92,7 +92,7 @@ public class UI_newCarMap : CRBaseUI
             }
         }
 
-        ((UIScrollView)transform.FindChild("UIPanel").GetComponent<UIScrollView>()).enabled = !isGuide;
+        transform.FindChild("UIPanel").GetComponent<UIScrollView>().enabled = !isGuide;
     }
 
     private void PlayUnlock()
