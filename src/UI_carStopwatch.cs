@@ -196,8 +196,8 @@ public class UI_carStopwatch : CRBaseUI
         bool isValue = false;
         // DialList is a bitmask, where bit (id - 1) set means dial id is owned. For example,
         // DialList 5 (binary 101) owns dials 1 and 3.
-        uint chepaono= CRCarManager.ownCars[(uint)CRCarManager.showCar.carID].carData.Carsdb.DialList;
-        if ((chepaono & (1 << (int)(idd - 1))) > 0)
+        uint dialList= CRCarManager.ownCars[(uint)CRCarManager.showCar.carID].carData.Carsdb.DialList;
+        if ((dialList & (1 << (int)(idd - 1))) > 0)
         {
             isValue = true;
         }
