@@ -183,9 +183,11 @@ public class UI_carChat : CRBaseUI {
 
     public void AddOneMsg(Msg.Say info) {
         // Numbering continues from the shown count, and each new message is appended to
-        // nowShowMsgs so row names keep matching it.
+        // nowShowMsgs so row names keep matching it; while the list build is pending, it builds this row too.
         int index = nowShowMsgs.Count;
         nowShowMsgs.Add(info);
+        if (IsInvoking("_SetChat"))
+            return;
         GameObject go = NGUITools.AddChild(uiGrid.gameObject, template);
         go.collider.enabled = true;
         go.layer = template.layer;
