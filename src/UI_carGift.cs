@@ -251,13 +251,13 @@ public class UI_carGift : CRBaseUI
 				{
 					// Rank to reward tier: ranks 1-10 map to indexes 0-9, 11-50 to 10, 51-100 to
 					// 11, 101-500 to 12; a rank of 0 or above 500 keeps index 0.
-					int tireIndex=0;
-					if (ani.Para1==0) tireIndex=0;
-					else if (ani.Para1<=10) tireIndex=(int)ani.Para1-1;
-					else if (ani.Para1<=50) tireIndex=10;
-					else if (ani.Para1<=100) tireIndex=11;
-					else if (ani.Para1<=500) tireIndex=12;
-					uint lpId=(uint)CRConfigManager.mLadderRace[ani.Para2].LPs[tireIndex];
+					int tierIndex=0;
+					if (ani.Para1==0) tierIndex=0;
+					else if (ani.Para1<=10) tierIndex=(int)ani.Para1-1;
+					else if (ani.Para1<=50) tierIndex=10;
+					else if (ani.Para1<=100) tierIndex=11;
+					else if (ani.Para1<=500) tierIndex=12;
+					uint lpId=(uint)CRConfigManager.mLadderRace[ani.Para2].LPs[tierIndex];
                     actiondbid = (int)lpId;
                     friendGifts[frdIndex].tip.activityValue = actiondbid;
                     friendGifts[frdIndex].tip.mText = string.Empty;
@@ -268,13 +268,13 @@ public class UI_carGift : CRBaseUI
 				uint tId=ani.Actiontype-100;
 				if (CRConfigManager.mTierRace.ContainsKey(tId))
 				{
-                    int tireIndex = 0;
-                    if (ani.Para1 == 0) tireIndex = 0;
-                    else if (ani.Para1 <= 10) tireIndex = (int)ani.Para1 - 1;
-                    else if (ani.Para1 <= 50) tireIndex = 10;
-                    else if (ani.Para1 <= 100) tireIndex = 11;
-                    else if (ani.Para1 <= 500) tireIndex = 12;
-                    uint lpId = (uint)CRConfigManager.mTierRace[tId].LPs[tireIndex];
+                    int tierIndex = 0;
+                    if (ani.Para1 == 0) tierIndex = 0;
+                    else if (ani.Para1 <= 10) tierIndex = (int)ani.Para1 - 1;
+                    else if (ani.Para1 <= 50) tierIndex = 10;
+                    else if (ani.Para1 <= 100) tierIndex = 11;
+                    else if (ani.Para1 <= 500) tierIndex = 12;
+                    uint lpId = (uint)CRConfigManager.mTierRace[tId].LPs[tierIndex];
                     actiondbid = (int)lpId;
                     friendGifts[frdIndex].tip.activityValue = actiondbid;
                     friendGifts[frdIndex].tip.mText = string.Empty;
