@@ -15,6 +15,9 @@ public class CampaignRaceTests
             "wait 1\n" +
             "";
 
+    /// <summary>The rival's two lines before the race.</summary>
+    const string Dialogue = "until UI_carDuihua/moveObj\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n";
+
     [Fact]
     public void AWonMapRacePaysItsRewardAndReturnsToTheGarage()
     {
@@ -56,8 +59,7 @@ public class CampaignRaceTests
     public void AnotherBottleCanBeUsedOnceTheNitrousCoolDownEnds()
     {
         string output = Session.Run(ToFight +
-            "click UI_carFight/btnStartFight\nuntil UI_carDuihua/moveObj\n" +
-            "click UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\n" +
+            "click UI_carFight/btnStartFight\n" + Dialogue +
             "until UI_carRaceTop/N2OObject/btnN2O\nclick UI_carRaceTop/N2OObject/btnN2O\nwait 6\n" +
             "click UI_carRaceTop/N2OObject/btnN2O\nshow");
         Assert.DoesNotContain("click refused", output);
@@ -94,8 +96,7 @@ public class CampaignRaceTests
         try
         {
             output = Session.Run(ToFight +
-                "click UI_carFight/btnStartFight\nuntil UI_carDuihua/moveObj\n" +
-                "click UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 1\nclick UI_carDuihua/objBj\nwait 10\n" +
+                "click UI_carFight/btnStartFight\n" + Dialogue + "wait 11\n" +
                 "click UI_carDial1/Speed/btnStart OnPress\nwait 2\n" + Session.ShiftToTheResult);
         }
         finally { Session.Lang = null; }
