@@ -328,16 +328,15 @@ public class UI_carShop : CRBaseUI
             }
         }
 
-        // With an empty tier, count keeps its previous value, and SetCar still indexes
-        // shopCars[0].
-        if (shopCars.Count != 0)
-        {
-            count = shopCars.Count;
-        }
-        // The view resets to the first car whenever the tier changes.
+        count = shopCars.Count;
+        // The view resets to the first car whenever the tier changes. A tier with no car on sale
+        // lists none and leaves the car shown as it was.
         nowPage = 1;
         SetAllCar();
-        SetCar();
+        if (shopCars.Count != 0)
+        {
+            SetCar();
+        }
     }
 
     public void SetCar()

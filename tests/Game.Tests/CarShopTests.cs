@@ -25,6 +25,17 @@ public class CarShopTests
     }
 
     [Fact]
+    public void ATierWithNoCarOnSaleListsNoneAndTheFirstTierListsItsCarsAgain()
+    {
+        string output = Session.Run(OpenShopOnSecondCar +
+            "drag UI_carShop/panelBottom/dragView/UIGrid/t3\nwait 1\n" +
+            "drag UI_carShop/panelBottom/dragView/UIGrid/t1\n" +
+            "until UI_carShop/carChoose/nameShow/moveObj/name2/Label Comet RS");
+        Assert.DoesNotContain("ArgumentOutOfRangeException", output);
+        Assert.Contains("until UI_carShop/carChoose/nameShow/moveObj/name2/Label Comet RS: shown", output);
+    }
+
+    [Fact]
     public void ACarThePlayerCannotAffordIsRefused()
     {
         string output = Session.Run(OpenShopOnSecondCar + "click UI_carShop/panelLeft/BuyOrChange/btn_buy\nwait 1\nshow",
