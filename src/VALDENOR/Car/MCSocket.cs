@@ -202,7 +202,9 @@ namespace VALDENOR.Car
 		/// </summary>
 		void recv_head(Socket sock)
 		{
-			
+			// One frame a pass: a call per frame would use up the thread's stack in a long session.
+			for(;;)
+			{
 				m_recvSize=2;
 				recv_len=0;
 				while(recv_len<m_recvSize)
@@ -253,9 +255,9 @@ namespace VALDENOR.Car
 						if(recv_len == m_recvSize) 
 						{
 							AddRecvData(m_recvBody,m_recvSize);
-							recv_head(sock);
 						}
 				}
+			}
 		}
 
 		int recv_len;
@@ -377,7 +379,9 @@ namespace VALDENOR.Car
 		 */
 		public int AddRecvData(byte[] pData,int nSize)
 		{
-			// Data that does not fit is dropped as a whole and 0 is returned.
+			// Data that does not fit waits for ProcRecvBuffer to make room, so no frame loses its
+			// head or body; it is dropped as a whole, and 0 returned, once the connection is closed.
+			Socket sock = _isGate?_GateSocket:_socket;
 			lock(_recvLock)
 			{
 				if(nSize<=0)
@@ -385,10 +389,14 @@ namespace VALDENOR.Car
 					return 0;
 				}
 				
-				if (!_recvBuf.Put(pData,nSize))
+				while (!_recvBuf.Put(pData,nSize))
 				{
-					Debug.Log("AddRecvData:"+pData+nSize);
-					return 0;
+					System.Threading.Monitor.Wait(_recvLock, 100);
+					if (null == sock || !sock.Connected)
+					{
+						Debug.Log("AddRecvData:"+pData+nSize);
+						return 0;
+					}
 				}
 			}
 			return nSize;
@@ -432,6 +440,7 @@ namespace VALDENOR.Car
 						
 						_recvBuf.Pop(head,2,false);
 						_recvBuf.Pop(m_proxyData,uBodyLen,false);
+						System.Threading.Monitor.PulseAll(_recvLock);
 	
 						
 						recvMsg.Position = 0;
