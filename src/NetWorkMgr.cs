@@ -224,6 +224,7 @@ public class NetworkMgr : MonoBehaviour
 		case SockState.e_connecting:
 			if(Time.realtimeSinceStartup>ConnectTime)
 			{
+				isConnecting=false;
 				UI_Connect.instance.ShowType(2);
 				isReConncet=false;
 				_conState=SockState.e_none;

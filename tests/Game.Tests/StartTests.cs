@@ -39,6 +39,20 @@ public class StartTests
     }
 
     [Fact]
+    public void AfterALogInThatTimedOutTheLogInButtonConnectsAgain()
+    {
+        string output = Session.RunServerLater(
+            "until UI_carLogin/objLogin\n" +
+            "type UI_carLogin/objLogin/objUname/Input tester\n" +
+            "click UI_carLogin/objLogin/btnLogin\n" +
+            "until UI_Connect/Panel02",
+            "until UI_Connect/Panel02:",
+            "click UI_carLogin/objLogin/btnLogin\n" +
+            "until UI_carLogin/objServer");
+        Assert.Contains("until UI_carLogin/objServer: shown", output);
+    }
+
+    [Fact]
     public void EnteringWithAServerIdTheListLacksStaysOnTheLoginScreen()
     {
         string output = Session.Run(
