@@ -55,14 +55,19 @@ public class NetworkMgr : MonoBehaviour
 	static NetworkMgr _instance = null;
 
 	/// <summary>
-	/// Each Awake adds another AnsNetWork to the shared handler list and closes any socket left
-	/// open.
+	/// Each Awake adds its AnsNetWork to the shared handler list, which OnDestroy takes out again,
+	/// and closes any socket left open.
 	/// </summary>
 	void Awake()
 	{
 		AddDelegatePacketProc( new PacketProc(AnsNetWork));
 		sock.Reset();
 		_instance = this;
+	}
+
+	void OnDestroy()
+	{
+		DelDelegatePacketProc( new PacketProc(AnsNetWork));
 	}
 	
 	public static NetworkMgr instance
