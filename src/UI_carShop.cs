@@ -328,12 +328,12 @@ public class UI_carShop : CRBaseUI
             }
         }
 
+        // A tier with no car on sale lists none and leaves the car shown as it was.
         count = shopCars.Count;
-        // The view resets to the first car whenever the tier changes. A tier with no car on sale
-        // lists none and leaves the car shown as it was.
+        // The view resets to the first car whenever the tier changes.
         nowPage = 1;
         SetAllCar();
-        if (shopCars.Count != 0)
+        if (count != 0)
         {
             SetCar();
         }
