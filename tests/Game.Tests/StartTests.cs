@@ -20,15 +20,17 @@ public class StartTests
         Assert.Contains("playerName label=\"Tester\"", output);
     }
 
+    /// <summary>A log-in with nothing on the gate port: the connect is refused and times out.</summary>
+    const string LogInWithNoServer =
+        "until UI_carLogin/objLogin\n" +
+        "type UI_carLogin/objLogin/objUname/Input tester\n" +
+        "click UI_carLogin/objLogin/btnLogin\n" +
+        "until UI_Connect/Panel02";
+
     [Fact]
     public void ARefusedLogInEndsOnTheConnectFailurePanelAndItsRetryReachesTheServerList()
     {
-        string output = Session.RunServerLater(
-            "until UI_carLogin/objLogin\n" +
-            "type UI_carLogin/objLogin/objUname/Input tester\n" +
-            "click UI_carLogin/objLogin/btnLogin\n" +
-            "until UI_Connect/Panel02",
-            "until UI_Connect/Panel02:",
+        string output = Session.RunServerLater(LogInWithNoServer, "until UI_Connect/Panel02:",
             "click UI_Connect/Panel02/btnYES\n" +
             "until UI_carLogin/objServer\n" +
             "click UI_carLogin/objServer/objBase/btnGame\n" +
@@ -41,12 +43,7 @@ public class StartTests
     [Fact]
     public void AfterALogInThatTimedOutTheLogInButtonConnectsAgain()
     {
-        string output = Session.RunServerLater(
-            "until UI_carLogin/objLogin\n" +
-            "type UI_carLogin/objLogin/objUname/Input tester\n" +
-            "click UI_carLogin/objLogin/btnLogin\n" +
-            "until UI_Connect/Panel02",
-            "until UI_Connect/Panel02:",
+        string output = Session.RunServerLater(LogInWithNoServer, "until UI_Connect/Panel02:",
             "click UI_carLogin/objLogin/btnLogin\n" +
             "until UI_carLogin/objServer");
         Assert.Contains("until UI_carLogin/objServer: shown", output);
