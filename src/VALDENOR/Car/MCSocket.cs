@@ -381,7 +381,7 @@ namespace VALDENOR.Car
 		{
 			// Data that does not fit waits for ProcRecvBuffer to make room, so no frame loses its
 			// head or body; it is dropped as a whole, and 0 returned, once the connection is closed.
-			Socket sock = _isGate?_GateSocket:_socket;
+			Socket sock = GetSocket();
 			lock(_recvLock)
 			{
 				if(nSize<=0)
